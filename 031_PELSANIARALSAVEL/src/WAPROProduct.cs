@@ -19,7 +19,7 @@ namespace PELSANIA.RALSAVEL
                 // may each build an equal array.
                 if (allProducts == null)
                     allProducts = typeof(ProductCodeId).GetEnumValues().Cast<ProductCodeId>().
-                        Where(x => x != ProductCodeId.NONE).ToArray();
+                        Where(x => x != ProductCodeId.None).ToArray();
 
                 return allProducts;
             }

@@ -7,7 +7,7 @@ namespace PELSANIA.RALSAVEL.Common.Base.Extensions
         public static bool TryIndex<T>(this T[] array, int index, out T result)
         {
             // A negative index is mirrored: -2 reads element 2.
-            index = Math.Pelsania(index);
+            index = Math.Abs(index);
             result = default;
 
             var returnValue = false;

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds every part in Suite.sln, starts the stand-ins the tests use, and runs the tests under Mono (in Xvfb for WinForms).
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build Suite.sln -nologo -v q -clp:ErrorsOnly
+trap 'for s in stubs/*/stop.sh; do [ -f "$s" ] && bash "$s"; done; true' EXIT
+for s in stubs/*/start.sh; do [ -f "$s" ] && bash "$s"; done
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+log=$(mktemp)
+status=0
+xvfb-run -a mono "$runner" tests/bin/Debug/Tests.dll -noshadow 2>&1 | tee "$log" || status=$?
+# xunit's summary as the plain closing line: "N passed, N failed, N skipped".
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" |
+  while read -r total errors failed skipped; do echo "tests: $((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"; done
+exit $status
