@@ -147,7 +147,7 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
         [XmlIgnore]
         public bool PrzywrocenieRejestracjiVATSpecified { get { return !PrzywrocenieRejestracjiVAT.IsEmpty; } }
         [XmlIgnore]
-        public bool WykresleniaRejestracjiVATSpecified { get { return !WykreslenieRejestracjiVAT.IsEmpty; } }
+        public bool WykreslenieRejestracjiVATSpecified { get { return !WykreslenieRejestracjiVAT.IsEmpty; } }
         [XmlIgnore]
         public bool RachunkiBankoweSpecified { get { return RachunkiBankowe.Count > 0; } }
         /// <summary>
@@ -181,9 +181,8 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
             NaDzien = podmiot.NaDzien;
             Nazwa = podmiot.Nazwa;
             NIP = new NIP(podmiot.NIP);
-            // StatusVATCorrected is not copied and starts false in the copy, even when the source
-            // status was corrected.
             StatusVAT = podmiot.StatusVAT;
+            StatusVATCorrected = podmiot.StatusVATCorrected;
             REGON = new REGON(podmiot.REGON);
             PESEL = new PESEL(podmiot.PESEL);
             KRS = podmiot.KRS;
@@ -323,8 +322,9 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
                 {
                     //Wykreślenie z datą < NaDzień - podatnik mógł nie być czynny
                     if (WykreslenieRejestracjiVAT.Data != null && NaDzien > WykreslenieRejestracjiVAT.Data)
-                        //Brak przywrócenia lub NaDzień < Przywrócenie - nie mógł być czynny  
-                        if (PrzywrocenieRejestracjiVAT.Data == null || NaDzien < PrzywrocenieRejestracjiVAT.Data)
+                        //Brak przywrócenia lub NaDzień < Przywrócenie (albo przywrócenie sprzed wykreślenia) - nie mógł być czynny  
+                        if (PrzywrocenieRejestracjiVAT.Data == null || NaDzien < PrzywrocenieRejestracjiVAT.Data
+                            || PrzywrocenieRejestracjiVAT.Data < WykreslenieRejestracjiVAT.Data)
                         {
                             // Example: NaDzien 2020-03-01, removal 2020-01-10 and restoration
                             // 2020-05-01 (or no restoration) give Niezarejestrowany; with
@@ -388,7 +388,7 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
                 $"PESEL:{PESEL}," +
                 $"KRS:{KRS}," +
                 $"Adres siedziby:{AdresSiedziby}," +
-                $"Adres korespondencj:{AdresDzialalnosci}," +
+                $"Adres działalności:{AdresDzialalnosci}," +
                 $"Reprezentancji:{Reprezentanci}," +
                 $"Prokurenci:{Prokurenci}," +
                 $"Wspólnicy:{Wspolnicy}," +
