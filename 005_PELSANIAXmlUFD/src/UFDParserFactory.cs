@@ -22,7 +22,7 @@ namespace PELSANIA.Xml.UFD
 				case "1.0":
 					throw new NotSupportedException("Brak schematu UFD w wariancie 1.0");
 				case "2.0":
-					return new PELSANIA.Xml.UFD.DocumentParser<Document, Schema.UFD.ResourceXmlResolver>(header, xmlStream);
+					return new PELSANIA.Xml.UFD.DocumentParser<Document, global::PELSANIA.Schema.UFD.ResourceXmlResolver>(header, xmlStream);
 				default:
 					throw new ArgumentException(string.Format("Nieobsługiwana wersja dokumentu '{0}'", header.DocumentVersion));
 			}

@@ -58,7 +58,7 @@ namespace PELSANIA.Xml.Xsl
 
                 // Generate output to memory stream
                 MemoryStream outputMemoryStream = new MemoryStream();
-                using (XmlWriter outputWriter = XmlWriter.Create(outputMemoryStream))
+                using (XmlWriter outputWriter = XmlWriter.Create(outputMemoryStream, XslCompiledTransform.OutputSettings))
                 {
                     XslCompiledTransform.Transform(CreateXmlReader(xmlStream), XsltArgumentList, outputWriter, xslResolver);
                 }

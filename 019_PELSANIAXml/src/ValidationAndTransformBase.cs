@@ -90,6 +90,8 @@ namespace PELSANIA.Xml {
 		/// <returns>TRUE - Poprawnie zwalidowany.</returns>
 		public bool Validate() {
 			ResetStreamPosition();
+			// Each call reports only its own run.
+			ValidationCollector.Clear();
 
 			using (var reader = XmlReader.Create(ContentStream, XmlReaderSettings, XmlParserContext)) {
 				// Reading to the end drives validation; errors go to ValidationCollector through

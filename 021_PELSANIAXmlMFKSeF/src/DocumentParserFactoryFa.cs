@@ -17,9 +17,9 @@ namespace PELSANIA.Xml.MF.KSeF
             switch(HeaderXmlParser.FormVariant)
             {
                 case 1:
-                    return new DocumentParser<Schema.MF.KSeF.FA.FA_1_v1_0E.Faktura, Schema.MF.ResourceXmlResolver>(xmlStream);
+                    return new DocumentParser<global::PELSANIA.Schema.MF.KSeF.FA.FA_1_v1_0E.Faktura, global::PELSANIA.Schema.MF.ResourceXmlResolver>(xmlStream);
                 case 2:
-                    return new DocumentParser<Schema.MF.KSeF.FA.FA_2_v1_0E.Faktura, Schema.MF.ResourceXmlResolver>(xmlStream);
+                    return new DocumentParser<global::PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E.Faktura, global::PELSANIA.Schema.MF.ResourceXmlResolver>(xmlStream);
                 default:
                     // Both the form code and the variant are shown, for example 'FA (3)'.
                     throw new ArgumentException($"Nieobsługiwany wariant formularza '{HeaderXmlParser.FormCode} ({HeaderXmlParser.FormVariant})'");

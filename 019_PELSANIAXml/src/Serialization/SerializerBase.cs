@@ -43,8 +43,8 @@ namespace PELSANIA.Xml.Serialization {
 		/// </summary>
 		/// <returns>Obiekt obiektu typu T.</returns>
 		public object GetDeserializedObject() {
-			// Deserializes from the stream's current position, so callers should rewind
-			// ContentStream first.
+			// Reads from the start, whatever Validate or Transform left the position at.
+			ContentStream.Position = 0;
 			if (!SerializerHelper.Deserialize(ContentStream, out T obj, out System.Exception exception))
 				throw exception;
 			return obj;

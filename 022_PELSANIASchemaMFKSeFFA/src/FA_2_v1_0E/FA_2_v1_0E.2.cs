@@ -7,7 +7,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAAdnotacjeZwolnienie {
     
     private object[] itemsField;
@@ -15,8 +15,8 @@ public partial class FakturaFAAdnotacjeZwolnienie {
     private ItemsChoiceType2[] itemsElementNameField;
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("P_19", typeof(string))]
-    [System.Xml.Serialization.XmlElementAttribute("P_19A", typeof(sbyte))]
+    [System.Xml.Serialization.XmlElementAttribute("P_19", typeof(sbyte))]
+    [System.Xml.Serialization.XmlElementAttribute("P_19A", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("P_19B", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("P_19C", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("P_19N", typeof(sbyte))]
@@ -48,7 +48,7 @@ public partial class FakturaFAAdnotacjeZwolnienie {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAAdnotacjeNoweSrodkiTransportu {
     
     private object[] itemsField;
@@ -86,7 +86,7 @@ public partial class FakturaFAAdnotacjeNoweSrodkiTransportu {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAAdnotacjeNoweSrodkiTransportuNowySrodekTransportu {
     
     private System.DateTime p_22AField;
@@ -178,8 +178,8 @@ public partial class FakturaFAAdnotacjeNoweSrodkiTransportuNowySrodekTransportu 
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlElementAttribute("P_22C", DataType="date")]
-    [System.Xml.Serialization.XmlElementAttribute("P_22D", DataType="date")]
+    [System.Xml.Serialization.XmlElementAttribute("P_22C")]
+    [System.Xml.Serialization.XmlElementAttribute("P_22D")]
     [System.Xml.Serialization.XmlElementAttribute("ile", DataType="integer")]
     [System.Xml.Serialization.XmlElementAttribute("jm")]
     [System.Xml.Serialization.XmlElementAttribute("km", DataType="integer")]
@@ -211,7 +211,7 @@ public partial class FakturaFAAdnotacjeNoweSrodkiTransportuNowySrodekTransportu 
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAAdnotacjePMarzy {
     
     private sbyte[] itemsField;
@@ -252,7 +252,7 @@ public partial class FakturaFAAdnotacjePMarzy {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFADaneFaKorygowanej {
     
     private System.DateTime dataWystFaKorygowanejField;
@@ -316,7 +316,7 @@ public partial class FakturaFADaneFaKorygowanej {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAPodmiot1K {
     
     private TKodyKrajowUE prefiksPodatnikaField;
@@ -374,7 +374,7 @@ public partial class FakturaFAPodmiot1K {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAPodmiot2K {
     
     private TPodmiot2 daneIdentyfikacyjneField;
@@ -419,7 +419,7 @@ public partial class FakturaFAPodmiot2K {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAZaliczkaCzesciowa {
     
     private System.DateTime p_6ZField;
@@ -477,7 +477,7 @@ public partial class FakturaFAZaliczkaCzesciowa {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAFakturaZaliczkowa {
     
     private object[] itemsField;
@@ -516,7 +516,7 @@ public partial class FakturaFAFakturaZaliczkowa {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAFaWiersz {
     
     private string nrWierszaFaField;
@@ -1033,7 +1033,7 @@ public partial class FakturaFAFaWiersz {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFARozliczenie {
     
     private FakturaFARozliczenieObciazenia[] obciazeniaField;
@@ -1147,7 +1147,7 @@ public partial class FakturaFARozliczenie {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFARozliczenieObciazenia {
     
     private decimal kwotaField;
@@ -1180,7 +1180,7 @@ public partial class FakturaFARozliczenieObciazenia {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFARozliczenieOdliczenia {
     
     private decimal kwotaField;
@@ -1213,7 +1213,7 @@ public partial class FakturaFARozliczenieOdliczenia {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAPlatnosc {
     
     private object[] itemsField;
@@ -1271,6 +1271,7 @@ public partial class FakturaFAPlatnosc {
     /// <remarks/>
     [System.Xml.Serialization.XmlElementAttribute("LinkPlatnosci", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("OpisPlatnosci", typeof(string))]
+    [System.Xml.Serialization.XmlChoiceIdentifierAttribute("Items1ElementName")]
     public object[] Items1 {
         get {
             return this.items1Field;
@@ -1281,7 +1282,7 @@ public partial class FakturaFAPlatnosc {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayItemAttribute("NrRB", IsNullable=false)]
+    [System.Xml.Serialization.XmlElementAttribute()]
     public TRachunekBankowy[] RachunekBankowy {
         get {
             return this.rachunekBankowyField;
@@ -1292,7 +1293,7 @@ public partial class FakturaFAPlatnosc {
     }
     
     /// <remarks/>
-    [System.Xml.Serialization.XmlArrayItemAttribute("NrRB", IsNullable=false)]
+    [System.Xml.Serialization.XmlElementAttribute()]
     public TRachunekBankowy[] RachunekBankowyFaktora {
         get {
             return this.rachunekBankowyFaktoraField;
@@ -1318,7 +1319,7 @@ public partial class FakturaFAPlatnosc {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAPlatnoscZaplataCzesciowa {
     
     private decimal kwotaZaplatyCzesciowejField;
@@ -1351,7 +1352,7 @@ public partial class FakturaFAPlatnoscZaplataCzesciowa {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAPlatnoscTerminPlatnosci {
     
     private System.DateTime terminField;
@@ -1384,7 +1385,7 @@ public partial class FakturaFAPlatnoscTerminPlatnosci {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAPlatnoscSkonto {
     
     private string warunkiSkontaField;
@@ -1417,7 +1418,7 @@ public partial class FakturaFAPlatnoscSkonto {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAWarunkiTransakcji {
     
     private FakturaFAWarunkiTransakcjiUmowy[] umowyField;
@@ -1539,7 +1540,7 @@ public partial class FakturaFAWarunkiTransakcji {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAWarunkiTransakcjiUmowy {
     
     private System.DateTime dataUmowyField;
@@ -1585,7 +1586,7 @@ public partial class FakturaFAWarunkiTransakcjiUmowy {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAWarunkiTransakcjiZamowienia {
     
     private System.DateTime dataZamowieniaField;
@@ -1631,7 +1632,7 @@ public partial class FakturaFAWarunkiTransakcjiZamowienia {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAWarunkiTransakcjiTransport {
     
     private object[] itemsField;
@@ -1665,6 +1666,7 @@ public partial class FakturaFAWarunkiTransakcjiTransport {
     [System.Xml.Serialization.XmlElementAttribute("TransportLotniczy", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("TransportDrogowy", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("TransportPowietrzny", typeof(string))]
+    [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemsElementName")]
     public object[] Items {
         get {
             return this.itemsField;
@@ -1700,6 +1702,7 @@ public partial class FakturaFAWarunkiTransakcjiTransport {
     [System.Xml.Serialization.XmlElementAttribute("OpakowanieZbiorcze", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("OpakowanieZbiorczeInne", typeof(string))]
     [System.Xml.Serialization.XmlElementAttribute("OpakowanieZestawLogistyczny", typeof(string))]
+    [System.Xml.Serialization.XmlChoiceIdentifierAttribute("Items1ElementName")]
     public object[] Items1 {
         get {
             return this.items1Field;
@@ -1798,7 +1801,7 @@ public partial class FakturaFAWarunkiTransakcjiTransport {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAWarunkiTransakcjiTransportPrzewoznik {
     
     private TPodmiot2 daneIdentyfikacyjneField;
@@ -1831,7 +1834,7 @@ public partial class FakturaFAWarunkiTransakcjiTransportPrzewoznik {
 [System.SerializableAttribute()]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
 public partial class FakturaFAZamowienie {
     
     private decimal wartoscZamowieniaField;

@@ -4,6 +4,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E {
     /// Each property maps to a child element of the same name, written in declaration order. Moving
     /// a property moves its element, and a schema sequence can reject the result.
     /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaFAZamowienieZamowienieWiersz {
         
         private string nrWierszaZamField;
@@ -397,16 +398,17 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E {
     }
     
     /// <summary>
-    /// A null array omits its element entirely. Without an XmlElement attribute, each array is
-    /// written as a wrapper element, Informacje or Rejestry, holding one child per item. An empty
-    /// array writes the wrapper with no children.
+    /// A null array omits its element entirely. Each item is written as its own Informacje or
+    /// Rejestry element, as the schema repeats them.
     /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaStopka {
         
         private FakturaStopkaInformacje[] informacjeField;
         
         private FakturaStopkaRejestry[] rejestryField;
         
+        [System.Xml.Serialization.XmlElementAttribute("Informacje")]
         public FakturaStopkaInformacje[] Informacje {
             get {
                 return this.informacjeField;
@@ -416,6 +418,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E {
             }
         }
         
+        [System.Xml.Serialization.XmlElementAttribute("Rejestry")]
         public FakturaStopkaRejestry[] Rejestry {
             get {
                 return this.rejestryField;
@@ -430,6 +433,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E {
     /// Every footer information entry serializes as its own array item. A null StopkaFaktury inside
     /// it leaves that item empty.
     /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaStopkaInformacje {
         
         private string stopkaFakturyField;
@@ -448,6 +452,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E {
     /// All four registry members are optional strings, and each one is omitted when null. An entry
     /// with every member null still produces an item element, because it is an array element.
     /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaStopkaRejestry {
         
         private string pelnaNazwaField;

@@ -6,7 +6,8 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/", IsNullable=false)]
     public class Faktura
     {
         private TNaglowek naglowekField;
@@ -115,7 +116,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TNaglowek
     {
         private TNaglowekKodFormularza kodFormularzaField;
@@ -181,7 +182,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TNaglowekKodFormularza
     {
         private string kodSystemowyField;
@@ -198,7 +199,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.ComponentModel.DefaultValueAttribute("FA (2)")]
         public string kodSystemowy
         {
             get
@@ -213,7 +213,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.ComponentModel.DefaultValueAttribute("1-0E")]
         public string wersjaSchemy
         {
             get
@@ -246,7 +245,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TRachunekBankowy
     {
         private string nrRBField;
@@ -341,7 +340,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TKluczWartosc
     {
         private string nrWierszaField;
@@ -393,7 +392,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TPodmiot3
     {
         private object[] itemsField;
@@ -450,7 +449,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TPodmiot2
     {
         private object[] itemsField;
@@ -507,7 +506,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TAdres
     {
         private TKodKraju kodKrajuField;
@@ -573,7 +572,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class TPodmiot1
     {
         private string nIPField;
@@ -611,7 +610,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot1
     {
         private TKodyKrajowUE prefiksPodatnikaField;
@@ -630,7 +629,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.ComponentModel.DefaultValueAttribute(TKodyKrajowUE.PL)]
         public TKodyKrajowUE PrefiksPodatnika
         {
@@ -659,7 +657,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrEORI
         {
             get
@@ -726,7 +723,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public TStatusInfoPodatnika StatusInfoPodatnika
         {
             get
@@ -759,7 +755,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot1AdresKoresp : TAdres
     {
     }
@@ -769,7 +765,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot1DaneKontaktowe
     {
         private string emailField;
@@ -807,7 +803,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot2
     {
         private string nrEORIField;
@@ -819,7 +815,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         private string iDNabywcyField;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrEORI
         {
             get
@@ -886,7 +881,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrKlienta
         {
             get
@@ -900,7 +894,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string IDNabywcy
         {
             get
@@ -919,7 +912,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot2DaneKontaktowe
     {
         private string emailField;
@@ -957,7 +950,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot3
     {
         private string iDNabywcyField;
@@ -972,7 +965,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         private string nrKlientaField;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string IDNabywcy
         {
             get
@@ -986,7 +978,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrEORI
         {
             get
@@ -1066,7 +1057,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal Udzial
         {
             get
@@ -1094,7 +1084,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrKlienta
         {
             get
@@ -1113,7 +1102,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiot3DaneKontaktowe
     {
         private string emailField;
@@ -1151,7 +1140,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiotUpowazniony
     {
         private string nrEORIField;
@@ -1162,7 +1151,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         private TRolaPodmiotuUpowaznionego rolaPUField;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrEORI
         {
             get
@@ -1247,7 +1235,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaPodmiotUpowaznionyDaneKontaktowe
     {
         private string emailPUField;
@@ -1285,7 +1273,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaFA
     {
         private TKodWaluty kodWalutyField;
@@ -1361,7 +1349,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         private FakturaFAZamowienie zamowienieField;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public TKodWaluty KodWaluty
         {
             get
@@ -1416,7 +1403,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(DataType="token", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(DataType="token")]
         public string[] WZ
         {
             get
@@ -1430,6 +1417,8 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("OkresFa", typeof(FakturaFAOkresFa))]
+        [System.Xml.Serialization.XmlElementAttribute("P_6", typeof(System.DateTime), DataType="date")]
         public object Item
         {
             get
@@ -1443,7 +1432,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_1
         {
             get
@@ -1457,7 +1445,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_1
         {
             get
@@ -1471,7 +1458,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_1W
         {
             get
@@ -1499,7 +1485,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_2
         {
             get
@@ -1513,7 +1498,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_2
         {
             get
@@ -1527,7 +1511,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_2W
         {
             get
@@ -1555,7 +1538,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_3
         {
             get
@@ -1569,7 +1551,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_3
         {
             get
@@ -1583,7 +1564,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_3W
         {
             get
@@ -1611,7 +1591,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_4
         {
             get
@@ -1625,7 +1604,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_4
         {
             get
@@ -1639,7 +1617,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_4W
         {
             get
@@ -1667,7 +1644,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_5
         {
             get
@@ -1681,7 +1657,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_14_5
         {
             get
@@ -1709,7 +1684,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_6_1
         {
             get
@@ -1737,7 +1711,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_6_2
         {
             get
@@ -1765,7 +1738,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_6_3
         {
             get
@@ -1793,7 +1765,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_7
         {
             get
@@ -1821,7 +1792,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_8
         {
             get
@@ -1849,7 +1819,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_9
         {
             get
@@ -1877,7 +1846,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_10
         {
             get
@@ -1905,7 +1873,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_13_11
         {
             get
@@ -1946,7 +1913,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal KursWalutyZ
         {
             get
@@ -2000,7 +1966,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string PrzyczynaKorekty
         {
             get
@@ -2014,7 +1979,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public TTypKorekty TypKorekty
         {
             get
@@ -2056,7 +2020,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string OkresFaKorygowanej
         {
             get
@@ -2070,7 +2033,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string NrFaKorygowany
         {
             get
@@ -2111,7 +2073,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal P_15ZK
         {
             get
@@ -2125,7 +2086,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public decimal KursWalutyZK
         {
             get
@@ -2167,7 +2127,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte FP
         {
             get
@@ -2195,7 +2154,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte TP
         {
             get
@@ -2223,7 +2181,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public TKluczWartosc[] DodatkowyOpis
         {
             get
@@ -2251,7 +2208,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte ZwrotAkcyzy
         {
             get
@@ -2293,7 +2249,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public FakturaFARozliczenie Rozliczenie
         {
             get
@@ -2320,7 +2275,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public FakturaFAWarunkiTransakcji WarunkiTransakcji
         {
             get
@@ -2334,7 +2288,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public FakturaFAZamowienie Zamowienie
         {
             get
@@ -2353,7 +2306,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaFAOkresFa
     {
         private System.DateTime p_6_OdField;
@@ -2393,7 +2346,7 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2025/06/25/13775/")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://crd.gov.pl/wzor/2023/06/29/12648/")]
     public class FakturaFAAdnotacje
     {
         private sbyte p_16Field;
@@ -2406,7 +2359,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         private FakturaFAAdnotacjePMarzy pMarzyField;
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte P_16
         {
             get
@@ -2420,7 +2372,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte P_17
         {
             get
@@ -2434,7 +2385,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte P_18
         {
             get
@@ -2448,7 +2398,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte P_18A
         {
             get
@@ -2488,7 +2437,6 @@ namespace PELSANIA.Schema.MF.KSeF.FA.FA_2_v1_0E
         }
 
         /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public sbyte P_23
         {
             get
