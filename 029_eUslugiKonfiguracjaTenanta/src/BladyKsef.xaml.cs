@@ -103,8 +103,8 @@ namespace eUslugiKonfiguracjaTenanta
                 if (result == true)
                 {
                     List<string> lista = new List<string>();
-                    // Header lists nine columns, including TYP.
-                    string wpis = "NIP; IDENTYFIKATOR_SESJI; NAZWA_PROCESU; DATAGODZINA; UZYTKOWNIK; IDENTYFIKATOR_UZYTKOWNIKA; NAZWA_FIRMY; TYP; TRESC_BLEDU";
+                    // Header lists the eight columns each row writes.
+                    string wpis = "NIP; IDENTYFIKATOR_SESJI; NAZWA_PROCESU; DATAGODZINA; UZYTKOWNIK; IDENTYFIKATOR_UZYTKOWNIKA; NAZWA_FIRMY; TRESC_BLEDU";
                     lista.Add(wpis);
 
                     historia.ForEach(delegate (BladKsef wiersz)

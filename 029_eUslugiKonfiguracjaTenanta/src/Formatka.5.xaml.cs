@@ -247,11 +247,11 @@ namespace eUslugiKonfiguracjaTenanta
             Kreator kreator = new Kreator(obslugaKSEF, polaczenie);
             kreator.ShowDialog();
             // After the wizard, the basic data is reloaded, along with the list on the active tab:
-            // tab 0 for companies, tab 1 for users.
+            // tab 1 for companies, tab 2 for users.
             zaladujPodstawowe();
-            if (tc.SelectedIndex == 0)
-                zaladujFirmy(0);
             if (tc.SelectedIndex == 1)
+                zaladujFirmy(0);
+            if (tc.SelectedIndex == 2)
                 zaladujUzytkownikowPRG(0);
             Topmost = true;
         }
@@ -468,7 +468,7 @@ namespace eUslugiKonfiguracjaTenanta
                     List<string> l = new List<string>();
                     // The header comes first, then one line per error, with fields joined by "; "
                     // and no quoting.
-                    string linia = "NIP; IDENTYFIKATOR_SESJI; NAZWA_PROCESU; DATAGODZINA; UZYTKOWNIK; IDENTYFIKATOR_UZYTKOWNIKA; NAZWA_FIRMY; TYP; TRESC_BLEDU";
+                    string linia = "NIP; IDENTYFIKATOR_SESJI; NAZWA_PROCESU; DATAGODZINA; UZYTKOWNIK; IDENTYFIKATOR_UZYTKOWNIKA; NAZWA_FIRMY; TRESC_BLEDU";
                     l.Add(linia);
                     bladyksef.ForEach((en) =>
                     {

@@ -326,7 +326,7 @@ namespace eUslugiKonfiguracjaTenanta
                 konfig.ustawtokenceryfikat();
 
                 zaladujPodstawowe();
-                if (tc.SelectedIndex == 0)
+                if (tc.SelectedIndex == 1)
                 {
                     // pobieranie blocks a nested reload while zaladujFirmy or
                     // zaladujUzytkownikowPRG is running. It is cleared after the branch whether or
@@ -340,7 +340,7 @@ namespace eUslugiKonfiguracjaTenanta
                     }
                     pobieranie = false;
                 }
-                else if (tc.SelectedIndex == 1)
+                else if (tc.SelectedIndex == 2)
                 {
                     if (!pobieranie)
                     {

@@ -224,10 +224,10 @@ namespace eUslugiKonfiguracjaTenanta
                     
                     UsunCertyfikatKsef wt1 = new UsunCertyfikatKsef(polaczenie);
                     wt1.ShowDialog();
-                    if (wt1.tryb == UsunCertyfikatKsef.tryb_typ.brak)
+                    if (wt1.tryb == UsunCertyfikatKsef.tryb_typ.anuluj)
                         return;
                     // _jednorazowy stays true unless the dialog returns something other than bl.
-                    // Choosing brak has already cancelled the whole removal.
+                    // Choosing anuluj has already cancelled the whole removal.
                     _jednorazowy = wt1.tryb == UsunCertyfikatKsef.tryb_typ.bl;
                 }
 

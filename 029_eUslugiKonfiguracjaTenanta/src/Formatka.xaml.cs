@@ -255,7 +255,7 @@ namespace eUslugiKonfiguracjaTenanta
                 return;
 
             bool jest = false;
-            using (SqlCommand cn = new SqlCommand("select top 1 * from ZENVETRO_PELSANIA_USLUGI_BL_KSEF_TOKEN where ID_FIRMY=@ID_FIRMY and PRG_KOD = @PRG_KOD", polaczenie.cn))
+            using (SqlCommand cn = new SqlCommand("select top 1 * from WAPROERP_PELSANIA_USLUGI_BL_KSEF_TOKEN where ID_FIRMY=@ID_FIRMY and PRG_KOD = @PRG_KOD", polaczenie.cn))
             {
                 cn.CommandType = CommandType.Text;
                 cn.Parameters.Add(new SqlParameter("@ID_FIRMY", polaczenie.id_firmy));
@@ -281,7 +281,7 @@ namespace eUslugiKonfiguracjaTenanta
             }
 
 
-            string zapytanie = "select dbo.ZENVETRO_PELSANIA_Uslugi_Func_OstrzegajOTokenach(@ID_FIRMY, @PRG_KOD, 1)";
+            string zapytanie = "select dbo.WAPROERP_PELSANIA_Uslugi_Func_OstrzegajOTokenach(@ID_FIRMY, @PRG_KOD, 1)";
             string rezultat = "";
             using (SqlCommand cn = new SqlCommand(zapytanie, polaczenie.cn))
             {

@@ -11,7 +11,7 @@ using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using System.Threading;
 using WAPROBusinesslink;
-using Formatka;
+using static eUslugiKonfiguracjaTenanta.Formatka;
 using System.Diagnostics;
 using static WAPROBusinesslink.Polaczenie;
 using static WAPROBusinesslink.PozycjaFirma;
@@ -1028,7 +1028,7 @@ namespace eUslugiKonfiguracjaTenanta
                 {
                     // Generation handles one record at a time. When any firm row is ticked, the
                     // user is sent to the send path, which handles ticked rows in bulk.
-                    if (firmy.FindAll(en => en.zaznaczony).Count > 0)
+                    if (firmy != null && firmy.FindAll(en => en.zaznaczony).Count > 0)
                     {
                         throw new Exception($"Opcja generowania certyfikatów nie jest dostępna dla zaznaczonych rekordów. Użyj opcji wyślij certyfikat.");
                     }
