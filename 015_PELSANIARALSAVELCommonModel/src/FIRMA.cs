@@ -42,7 +42,7 @@ namespace PELSANIA.RALSAVEL.Common.Model
             base.AfterConstruction();
         }
 
-        [Key(true)]
+        [DevExpress.Xpo.Key(true)]
         public int ID_FIRMY
         {
             get

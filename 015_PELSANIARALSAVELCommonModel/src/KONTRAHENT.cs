@@ -37,7 +37,7 @@ namespace PELSANIA.RALSAVEL.Common.Model
         [Display(Name = "Kontrahent", AutoGenerateField = false)]
         public string LOOKUP_NAZWA => $"{NAZWA} <B>NIP:</b> {(string.IsNullOrEmpty(NIPL) ? "Brak" : NIPL)} <b>PESEL:</b> {(string.IsNullOrEmpty(PESEL) ? "Brak" : PESEL)}";
 
-            [Key(true)]
+            [DevExpress.Xpo.Key(true)]
         public int ID_KONTRAHENTA
         {
             get => fID_KONTRAHENTA;

@@ -60,7 +60,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
         /// <summary>
         /// Database-generated key, 0 until saved.
         /// </summary>
-        [Key(true)]
+        [DevExpress.Xpo.Key(true)]
         [Display(AutoGenerateField = false)]
         public int ID_BUF_ADRES { get; set; }
 

@@ -33,7 +33,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
         /// Key(true) lets XPO generate the identifier on first save; leave it at zero on new
         /// objects.
         /// </summary>
-        [Key(true)]
+        [DevExpress.Xpo.Key(true)]
         [Display(AutoGenerateField = false)]
         public int ID_DOKUMENT_ATRYBUT
         {
@@ -52,7 +52,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
         /// The association name must match the collection on BUF_DOKUMENT exactly, or XPO cannot
         /// pair the two ends.
         /// </summary>
-        [Association(@"BUF_DOKUMENT-BUF_DOKUMENT_ATRYBUT")]
+        [DevExpress.Xpo.Association(@"BUF_DOKUMENT-BUF_DOKUMENT_ATRYBUT")]
         [Display(AutoGenerateField = false)]
         public BUF_DOKUMENT ID_BUF_DOKUMENT
         {

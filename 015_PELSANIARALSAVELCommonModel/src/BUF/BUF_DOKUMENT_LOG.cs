@@ -37,7 +37,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
         /// <summary>
         /// Key(true) lets XPO generate the identifier on save.
         /// </summary>
-        [Key(true)]
+        [DevExpress.Xpo.Key(true)]
         [Display(AutoGenerateField = false)]
         public int ID_DOKUMENT_LOG
         {
@@ -55,7 +55,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
         /// <summary>
         /// Must match the association name on BUF_DOKUMENT's log collection.
         /// </summary>
-        [Association(@"BUF_DOKUMENT-BUF_DOKUMENT_LOG")]
+        [DevExpress.Xpo.Association(@"BUF_DOKUMENT-BUF_DOKUMENT_LOG")]
         [Display(AutoGenerateField = false)]
         public BUF_DOKUMENT ID_BUF_DOKUMENT
         {

@@ -69,7 +69,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
             }
         }
 
-        [Key(true)]
+        [DevExpress.Xpo.Key(true)]
         [Display(AutoGenerateField = false)]
         public int ID { get; set; }
 
@@ -77,7 +77,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF
         /// <summary>
         /// Association name must match BUF_DOKUMENT's collection for this view.
         /// </summary>
-        [Association(@"BUF_DOKUMENT-BUF_DOKUMENT_STATUS_V")]
+        [DevExpress.Xpo.Association(@"BUF_DOKUMENT-BUF_DOKUMENT_STATUS_V")]
         [Display(AutoGenerateField = false)]
         public BUF_DOKUMENT ID_BUF_DOKUMENT
         {

@@ -36,7 +36,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.IMP
             base.AfterConstruction();
         }
 
-        [Key(true)]
+        [DevExpress.Xpo.Key(true)]
         [Display(AutoGenerateField = false)]
         public int ID_DOKUMENTU
         {

@@ -2,7 +2,6 @@ using System;
 using DevExpress.Xpo;
 using PELSANIA.RALSAVEL.Common.Model.Base;
 using PELSANIA.RALSAVEL.Common.Base.ValueConverters;
-using PELSANIA.RALSAVEL.Common.ProductCodes;
 
 namespace PELSANIA.RALSAVEL.Common.Model.IMP
 {
