@@ -24,7 +24,7 @@ namespace PELSANIA.RALSAVEL.Common.Base.Extensions
         {
             // The column and the returned item share the same repository item, so callers may keep
             // adjusting it.
-            var ri = column.ColumnEdit = grid.RepositoryItems.Add("ImageComboBoxEdit") as RepositoryItemImageComboBox;
+            RepositoryItemImageComboBox ri; column.ColumnEdit = ri = grid.RepositoryItems.Add("ImageComboBoxEdit") as RepositoryItemImageComboBox;
             ri.SmallImages = new ImageCollection();
             var ic = ri.SmallImages as ImageCollection;
 
