@@ -1,11 +1,13 @@
 #!/usr/bin/env bash
-# Builds every part in Suite.sln, starts the stand-ins the tests use, and runs the tests under Mono (in Xvfb for WinForms).
+# Builds every part in Suite.sln, starts the stand-ins the tests use (needs root for the hosts file), and runs the tests under Mono (in Xvfb for WinForms).
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Suite.sln -nologo -v q -clp:ErrorsOnly
-trap 'for s in stubs/*/stop.sh; do [ -f "$s" ] && bash "$s"; done; true' EXIT
-for s in stubs/*/start.sh; do [ -f "$s" ] && bash "$s"; done
+trap 'bash stubs/SqlServer/stop.sh; bash stubs/Businesslink/stop.sh; true' EXIT
+bash stubs/SqlServer/start.sh     # SQL Server stand-in (PostgreSQL behind it), loads every part's sql/ files
+bash stubs/Businesslink/start.sh  # BusinessLink cloud stand-in
+sh stubs/UpdateServer/setup.sh    # hosts and local certificate for the update-service stand-in the J1 tests start (root)
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
 status=0

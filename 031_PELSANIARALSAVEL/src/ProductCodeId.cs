@@ -200,6 +200,26 @@ namespace PELSANIA.RALSAVEL
             ProductCodeId.Fakir, ProductCodeId.Fakturka, ProductCodeId.Gang, ProductCodeId.JPK,
             ProductCodeId.Kaper, ProductCodeId.Mag, ProductCodeId.Mobile, ProductCodeId.PPK,
             ProductCodeId.Magazynier, ProductCodeId.Inwentaryzator, ProductCodeId.Ebi, ProductCodeId.Update)]
-        TaxOrder = 23
+        TaxOrder = 23,
+
+        // Codes the administrator wrappers (003 WaproAdmin, 002 RalsavelAdmin) and the services manager (012) name.
+        [XmlEnum("61")] [System.ComponentModel.Description("RALSAVEL Kaper (K2)")] K2 = 61,
+        [XmlEnum("62")] [System.ComponentModel.Description("KP")] KP = 62,
+        [XmlEnum("63")] [System.ComponentModel.Description("Kaper Business")] KB = 63,
+        [XmlEnum("64")] [System.ComponentModel.Description("Kaper Mobile")] KM = 64,
+        [XmlEnum("65")] [System.ComponentModel.Description("Ressman")] RK = 65,
+        [XmlEnum("66")] [System.ComponentModel.Description("Handlowiec")] Handlowiec = 66,
+        [XmlEnum("67")] [System.ComponentModel.Description("Sfera Mob")] SferaMob = 67,
+        [XmlEnum("68")] [System.ComponentModel.Description("Sfera Handel")] SferaHandel = 68,
+        [XmlEnum("69")] [System.ComponentModel.Description("Sfera Mob Odczyt")] SferaMobOdczyt = 69,
+        [XmlEnum("70")] [System.ComponentModel.Description("RALSAVEL Sfera GO")] RalsavelSferaGO = 70,
+        [XmlEnum("71")] [System.ComponentModel.Description("e-Base")] eBase = 71,
+
+        // Codes the common core (024 Connection, RepositoryFactory) name.
+        [XmlEnum("81")] [System.ComponentModel.Description("OFFI")] OFFI = 81,
+        [XmlEnum("82")] [System.ComponentModel.Description("PRYM")] PRYM = 82,
+        [XmlEnum("83")] [System.ComponentModel.Description("RCP")] RCP = 83,
+        [XmlEnum("84")] [System.ComponentModel.Description("PRWNET")] PRWNET = 84,
+        [XmlEnum("85")] [System.ComponentModel.Description("APP_CDN")] APP_CDN = 85
     }
 }

@@ -43,11 +43,15 @@ namespace PELSANIA.RALSAVEL
                 foreach (var uninstallKey in UninstallKeys)
                     using (var key = Registry.LocalMachine.OpenSubKey(uninstallKey + productCode.ToString("B").ToUpperInvariant()))
                         if (key != null && InstallLocation == null)
+                        {
                             InstallLocation = key.GetValue("InstallLocation") as string;
+                            DisplayVersion = key.GetValue("DisplayVersion") as string;
+                        }
             }
 
             public Guid ProductCode { get; private set; }
             public string InstallLocation { get; private set; }
+            public string DisplayVersion { get; private set; }
             public bool IsInstalled => !string.IsNullOrEmpty(InstallLocation);
         }
     }

@@ -27,6 +27,7 @@ namespace AlmeVik
         {
             try
             {
+                sesja?.Dispose();
                 sesja = Polaczenie.nowa_sesja();
                 rekord = new XPCollection<WAPRO_UPDATE.WAPRO_KONFIGURACJA>(sesja).OrderBy(k => k.ID).FirstOrDefault()
                     ?? new WAPRO_UPDATE.WAPRO_KONFIGURACJA(sesja);

@@ -44,7 +44,7 @@ namespace DevExpress.XtraEditors
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons b, MessageBoxIcon i) => MessageBox.Show(owner, text, caption, b, i);
     }
 
-    public class FormIconOptions { public Icon Icon { get; set; } public Image Image { get; set; } public bool ShowIcon { get; set; } = true; }
+    public class FormIconOptions : ImageOptions { public Icon Icon { get; set; } public bool ShowIcon { get; set; } = true; }
 
     public class XtraForm : Form
     {
@@ -53,7 +53,7 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; }
         public FormIconOptions IconOptions { get; } = new FormIconOptions();
         protected virtual bool SupportAdvancedTitlePainting => true;
-        protected override void OnLoad(EventArgs e) { Appearance.ApplyTo(this); if (IconOptions.Icon != null) Icon = IconOptions.Icon; base.OnLoad(e); }
+        protected override void OnLoad(EventArgs e) { Appearance.ApplyTo(this); if (IconOptions.Icon != null) Icon = IconOptions.Icon; else if (IconOptions.Image is Bitmap b) Icon = Icon.FromHandle(b.GetHicon()); base.OnLoad(e); }
     }
 
     public class XtraUserControl : UserControl
@@ -64,7 +64,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Panel with DevExpress border styles and appearance.</summary>
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
         public PanelControl() { LookAndFeel = new UserLookAndFeel(this); }
         BorderStyles border;
@@ -72,7 +72,8 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; }
         public bool ShowCaption { get; set; } = true;
-        public bool AutoSize2 { get; set; }
+        public void BeginInit() { SuspendLayout(); }
+        public void EndInit() { ResumeLayout(); }
         protected override void OnPaint(PaintEventArgs e) { Appearance.ApplyTo(this); base.OnPaint(e); }
     }
 
@@ -110,9 +111,7 @@ namespace DevExpress.XtraEditors
         public int SplitterPosition { get { return position; } set { position = value; Arrange(); } }
         public SplitFixedPanel FixedPanel { get; set; } = SplitFixedPanel.Panel1;
         public SplitPanelVisibility PanelVisibility { get { return visibility; } set { visibility = value; Arrange(); } }
-        public bool IsSplitterFixed { get { return !splitter.Enabled; } set { splitter.Enabled = !value; } }
         public event EventHandler SplitterPositionChanged;
-        public SplitGroupPanel Panel1Or2(int i) => i == 1 ? Panel1 : Panel2;
         void Arrange()
         {
             Panel1.Dock = splitter.Dock = horizontal ? DockStyle.Left : DockStyle.Top;
@@ -134,7 +133,6 @@ namespace DevExpress.XtraEditors
         public LineLocation LineLocation { get; set; }
         public LabelLineOrientation LineOrientation { get; set; }
         public bool LineVisible { get; set; }
-        public bool AllowHtmlString { get; set; }
         public string ToolTip { get; set; }
         public SuperToolTip SuperTip { get; set; }
         protected override void OnPaint(PaintEventArgs e)
@@ -187,8 +185,7 @@ namespace DevExpress.XtraEditors
         public IStyleController StyleController { get; set; }
         public string ToolTip { get; set; }
         public SuperToolTip SuperTip { get; set; }
-        public string ErrorText { get; set; }
-        public bool IsModified { get; set; }
+        public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
         public virtual object EditValue
         {
             get { return editValue; }
@@ -308,21 +305,20 @@ namespace DevExpress.XtraEditors
         protected override void OnClickButton(EditorButtonObjectInfoArgs buttonInfo) { if (IsActionButton(buttonInfo)) { if (IsPopupOpen) ClosePopup(); else ShowPopup(); } }
         public virtual void ShowPopup()
         {
-            var q = new CancelEventArgs(); QueryPopUp?.Invoke(this, q); if (q.Cancel) return;
+            var q = new CancelEventArgs(); QueryPopUp?.Invoke(this, q); Properties.RaiseQueryPopUp(this, q); if (q.Cancel) return;
             popup?.Dispose(); popup = CreatePopupForm(); if (popup == null) return;
             popup.Size = popup.CalcFormSize();
             popup.Location = PointToScreen(new Point(0, Height));
             popup.Deactivate += (s, e) => ClosePopup();
             popup.Show(FindForm());
-            Popup?.Invoke(this, EventArgs.Empty);
+            Popup?.Invoke(this, EventArgs.Empty); Properties.RaisePopup(this);
         }
         public virtual void ClosePopup()
         {
             var p = popup; if (p == null) return; popup = null;
             p.OnClosing(); p.Hide(); p.Dispose();
-            Closed?.Invoke(this, new ClosedEventArgs(PopupCloseMode.Normal));
+            var ce = new ClosedEventArgs(PopupCloseMode.Normal); Closed?.Invoke(this, ce); Properties.RaiseClosed(this, ce);
         }
-        public void CancelPopup() => ClosePopup();
         protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); if (e.Alt && e.KeyCode == Keys.Down || e.KeyCode == Keys.F4) ShowPopup(); }
     }
 
@@ -378,7 +374,6 @@ namespace DevExpress.XtraEditors
         protected override int ChosenIndex => Properties.Rows.FindIndex(r => Equals(Properties.GetValue(r), EditValue));
         protected override void Choose(int index) => EditValue = Properties.GetValue(Properties.Rows[index]);
         public object GetSelectedDataRow() => Properties.Rows.FirstOrDefault(r => Equals(Properties.GetValue(r), EditValue));
-        public object GetColumnValue(string field) => Properties.GetMember(GetSelectedDataRow(), field);
         protected override string FormatValue(object v) { var r = GetSelectedDataRow(); return r == null ? Properties.NullText : Properties.RowText(r); }
         protected override object ParseText(string text) => EditValue;
     }
@@ -388,7 +383,6 @@ namespace DevExpress.XtraEditors
         public override string EditorTypeName => "DateEdit";
         public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)base.Properties;
         public DateTime DateTime { get { return EditValue is DateTime d ? d : DateTime.MinValue; } set { EditValue = value; } }
-        public DateTime? DateTimeOffsetValue => EditValue as DateTime?;
         protected override string FormatValue(object v) => v is DateTime d ? d.ToString(string.IsNullOrEmpty(Properties.DisplayFormat.FormatString) ? "d" : Properties.DisplayFormat.FormatString) : "";
         protected override object ParseText(string text) => string.IsNullOrWhiteSpace(text) ? null : DateTime.TryParse(text, out var d) ? d : EditValue;
         protected override PopupBaseForm CreatePopupForm()
@@ -464,7 +458,7 @@ namespace DevExpress.XtraEditors
         protected override void OnEditValueChanged() { int n = SelectedIndex; for (int i = 0; i < panel.Controls.Count; i++) ((RadioButton)panel.Controls[i]).Checked = i == n; SelectedIndexChanged?.Invoke(this, EventArgs.Empty); }
     }
 
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
         public ListBoxControl() { LookAndFeel = new UserLookAndFeel(this); }
         public UserLookAndFeel LookAndFeel { get; }
@@ -472,6 +466,8 @@ namespace DevExpress.XtraEditors
         BorderStyles border;
         public new BorderStyles BorderStyle { get { return border; } set { border = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; } }
         public bool HotTrackItems { get; set; }
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
         public HotTrackSelectMode HotTrackSelectMode { get; set; }
         public Size CalcBestSize()
         {
@@ -603,9 +599,5 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public class DXErrorProvider : Component
     {
         public static event GetErrorIconEventHandler GetErrorIcon;
-        public static Image GetErrorIconInternal(ErrorType t) { var e = new GetErrorIconEventArgs(t); GetErrorIcon?.Invoke(e); return e.ErrorIcon; }
-        readonly ErrorProvider provider = new ErrorProvider();
-        public void SetError(Control c, string text, ErrorType t = ErrorType.Default) { var img = GetErrorIconInternal(t) as Bitmap; if (img != null) provider.Icon = Icon.FromHandle(img.GetHicon()); provider.SetError(c, text); }
-        public void ClearErrors() { provider.Clear(); }
     }
 }

@@ -28,7 +28,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class RowCellStyleEventArgs : RowEventArgs { public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject a) : base(rowHandle) { Column = column; Appearance = a; } public GridColumn Column { get; } public AppearanceObject Appearance { get; } }
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
     public class HeaderObjectInfoArgs { public string Caption { get; set; } public Rectangle Bounds { get; set; } }
-    public class CustomDrawEventArgs : EventArgs { public CustomDrawEventArgs(Graphics g, Rectangle b, AppearanceObject a) { Graphics = g; Bounds = b; Appearance = a; } public Graphics Graphics { get; } public Rectangle Bounds { get; } public AppearanceObject Appearance { get; } public bool Handled { get; set; } public Action DefaultDrawAction { get; internal set; } public void DefaultDraw() { DefaultDrawAction?.Invoke(); Handled = true; } }
+    public class CustomDrawEventArgs : EventArgs { public CustomDrawEventArgs(Graphics g, Rectangle b, AppearanceObject a) { Graphics = g; Bounds = b; Appearance = a; } public Graphics Graphics { get; } public Rectangle Bounds { get; } public AppearanceObject Appearance { get; } public bool Handled { get; set; } }
     public class ColumnHeaderCustomDrawEventArgs : CustomDrawEventArgs { public ColumnHeaderCustomDrawEventArgs(Graphics g, GridColumn c, HeaderObjectInfoArgs info, AppearanceObject a) : base(g, info.Bounds, a) { Column = c; Info = info; } public GridColumn Column { get; } public HeaderObjectInfoArgs Info { get; } }
     public delegate void ColumnHeaderCustomDrawEventHandler(object sender, ColumnHeaderCustomDrawEventArgs e);
     public class RowCellCustomDrawEventArgs : CustomDrawEventArgs { public RowCellCustomDrawEventArgs(Graphics g, Rectangle b, AppearanceObject a, int rowHandle, GridColumn c, object v, string text) : base(g, b, a) { RowHandle = rowHandle; Column = c; CellValue = v; DisplayText = text; } public int RowHandle { get; } public GridColumn Column { get; } public object CellValue { get; } public string DisplayText { get; set; } }
@@ -45,8 +45,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject EvenRow => Get("EvenRow"); public AppearanceObject OddRow => Get("OddRow"); public AppearanceObject Empty => Get("Empty"); public AppearanceObject BandPanel => Get("BandPanel");
         public AppearanceObject HideSelectionRow => Get("HideSelectionRow");
     }
-    public class GridOptionsView { public bool ColumnAutoWidth { get; set; } = true; public bool RowAutoHeight { get; set; } public bool ShowGroupPanel { get; set; } = true; public bool ShowIndicator { get; set; } = true; public bool ShowAutoFilterRow { get; set; } public bool ShowColumnHeaders { get; set; } = true; public bool ShowBands { get; set; } = true; public bool ShowFooter { get; set; } public bool ShowHorizontalLines2 { get; set; } public DefaultBoolean ShowHorizontalLines { get; set; } public DefaultBoolean ShowVerticalLines { get; set; } public bool EnableAppearanceEvenRow { get; set; } public bool EnableAppearanceOddRow { get; set; } public GroupFooterShowMode GroupFooterShowMode { get; set; } public ShowButtonModeEnum ShowButtonMode { get; set; } public ShowFilterPanelMode ShowFilterPanelMode { get; set; } public int BestFitMaxRowCount { get; set; } = -1; public GridBestFitMode BestFitMode { get; set; } public WaitAnimationOptions WaitAnimationOptions { get; set; } public bool ShowDetailButtons { get; set; } = true; }
-    public class GridOptionsCustomization { public bool AllowGroup { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowFilter { get; set; } = true; public bool AllowColumnMoving { get; set; } = true; public bool AllowColumnResizing { get; set; } = true; public bool AllowQuickHideColumns { get; set; } = true; }
+    public class GridOptionsView { public bool ColumnAutoWidth { get; set; } = true; public bool RowAutoHeight { get; set; } public bool ShowGroupPanel { get; set; } = true; public bool ShowIndicator { get; set; } = true; public bool ShowAutoFilterRow { get; set; } public bool ShowColumnHeaders { get; set; } = true; public bool ShowBands { get; set; } = true; public bool ShowFooter { get; set; } public GroupFooterShowMode GroupFooterShowMode { get; set; } public ShowButtonModeEnum ShowButtonMode { get; set; } public ShowFilterPanelMode ShowFilterPanelMode { get; set; } public int BestFitMaxRowCount { get; set; } = -1; public GridBestFitMode BestFitMode { get; set; } public WaitAnimationOptions WaitAnimationOptions { get; set; } }
+    public class GridOptionsCustomization { public bool AllowGroup { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowFilter { get; set; } = true; }
 
     /// <summary>Table view: a header row and one row per data row; click, keys and the context menu work on the rows.</summary>
     public class GridView : ColumnView, IEditFormOwner
@@ -64,7 +64,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int RowHeight { get; set; } = -1;
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public Rectangle CustomizationFormBounds { get; set; }
-        public string GroupPanelText { get; set; }
         public DevExpress.Utils.DPI.ScaleHelper ScaleDPI { get; } = new DevExpress.Utils.DPI.ScaleHelper();
         ViewInfo.GridViewInfo viewInfo;
         public ViewInfo.GridViewInfo ViewInfo => viewInfo ?? (viewInfo = (BaseInfo.CreateViewInfo(this) as ViewInfo.GridViewInfo) ?? new ViewInfo.GridViewInfo(this));
@@ -78,7 +77,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event RowCellClickEventHandler RowCellClick;
         public event RowObjectEventHandler RowUpdated;
-        public event CancelEventHandler ShowingEditor;
         internal void RaiseRowUpdated(int h) => RowUpdated?.Invoke(this, new RowObjectEventArgs(h, GetRow(h)));
 
         internal int RowH => RowHeight > 0 ? RowHeight : RowFont.Height + 6;
@@ -226,22 +224,19 @@ namespace DevExpress.XtraGrid.Views.Grid
             editForm = editForm ?? CreateEditFormController();
             using (var f = editForm.CreateEditForm(FocusedRowHandle)) f.ShowDialog(GridControl?.FindForm());
         }
-        public void CloseEditForm() => editForm?.Close();
-        public void BestFitColumns() { foreach (var c in OrderedColumns().ToList()) c.BestFit(); }
-        public void ExpandAllGroups() { } public void CollapseAllGroups() { }
-        public void ShowFindPanel() { OptionsFind.AlwaysVisible = true; } public void HideFindPanel() { OptionsFind.AlwaysVisible = false; }
         public void AddNewRow()
         {
             if (GridControl?.GetList() is IBindingList bl && bl.AllowNew) { var o = bl.AddNew(); RefreshData(); int i = RowIndexOf(o); if (i >= 0 && OptionsNavigation.AutoFocusNewRow) FocusedRowHandle = i; }
+            else if (GridControl?.DataSource is IList xl && xl.GetType().GetProperty("Session")?.GetValue(xl) is object session)
+            {
+                // An XPO collection: the new object of its class in its session, added to it (the new-item row).
+                var t = xl.GetType().IsGenericType ? xl.GetType().GetGenericArguments()[0] : (Type)xl.GetType().GetProperty("ObjectType").GetValue(xl);
+                newItemRow = Activator.CreateInstance(t, session);
+                xl.Add(newItemRow); RefreshData();
+            }
         }
         int RowIndexOf(object o) { for (int i = 0; i < RowCount; i++) if (ReferenceEquals(GetRow(i), o)) return i; return -1; }
-        public void DeleteRow(int h) { var o = GetRow(h); if (o != null && GridControl?.GetList() is IList l && !l.IsReadOnly && !l.IsFixedSize) { l.Remove(o); RefreshData(); } }
-        public void DeleteSelectedRows() { foreach (var o in GetSelectedRows().Select(GetRow).ToList()) if (GridControl?.GetList() is IList l && !l.IsReadOnly && !l.IsFixedSize) l.Remove(o); RefreshData(); }
-        public bool UpdateCurrentRow() { RaiseRowUpdated(FocusedRowHandle); return true; }
         public void CancelUpdateCurrentRow() { if (GetFocusedRow() is IEditableObject eo) eo.CancelEdit(); Invalidate(); }
-        public bool PostEditor() => true;
-        public void CloseEditor() { }
-        public void ShowEditor() { var c = new CancelEventArgs(); ShowingEditor?.Invoke(this, c); }
     }
 }
 
@@ -298,9 +293,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     {
         public BandedGridColumn() { }
         public GridBand OwnerBand { get; set; }
-        public int RowIndex { get; set; }
-        public int ColVIndex { get { return VisibleIndex; } set { VisibleIndex = value; } }
-        public bool AutoFillDown { get; set; }
     }
     public class BandedGridColumnCollection : GridColumnCollection
     {
@@ -340,7 +332,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public GridBand this[int i] => (GridBand)List[i];
         public GridBand this[string name] => List.Cast<GridBand>().FirstOrDefault(b => b.Name == name || b.Caption == name);
         public int Add(GridBand b) => List.Add(b);
-        public GridBand AddBand(string caption) { var b = new GridBand { Caption = caption }; Add(b); return b; }
         public void AddRange(GridBand[] bs) { foreach (var b in bs) Add(b); }
         public int IndexOf(GridBand b) => List.IndexOf(b);
     }

@@ -26,11 +26,11 @@ namespace DevExpress.XtraTreeList
     public class TreeListAppearanceCollection { public AppearanceObject FocusedRow { get; } = new AppearanceObject(); public AppearanceObject Row { get; } = new AppearanceObject(); public AppearanceObject SelectedRow { get; } = new AppearanceObject(); }
     public class TreeListOptionsBehavior { public bool AutoNodeHeight { get; set; } = true; public bool Editable { get; set; } = true; public bool ReadOnly { get; set; } }
     public class TreeListOptionsSelection { public bool EnableAppearanceFocusedCell { get; set; } = true; public bool MultiSelect { get; set; } }
-    public class TreeListOptionsView { public RowImagesShowMode RowImagesShowMode { get; set; } public bool ShowIndentAsRowStyle { get; set; } public bool ShowColumns { get; set; } = true; public bool ShowHorzLines { get; set; } = true; public bool ShowVertLines { get; set; } = true; public bool ShowIndicator { get; set; } = true; }
+    public class TreeListOptionsView { public RowImagesShowMode RowImagesShowMode { get; set; } public bool ShowIndentAsRowStyle { get; set; } public bool ShowIndicator { get; set; } = true; }
     public class TreeListNodesIterator { readonly TreeList tree; internal TreeListNodesIterator(TreeList t) { tree = t; } public void DoOperation(Nodes.Operations.TreeListOperation op) { Walk(tree.Nodes, op); } static void Walk(TreeListNodes nodes, Nodes.Operations.TreeListOperation op) { foreach (TreeListNode n in nodes.ToList()) { op.Execute(n); Walk(n.Nodes, op); } } }
 
     /// <summary>Tree over a TreeView: nodes come from an IList data source or an IVirtualTreeListData source; each node keeps its data record.</summary>
-    public class TreeList : TreeView
+    public class TreeList : TreeView, ISupportInitialize
     {
         public interface IVirtualTreeListData
         {
@@ -62,6 +62,8 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FocusedNode { get { return focused; } set { SetFocused(value); } }
         public object GetDataRecordByNode(TreeListNode node) => node?.DataRecord;
         public void LayoutChanged() { Invalidate(); }
+        public void BeginInit() { }
+        public void EndInit() { }
 
         protected virtual TreeListNode CreateNode(int nodeID, TreeListNodes owner, object tag) => new TreeListNode(nodeID, owner) { Tag = tag };
         protected virtual TreeListNode CreateNode(int nodeID, TreeListNodes owner) => new TreeListNode(nodeID, owner);
@@ -140,7 +142,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode ParentNode { get; }
         public int Count => list.Count;
         public TreeListNode this[int i] => list[i];
-        public TreeListNode FirstNode => list.FirstOrDefault();
         internal void AddNode(TreeListNode n) => list.Add(n);
         internal void ClearList() => list.Clear();
         public IEnumerator<TreeListNode> GetEnumerator() => list.GetEnumerator();
@@ -177,12 +178,11 @@ namespace DevExpress.XtraLayout
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
     public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, UseParentOptions2 }
     public enum TextAlignModeGroup { UseParentOptions, AlignLocal, AlignWithChildren, AutoSize }
-    public enum ContentAlignmentH { Default } 
     public class OptionsItemText { public TextAlignModeGroup TextAlignMode { get; set; } public int TextToControlDistance { get; set; } = 5; }
     public class OptionsCustomizationForm { public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; } }
 
     /// <summary>Item placed in a group at Location/Size (relative to the group).</summary>
-    public abstract class BaseLayoutItem : Component
+    public abstract class BaseLayoutItem : Component, ISupportInitialize
     {
         public string Name { get; set; }
         public string Text { get; set; } = "";
@@ -203,6 +203,8 @@ namespace DevExpress.XtraLayout
         public bool AllowHotTrack { get; set; }
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
         public LayoutControlGroup Parent { get; internal set; }
+        public void BeginInit() { }
+        public void EndInit() { }
         internal virtual void Arrange(LayoutControl owner, Point origin, int stretch, bool visible) { }
     }
     public class LayoutControlItem : BaseLayoutItem
@@ -249,8 +251,7 @@ namespace DevExpress.XtraLayout
         public LayoutItemCollection Items { get; } = new LayoutItemCollection();
         public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
         public bool GroupBordersVisible { get; set; } = true;
-        public bool EnableIndentsWithoutBorders { get; set; }
-        public DefaultBoolean EnableIndentsWithoutBorders2 { get; set; }
+        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Parent = this; Items.Add(i); } }
         public LayoutControlItem AddItem(string text, Control c) { var i = new LayoutControlItem { Text = text, Control = c }; AddRange(new BaseLayoutItem[] { i }); return i; }
         internal int CaptionHeight => GroupBordersVisible && TextVisible && !string.IsNullOrEmpty(Text) && Parent != null && !(Parent is TabbedControlGroup) ? 20 : 0;
@@ -271,7 +272,6 @@ namespace DevExpress.XtraLayout
             foreach (LayoutControlGroup g in TabPages) { g.Parent = null; g.Arrange(owner, new Point(o.X - g.Location.X, o.Y - g.Location.Y), stretch, visible && g == (SelectedTabPage ?? TabPages.FirstOrDefault())); }
         }
     }
-    public static class TabPagesExtension { public static void AddRange(this LayoutItemCollection c, BaseLayoutItem[] items) => c.AddRange((IEnumerable<BaseLayoutItem>)items); }
 
     /// <summary>Places its controls by the Root group's items.</summary>
     public class LayoutControl : Control, ISupportInitialize, IStyleController
@@ -283,9 +283,9 @@ namespace DevExpress.XtraLayout
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; }
-        public bool AllowCustomization { get; set; }
-        public void BeginInit() { SuspendLayout(); } public void EndInit() { ResumeLayout(true); }
-        public void BeginUpdate() { SuspendLayout(); } public void EndUpdate() { ResumeLayout(true); }
+        public void BeginInit() { SuspendLayout(); } public void EndInit() { ResumeLayout(false); PerformLayout(); }
+        public void BeginUpdate() { SuspendLayout(); } public void EndUpdate() { ResumeLayout(false); PerformLayout(); }
+        protected override void OnCreateControl() { base.OnCreateControl(); PerformLayout(); }
         protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (root != null) root.Arrange(this, Point.Empty, Math.Max(0, ClientSize.Width - root.Size.Width), true); }
     }
 }
@@ -308,13 +308,14 @@ namespace DevExpress.XtraTab
                 else { owner.TabPages.Insert(Math.Min(index, owner.TabPages.Count), this); }
             }
         }
-        public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
     }
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, ISupportInitialize
     {
         public XtraTabControl() { LookAndFeel = new UserLookAndFeel(this); }
         public UserLookAndFeel LookAndFeel { get; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public void BeginInit() { SuspendLayout(); }
+        public void EndInit() { ResumeLayout(); }
         public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }
         public int SelectedTabPageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
         public DefaultBoolean ShowTabHeader { get { return Appearance2; } set { Appearance2 = value; } }
@@ -352,10 +353,12 @@ namespace DevExpress.XtraScheduler
 {
     public class CalendarAppearance { public AppearanceObject DayCellSelected { get; } = new AppearanceObject(); public AppearanceObject DayCell { get; } = new AppearanceObject(); }
     /// <summary>Month calendar whose EditValue is the chosen date.</summary>
-    public class DateNavigator : MonthCalendar
+    public class DateNavigator : MonthCalendar, ISupportInitialize
     {
         object editValue;
         public DateNavigator() { MaxSelectionCount = 1; }
+        public void BeginInit() { }
+        public void EndInit() { }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public CalendarAppearance CalendarAppearance { get; } = new CalendarAppearance();
         public DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit CalendarTimeProperties { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemTimeEdit();
@@ -394,7 +397,7 @@ namespace DevExpress.XtraWizard
     public delegate void CustomizeCommandButtonsEventHandler(object sender, CustomizeCommandButtonsEventArgs e);
     public class WizardButton : SimpleButton { }
     public class BaseWizardPage : Panel { }
-    public class WizardPage : BaseWizardPage { public string DescriptionText { get; set; } }
+    public class WizardPage : BaseWizardPage { }
     public class WizardPageChangedEventArgs : EventArgs { public WizardPageChangedEventArgs(BaseWizardPage prev, BaseWizardPage page) { PrevPage = prev; Page = page; } public BaseWizardPage PrevPage { get; } public BaseWizardPage Page { get; } }
     /// <summary>Pages shown one at a time with Back/Next/Cancel/Finish/Help buttons along the bottom.</summary>
     public class WizardControl : Control
@@ -542,7 +545,6 @@ namespace DevExpress.XtraPdfViewer
             var ms = new MemoryStream(); s.CopyTo(ms); var text = System.Text.Encoding.ASCII.GetString(ms.ToArray());
             DocumentSize = ms.Length; PageCount = System.Text.RegularExpressions.Regex.Matches(text, @"/Type\s*/Page(?!s)").Count; Invalidate();
         }
-        public void CloseDocument() { PageCount = 0; DocumentSize = 0; Invalidate(); }
         protected override void OnPaint(PaintEventArgs e) { base.OnPaint(e); TextRenderer.DrawText(e.Graphics, DocumentSize == 0 ? "" : $"PDF: {PageCount} page(s), {DocumentSize} bytes", Font, ClientRectangle, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter); }
     }
 }

@@ -17,7 +17,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum ShowDropDown { SingleClick, DoubleClick, Never }
     public enum PaintStyles { Default, Light }
     public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
-    public enum HorzAlignment2 { }
 
     public class EditorButton
     {
@@ -94,7 +93,7 @@ namespace DevExpress.XtraEditors.Controls
         public string Description { get; set; } public object Value { get; set; } public int ImageIndex { get; set; }
         public override string ToString() => Description;
     }
-    public class ImageComboBoxItemCollection : ListItemCollection<ImageComboBoxItem> { public void AddEnum(Type t) { foreach (var v in Enum.GetValues(t)) Add(new ImageComboBoxItem(v.ToString(), v)); } }
+    public class ImageComboBoxItemCollection : ListItemCollection<ImageComboBoxItem> { }
     public class RadioGroupItem
     {
         public RadioGroupItem() { }
@@ -117,10 +116,6 @@ namespace DevExpress.XtraEditors.Controls
         public string EditMask { get; set; } = "";
         public MaskType MaskType { get; set; }
         public bool UseMaskAsDisplayFormat { get; set; }
-        public bool BeepOnError { get; set; }
-        public bool SaveLiteral { get; set; } = true;
-        public bool ShowPlaceHolders { get; set; } = true;
-        public char PlaceHolder { get; set; } = '_';
     }
     public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom, TimeSpan }
 }
@@ -148,7 +143,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool ReadOnly { get { return readOnly; } set { readOnly = value; Changed(); } }
         public BorderStyles BorderStyle { get { return border; } set { border = value; Changed(); } }
         public bool AutoHeight { get; set; } = true;
-        public bool AllowFocused { get; set; } = true;
         public string Name { get; set; }
         public object Tag { get; set; }
         public string NullText { get; set; } = "";
@@ -177,10 +171,8 @@ namespace DevExpress.XtraEditors.Repository
         public char PasswordChar { get; set; }
         public bool UseSystemPasswordChar { get; set; }
         public int MaxLength { get; set; }
-        public CharacterCasing CharacterCasing { get; set; }
         TextEditStyles style;
         public TextEditStyles TextEditStyle { get { return style; } set { style = value; Changed(); } }
-        public bool AllowNullInput2 { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
         public override void Assign(RepositoryItem item) { base.Assign(item); if (item is RepositoryItemTextEdit t) { style = t.style; PasswordChar = t.PasswordChar; MaxLength = t.MaxLength; Mask.EditMask = t.Mask.EditMask; } }
     }
@@ -190,10 +182,10 @@ namespace DevExpress.XtraEditors.Repository
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Vertical;
         public bool WordWrap { get; set; } = true;
         public bool AcceptsReturn { get; set; } = true;
-        public bool AcceptsTab { get; set; }
         public int LinesCount { get; set; }
+        public DefaultBoolean AllowHtmlDraw { get; set; }
     }
-    public class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit { public override string EditorTypeName => "HyperLinkEdit"; public bool SingleClick { get; set; } public event EventHandler OpenLink; }
+    public class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit { public override string EditorTypeName => "HyperLinkEdit"; public bool SingleClick { get; set; } }
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         public RepositoryItemButtonEdit() { Buttons.CollectionChanged += (s, e) => Changed(); }
@@ -219,10 +211,13 @@ namespace DevExpress.XtraEditors.Repository
         public ShowDropDown ShowDropDown { get; set; }
         public Size PopupFormMinSize { get; set; }
         public Size PopupFormSize { get; set; }
-        public int ActionButtonIndex2 { get; set; }
-        public bool ImmediatePopup { get; set; }
         public event EventHandler Popup;
         public event ClosedEventHandler Closed;
+        public event CancelEventHandler QueryPopUp;
+        internal void RaiseQueryPopUp(object sender, CancelEventArgs e) => QueryPopUp?.Invoke(sender, e);
+        internal void RaisePopup(object sender) => Popup?.Invoke(sender, EventArgs.Empty);
+        internal void RaiseClosed(object sender, ClosedEventArgs e) => Closed?.Invoke(sender, e);
+        public bool ValidateOnEnterKey { get; set; }
     }
     public class RepositoryItemComboBox : RepositoryItemPopupBase
     {
@@ -237,7 +232,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "ImageComboBoxEdit";
         public ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
         public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
         public HorzAlignment GlyphAlignment { get; set; }
         public override string GetDisplayText(object value) => Items.FirstOrDefault(i => Equals(i.Value, value))?.Description ?? base.GetDisplayText(value);
     }
@@ -259,11 +253,6 @@ namespace DevExpress.XtraEditors.Repository
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
-        public bool ShowLines { get; set; } = true;
-        public int PopupWidth { get; set; }
-        public TextEditStyles TextEditStyle2 { get; set; }
-        public SearchMode SearchMode { get; set; }
-        public BestFitMode BestFitMode { get; set; }
         internal List<object> Rows => DataSource == null ? new List<object>() : ListBindingHelper.GetList(DataSource) is IEnumerable e ? e.Cast<object>().ToList() : new List<object>();
         internal object GetMember(object row, string member) => row == null ? null : string.IsNullOrEmpty(member) ? row : TypeDescriptor.GetProperties(row).Find(member, true)?.GetValue(row);
         internal object GetValue(object row) => GetMember(row, ValueMember);
@@ -271,8 +260,6 @@ namespace DevExpress.XtraEditors.Repository
         public object GetDataSourceRowByKeyValue(object key) => Rows.FirstOrDefault(r => Equals(GetValue(r), key));
         public override string GetDisplayText(object value) { var r = GetDataSourceRowByKeyValue(value); return r == null ? NullText : RowText(r); }
     }
-    public enum SearchMode { AutoComplete, AutoFilter, OnlyInPopup, AutoSearch }
-    public enum BestFitMode { None, BestFit, BestFitResizePopup }
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
     {
         public override string EditorTypeName => "DateEdit";
@@ -280,10 +267,8 @@ namespace DevExpress.XtraEditors.Repository
         public DateTime MinValue { get; set; }
         public DateTime MaxValue { get; set; }
         public CalendarView CalendarView { get; set; }
-        public DefaultBoolean VistaDisplayMode { get; set; }
         public DefaultBoolean ShowToday { get; set; }
         public CalendarSelectionMode SelectionMode { get; set; }
-        public bool ShowClear { get; set; }
     }
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
@@ -293,25 +278,19 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MaxValue { get; set; }
         public decimal Increment { get; set; } = 1m;
         public bool IsFloatValue { get; set; } = true;
-        public bool AllowNullInput3 { get; set; }
         internal decimal Clamp(decimal v) => MaxValue > MinValue ? Math.Min(MaxValue, Math.Max(MinValue, v)) : v;
     }
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public override string EditorTypeName => "TimeEdit";
         internal override void CreateDefaultButtonIfNone() { }
-        public DevExpress.XtraEditors.Repository.TimeEditStyle TimeEditStyle { get; set; }
     }
-    public enum TimeEditStyle { SpinButtons, TouchUI }
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         public override string EditorTypeName => "CheckEdit";
         string caption = "";
         public string Caption { get { return caption; } set { caption = value ?? ""; Changed(); } }
         public HorzAlignment GlyphAlignment { get; set; }
-        public bool AllowGrayed { get; set; }
-        public object ValueChecked { get; set; } = true;
-        public object ValueUnchecked { get; set; } = false;
     }
     public class RepositoryItemRadioGroup : RepositoryItem { public override string EditorTypeName => "RadioGroup"; public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection(); public int Columns { get; set; } }
     public class TokenEditTokenCollection : List<TokenEditToken> { public void AddToken(object value, string description) => Add(new TokenEditToken(value, description)); public void AddToken(object value) => AddToken(value, Convert.ToString(value)); }
@@ -320,7 +299,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "TokenEdit";
         public List<string> Separators { get; } = new List<string>();
         public TokenEditTokenCollection Tokens { get; } = new TokenEditTokenCollection();
-        public DevExpress.XtraEditors.TokenEditMode EditMode { get; set; }
     }
     public class RepositoryItemMemoExEdit : RepositoryItemPopupBase
     {
@@ -335,7 +313,6 @@ namespace DevExpress.XtraEditors.Repository
         public virtual PopupContainerControl PopupControl { get; set; }
         public virtual int ActionButtonIndex { get; set; }
         public new PopupContainerEdit OwnerEdit => base.OwnerEdit as PopupContainerEdit;
-        public bool CloseOnOuterMouseClick { get; set; } = true;
         public override void Assign(RepositoryItem item) { base.Assign(item); if (item is RepositoryItemPopupContainerEdit p) { PopupControl = p.PopupControl; ActionButtonIndex = p.ActionButtonIndex; } }
     }
 

@@ -25,21 +25,12 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
     }
 
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
         public WordWrap WordWrap { get; set; }
-        public StringFormat GetStringFormat()
-        {
-            var f = new StringFormat { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
-            f.Alignment = HAlignment == HorzAlignment.Center ? StringAlignment.Center : HAlignment == HorzAlignment.Far ? StringAlignment.Far : StringAlignment.Near;
-            if (WordWrap != WordWrap.Wrap) f.FormatFlags |= StringFormatFlags.NoWrap;
-            return f;
-        }
     }
 
     /// <summary>Colours, font and text options; a value counts only when its Options.UseX flag is set.</summary>
@@ -54,7 +45,6 @@ namespace DevExpress.Utils
         public Color ForeColor { get { return foreColor; } set { foreColor = value; Options.UseForeColor = !value.IsEmpty; } }
         public Color BackColor { get { return backColor; } set { backColor = value; Options.UseBackColor = !value.IsEmpty; } }
         public Color BorderColor { get { return borderColor; } set { borderColor = value; Options.UseBorderColor = !value.IsEmpty; } }
-        public Color BackColor2 { get; set; }
         public Image Image { get; set; }
         public void Reset() { font = null; foreColor = backColor = borderColor = Color.Empty; }
         public void Assign(AppearanceObject a)
@@ -87,17 +77,33 @@ namespace DevExpress.Utils
         }
     }
 
-    public class ImageCollection : Component
+    public class ImageCollection : Component, ISupportInitialize
     {
-        public ImageCollection() { }
-        public ImageCollection(IContainer container) { container?.Add(this); }
-        public ImageList.ImageCollection Images => list.Images;
+        public ImageCollection() { Images = new Images(list); }
+        public ImageCollection(IContainer container) : this() { container?.Add(this); }
+        public Images Images { get; }
         readonly ImageList list = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
         public Size ImageSize { get { return list.ImageSize; } set { list.ImageSize = value; } }
         public ImageCollectionStreamer ImageStream { get; set; }
         public ImageList ImageList => list;
-        public void AddImage(Image image) { list.Images.Add(image); }
-        public void AddImage(Image image, string name) { list.Images.Add(name, image); }
+        public void AddImage(Image image) { Images.Add(image); }
+        public void BeginInit() { }
+        public void EndInit() { }
+        public void AddImage(Image image, string name) { Images.Add(name, image); }
+    }
+    /// <summary>The images of an ImageCollection: found by the object added (IndexOf) or by name, and kept in its ImageList.</summary>
+    public class Images : IEnumerable<Image>
+    {
+        readonly ImageList list; readonly List<Image> items = new List<Image>(); readonly List<string> keys = new List<string>();
+        internal Images(ImageList list) { this.list = list; }
+        public int Count => items.Count;
+        public Image this[int index] => items[index];
+        public Image this[string name] { get { int i = keys.IndexOf(name); return i < 0 ? null : items[i]; } }
+        public int IndexOf(Image image) => items.IndexOf(image);
+        public void Add(Image image) => Add(null, image);
+        public void Add(string name, Image image) { items.Add(image); keys.Add(name); if (name == null) list.Images.Add(image); else list.Images.Add(name, image); }
+        public IEnumerator<Image> GetEnumerator() => items.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
     /// <summary>Designer image stream holder (images come blank in the stand-in).</summary>
     [Serializable] public class ImageCollectionStreamer { }
@@ -117,7 +123,6 @@ namespace DevExpress.Utils
     {
         public ToolTipController() { }
         public ToolTipController(IContainer c) { c?.Add(this); }
-        public static ToolTipController DefaultController { get; } = new ToolTipController();
     }
     public class KeyShortcut
     {
@@ -190,7 +195,6 @@ namespace DevExpress.LookAndFeel
         public object Owner { get; }
         string skinName;
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public bool UseWindowsXPTheme { get; set; }
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public Color SkinMaskColor { get; set; }
         public Color SkinMaskColor2 { get; set; }
@@ -199,7 +203,6 @@ namespace DevExpress.LookAndFeel
             get { return UseDefaultLookAndFeel && this != Default ? Default.SkinName : skinName; }
             set { if (skinName == value) return; skinName = value; if (this != Default) UseDefaultLookAndFeel = false; StyleChanged?.Invoke(this, EventArgs.Empty); }
         }
-        public string ActiveSkinName => SkinName;
         public void SetSkinStyle(string name) { SkinName = name; Style = LookAndFeelStyle.Skin; }
         public event EventHandler StyleChanged;
     }
@@ -259,7 +262,6 @@ namespace DevExpress.Skins
     }
     public static class CommonSkins
     {
-        public const string SkinForm = "Form";
         public static Skin GetSkin(object lookAndFeelProvider)
         {
             var lf = lookAndFeelProvider as DevExpress.LookAndFeel.UserLookAndFeel ?? DevExpress.LookAndFeel.UserLookAndFeel.Default;

@@ -139,7 +139,7 @@ namespace DevExpress.Xpo.Metadata
                 var m = new XPMemberInfo(this, p);
                 if (m.IsAssociationList) { CollectionProperties.Add(m); continue; }
                 bool persistent = p.IsDefined(typeof(PersistentAttribute), true) || p.CanWrite && p.GetGetMethod() != null && p.GetSetMethod() != null;
-                if (!persistent || typeof(System.Collections.ICollection).IsAssignableFrom(p.PropertyType)) continue;
+                if (!persistent || typeof(System.Collections.ICollection).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[])) continue; // byte[] is a column (BUF_ZALACZNIK.PLIK)
                 if (m.IsKey) { KeyProperty = m; PersistentProperties.Insert(0, m); } else PersistentProperties.Add(m);
             }
             if (KeyProperty == null) throw new InvalidOperationException(ClassType.FullName + " has no [Key] property");

@@ -101,7 +101,7 @@ namespace DevExpress.Xpo
     public class SortingCollection : List<SortProperty> { }
 
     /// <summary>Objects of one class that match Criteria, loaded on first use (or by Load) and again by Reload.</summary>
-    public abstract class XPBaseCollection : Component, IList, ISupportInitialize
+    public abstract class XPBaseCollection : Component, IList, ISupportInitialize, ITypedList
     {
         internal XPBaseObject owner;
         internal XPMemberInfo backReference;
@@ -174,6 +174,9 @@ namespace DevExpress.Xpo
         IEnumerator IEnumerable.GetEnumerator() => Items.ToList().GetEnumerator();
         public void BeginInit() { }
         public void EndInit() { }
+        /// <summary>The properties of the collection's class, also before it holds objects (grids bind to them and their collections).</summary>
+        PropertyDescriptorCollection ITypedList.GetItemProperties(PropertyDescriptor[] listAccessors) => ElementType == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(ElementType);
+        string ITypedList.GetListName(PropertyDescriptor[] listAccessors) => ElementType?.Name ?? "";
     }
 
     public class XPCollection<T> : XPBaseCollection, IList<T> where T : class

@@ -53,6 +53,9 @@ namespace PELSANIA.RALSAVEL.Common.Base.Extensions
             return ri;
         }
 
+        /// <summary>Caption shown (016 DocumentBufferControl).</summary>
+        public static RepositoryItemImageComboBox SetColumnImage<TEnum>(this GridControl grid, GridColumn column) where TEnum : Enum => grid.SetColumnImage<TEnum>(column, true);
+
         public static RepositoryItemImageComboBox SetColumnImage<TEnum>(this GridControl grid, GridColumn column, bool showCaption) where TEnum : Enum
         {
             // The caption option is also set again inside the called overload. Member descriptions
