@@ -566,7 +566,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
         /// Null or empty returns null, or throws when required is true. Non-numeric or overflowing
         /// text throws from Int32.Parse.
         /// </summary>
-        public static int? getIntOrNull(string str, bool required)
+        public static int? getIntOrNull(string str, bool required = false)
         {
             if (!String.IsNullOrEmpty(str))
             {

@@ -130,7 +130,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
         /// An exact string comparison with the version the program shows. In test mode the user may
         /// continue; otherwise it is logged and -22 is used if the log write fails.
         /// </summary>
-        public void sprawdzZgodnoscWersji(Log log, string nrWersjiBazy, bool pokazujKomunikaty)
+        public void sprawdzZgodnoscWersji(Log log, string nrWersjiBazy, bool pokazujKomunikaty = false)
         {
             if(nrWersjiBazy != "9.00.0")
             {

@@ -18,6 +18,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
 
         private string strConnectionString = null;  // Parametry połączenia do bazy danych.
         private string strGroupId = null;           // Identyfikator grupy operacji.
+        public string GroupId { get { return strGroupId; } }  // Identyfikator grupy (dla kolejnych wysyłek z okna).
         private string strSessionId = null;         // Identyfikator sesji.
         /// <summary>
         /// Nothing in this class ever sets this flag, so AccessErrorOccurred returns false unless

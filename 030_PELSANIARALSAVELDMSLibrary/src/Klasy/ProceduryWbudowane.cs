@@ -2100,7 +2100,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
                     comm.Parameters.Add("@Id_Szablonu", SqlDbType.Int).Value = idSzablonu;
                     comm.Parameters.Add("@Id_Programu", SqlDbType.Int).Value = glob.IdProgramu;
                     comm.Parameters.Add("@Nazwa", SqlDbType.VarChar, 50).Value = nazwa;
-                    comm.Parameters.Add("@Tenat", SqlDbType.VarChar, 300).Value = temat;
+                    comm.Parameters.Add("@Temat", SqlDbType.VarChar, 300).Value = temat;
                     comm.Parameters.Add("@szablon_tresc", SqlDbType.VarChar, -1).Value = szablonTresc;
                     comm.Parameters.Add("@Id_Konfiguracji", SqlDbType.Int).Value = glob.IdKonfiguracji;
                     comm.Parameters.Add("@czy_html", SqlDbType.TinyInt).Value = czyHtml;

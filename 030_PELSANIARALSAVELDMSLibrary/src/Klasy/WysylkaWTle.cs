@@ -155,10 +155,9 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
                         // This position is searched in the unmodified signature text, so it
                         // matches the PodpisWtle copy made on the line above.
                         int indexOfPcalss = dtSignature.Rows[0]["Podpis"].ToString().IndexOf("<p class=");
-                        // The signature must contain "<p class=": if it is missing, IndexOf
-                        // returns -1, the index becomes -2 and Insert throws, which ends as a
-                        // CriticalError. The body is placed one character before that tag.
-                        PodpisWtle = PodpisWtle.Insert(indexOfPcalss - 1, "<p>" + Tresc + "<br></p>");
+                        // The body is placed right before that tag, or at the start when the
+                        // signature has no "<p class=".
+                        PodpisWtle = PodpisWtle.Insert(Math.Max(indexOfPcalss, 0), "<p>" + Tresc + "<br></p>");
                         // WyslijEMailBezWolaniaOkna sets WyslijWtle to true before calling this
                         // method, so on that path the body is always built by insertion.
                         if (WyslijWtle)
@@ -340,7 +339,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
                     null,
                     true,
                     false,
-                    true,
+                    false,
                     Encoding.UTF8.GetString(Email.ToByteArray(), 0, Email.ToByteArray().Length),
                     glob.dictIdKod["Outbox"]);
 

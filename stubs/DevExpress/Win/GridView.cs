@@ -226,14 +226,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
         public void AddNewRow()
         {
-            if (GridControl?.GetList() is IBindingList bl && bl.AllowNew) { var o = bl.AddNew(); RefreshData(); int i = RowIndexOf(o); if (i >= 0 && OptionsNavigation.AutoFocusNewRow) FocusedRowHandle = i; }
-            else if (GridControl?.DataSource is IList xl && xl.GetType().GetProperty("Session")?.GetValue(xl) is object session)
-            {
-                // An XPO collection: the new object of its class in its session, added to it (the new-item row).
-                var t = xl.GetType().IsGenericType ? xl.GetType().GetGenericArguments()[0] : (Type)xl.GetType().GetProperty("ObjectType").GetValue(xl);
-                newItemRow = Activator.CreateInstance(t, session);
-                xl.Add(newItemRow); RefreshData();
-            }
+            if (GridControl?.GetList() is IBindingList bl && bl.AllowNew) { var o = newItemRow = bl.AddNew(); RefreshData(); int i = RowIndexOf(o); if (i >= 0 && OptionsNavigation.AutoFocusNewRow) FocusedRowHandle = i; }
         }
         int RowIndexOf(object o) { for (int i = 0; i < RowCount; i++) if (ReferenceEquals(GetRow(i), o)) return i; return -1; }
         public void CancelUpdateCurrentRow() { if (GetFocusedRow() is IEditableObject eo) eo.CancelEdit(); Invalidate(); }

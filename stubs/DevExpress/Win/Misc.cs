@@ -341,7 +341,7 @@ namespace DevExpress.XtraBars
         public string DisplayString { get { return display ?? ToString(); } set { display = value; } }
         public override string ToString() { var kc = new KeysConverter(); return Key == Keys.None ? "" : kc.ConvertToString(Key) + (SecondKey != Keys.None ? ", " + kc.ConvertToString(SecondKey) : ""); }
     }
-    public class PopupMenu : Component { public PopupMenu() { } public PopupMenu(IContainer container) { container?.Add(this); } public string Name { get; set; } }
+    public class PopupMenu : Component, ISupportInitialize { public PopupMenu() { } public PopupMenu(IContainer container) { container?.Add(this); } public string Name { get; set; } public void BeginInit() { } public void EndInit() { } }
 }
 namespace DevExpress.XtraBars.Ribbon
 {
@@ -386,7 +386,7 @@ namespace DevExpress.XtraScheduler.UI
     public class MonthEdit : ComboBoxEdit
     {
         public MonthEdit() { Properties.Items.AddRange(System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.MonthNames.Take(12).Cast<object>().ToArray()); Properties.TextEditStyle = TextEditStyles.DisableTextEditor; }
-        public override object EditValue { get { return SelectedIndex >= 0 ? (object)(SelectedIndex + 1) : null; } set { base.EditValue = value is int m && m >= 1 && m <= 12 ? Properties.Items[m - 1] : value is IConvertible && int.TryParse(value.ToString(), out var n) && n >= 1 && n <= 12 ? Properties.Items[n - 1] : null; } }
+        public override object EditValue { get { int i = Properties.Items.IndexOf(base.EditValue); return i >= 0 ? (object)(i + 1) : null; } set { base.EditValue = value is int m && m >= 1 && m <= 12 ? Properties.Items[m - 1] : value is IConvertible && int.TryParse(value.ToString(), out var n) && n >= 1 && n <= 12 ? Properties.Items[n - 1] : null; } }
         public int Month { get { return EditValue is int m ? m : 0; } set { EditValue = value; } }
     }
 }

@@ -252,6 +252,7 @@ namespace DevExpress.Xpo.DB
                     return x1 == null ? null : (object)!(bool)x1;
                 case FunctionOperator f:
                     if (f.OperatorType == FunctionOperatorType.Now) return DateTime.Now;
+                    if (f.OperatorType == FunctionOperatorType.ToStr) return Eval(f.Operands[0], r)?.ToString();
                     return Eval(f.Operands[0], r)?.ToString().ToUpperInvariant();
                 case InOperator i:
                     var left = Eval(i.LeftOperand, r);

@@ -63,7 +63,7 @@ namespace DevExpress.Data.Filtering
         public CriteriaOperator Operand { get; set; }
     }
 
-    public enum FunctionOperatorType { Upper, Now }
+    public enum FunctionOperatorType { Upper, Now, ToStr }
 
     public class FunctionOperator : CriteriaOperator
     {
@@ -266,6 +266,7 @@ namespace DevExpress.Data.Filtering.Helpers
                     return (Sql ? "NOT " : "Not ") + Write(u.Operand);
                 case FunctionOperator f:
                     if (f.OperatorType == FunctionOperatorType.Now) return Sql ? "GETDATE()" : "Now()";
+                    if (f.OperatorType == FunctionOperatorType.ToStr) return Sql ? "CAST(" + Write(f.Operands[0]) + " AS nvarchar(4000))" : "ToStr(" + Write(f.Operands[0]) + ")";
                     return (Sql ? "UPPER(" : "Upper(") + string.Join(", ", f.Operands.Select(Write)) + ")";
                 case InOperator i:
                     return "(" + Write(i.LeftOperand) + (Sql ? " IN (" : " In (") + string.Join(", ", i.Operands.Select(Write)) + "))";

@@ -101,7 +101,7 @@ namespace DevExpress.Xpo
     public class SortingCollection : List<SortProperty> { }
 
     /// <summary>Objects of one class that match Criteria, loaded on first use (or by Load) and again by Reload.</summary>
-    public abstract class XPBaseCollection : Component, IList, ISupportInitialize, ITypedList
+    public abstract class XPBaseCollection : Component, IList, ISupportInitialize, ITypedList, IBindingList
     {
         internal XPBaseObject owner;
         internal XPMemberInfo backReference;
@@ -124,9 +124,9 @@ namespace DevExpress.Xpo
         public int TopReturnedObjects { get => top; set { top = value; Reset(); } }
         public bool IsLoaded => loaded;
 
-        internal void Reset() { loaded = false; items.Clear(); }
+        internal void Reset() { loaded = false; items.Clear(); Changed(); }
         public void Load() { if (!loaded) Fetch(); }
-        public void Reload() => Fetch();
+        public void Reload() { Fetch(); Changed(); }
 
         void Fetch()
         {
@@ -177,6 +177,24 @@ namespace DevExpress.Xpo
         /// <summary>The properties of the collection's class, also before it holds objects (grids bind to them and their collections).</summary>
         PropertyDescriptorCollection ITypedList.GetItemProperties(PropertyDescriptor[] listAccessors) => ElementType == null ? PropertyDescriptorCollection.Empty : TypeDescriptor.GetProperties(ElementType);
         string ITypedList.GetListName(PropertyDescriptor[] listAccessors) => ElementType?.Name ?? "";
+        /// <summary>Bound controls are told when the criteria, session or sorting change and on Reload; AddNew makes an object of the class in the session.</summary>
+        public event ListChangedEventHandler ListChanged;
+        void Changed() => ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
+        object IBindingList.AddNew() { var o = Activator.CreateInstance(ElementType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session }, null); AddObject(o); return o; }
+        bool IBindingList.AllowNew => session != null && ElementType != null;
+        bool IBindingList.AllowEdit => true;
+        bool IBindingList.AllowRemove => true;
+        bool IBindingList.SupportsChangeNotification => true;
+        bool IBindingList.SupportsSearching => false;
+        bool IBindingList.SupportsSorting => false;
+        bool IBindingList.IsSorted => false;
+        PropertyDescriptor IBindingList.SortProperty => null;
+        ListSortDirection IBindingList.SortDirection => ListSortDirection.Ascending;
+        void IBindingList.ApplySort(PropertyDescriptor property, ListSortDirection direction) => throw new NotSupportedException();
+        void IBindingList.RemoveSort() => throw new NotSupportedException();
+        int IBindingList.Find(PropertyDescriptor property, object key) => throw new NotSupportedException();
+        void IBindingList.AddIndex(PropertyDescriptor property) { }
+        void IBindingList.RemoveIndex(PropertyDescriptor property) { }
     }
 
     public class XPCollection<T> : XPBaseCollection, IList<T> where T : class

@@ -215,6 +215,9 @@ namespace DevExpress.Xpo
                     return new InOperator(Translate(ci, i.LeftOperand), i.Operands.Select(o => Translate(ci, o, ictx)));
                 case GroupOperator g: return new GroupOperator(g.OperatorType, g.Operands.Select(o => Translate(ci, o)).ToArray());
                 case UnaryOperator u: return new UnaryOperator(u.OperatorType, Translate(ci, u.Operand));
+                // ToStr of a value (an enum gives its name) is the text compared
+                case FunctionOperator ts when ts.OperatorType == FunctionOperatorType.ToStr && ts.Operands.Count == 1 && ts.Operands[0] is OperandValue tv:
+                    return new OperandValue(CriteriaValue(context, Convert.ToString(tv.Value, System.Globalization.CultureInfo.InvariantCulture)));
                 case FunctionOperator f: return new FunctionOperator(f.OperatorType, f.Operands.Select(o => Translate(ci, o)).ToArray());
             }
             throw new NotSupportedException(op.GetType().Name);

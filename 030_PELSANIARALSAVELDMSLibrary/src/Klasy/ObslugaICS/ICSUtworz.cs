@@ -397,9 +397,10 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy.ObslugaICS
             setWartosc("VEVENT/DTEND", true, getDataCzasDo(ics.dataDo, ics.czasDo), true);
             setAtrybut("VEVENT/DTEND", "TZID", TZID);
 
-            setWartosc("VEVENT/SUMMARY", false, ics.tytul, true);
-            setWartosc("VEVENT/LOCATION", false, ics.miejsce);
-            setWartosc("VEVENT/DESCRIPTION", false, ics.opis);
+            // Text values are escaped, so a line break, ';' or ',' does not break the line.
+            setWartosc("VEVENT/SUMMARY", false, ICSUtils.escapeText(ics.tytul), true);
+            setWartosc("VEVENT/LOCATION", false, ICSUtils.escapeText(ics.miejsce));
+            setWartosc("VEVENT/DESCRIPTION", false, ICSUtils.escapeText(ics.opis));
             setWartosc("VEVENT/UID", false, ics.UID, true);
             setWartosc("VEVENT/PRIORITY", false, ics.priorytet);
             setWartosc("VEVENT/CLASS", false, ics.klasa);            

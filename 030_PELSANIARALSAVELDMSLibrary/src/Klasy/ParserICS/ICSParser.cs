@@ -630,8 +630,8 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy.ParserICS
         /// </summary>
         private void skipEscapes(ref string str)
         {
-            // Only "\;" is unescaped. Other escapes such as "\," and "\n" are left as written.
-            str = str.Replace("\\;", ";");
+            // TEXT escapes of RFC 5545 3.3.11: "\\", "\;", "\," and "\n" (or "\N").
+            str = System.Text.RegularExpressions.Regex.Replace(str, @"\\([\\;,nN])", m => m.Groups[1].Value.ToLower() == "n" ? "\n" : m.Groups[1].Value);
         }
 
         /// <returns>Nadrzędny element ICSTag. Może być pusty jeżeli tekst ICS nie został poprawnie przetworzony.</returns>

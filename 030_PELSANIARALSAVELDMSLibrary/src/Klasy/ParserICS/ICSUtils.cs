@@ -287,6 +287,15 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy.ParserICS
         /// </summary>
         /// <param name="strIn"></param>
         /// <returns></returns>
+        /// <summary>
+        /// Escapes a TEXT value (RFC 5545 3.3.11): backslash, ';', ',' and line breaks.
+        /// </summary>
+        public static string escapeText(string str)
+        {
+            if (str == null) return null;
+            return str.Replace("\\", "\\\\").Replace(";", "\\;").Replace(",", "\\,").Replace("\r\n", "\\n").Replace("\n", "\\n");
+        }
+
         public static string notNull(string strIn)
         {
             if (strIn == null) return "";
