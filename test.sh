@@ -11,7 +11,7 @@ sh stubs/UpdateServer/setup.sh    # hosts and local certificate for the update-s
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
 status=0
-xvfb-run -a mono "$runner" tests/bin/Debug/Tests.dll -noshadow 2>&1 | tee "$log" || status=$?
+xvfb-run -a mono "$runner" tests/bin/Debug/Tests.dll -noshadow -parallel none 2>&1 | tee "$log" || status=$?
 # xunit's summary as the plain closing line: "N passed, N failed, N skipped".
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" |
   while read -r total errors failed skipped; do echo "tests: $((total - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"; done

@@ -225,7 +225,8 @@ namespace PELSANIA.RALSAVEL.Administrator
 
             internal static void CheckPlatform()
             {
-                if (Environment.Is64BitProcess)
+                // The vendor's module is a 32-bit Windows DLL; elsewhere the stand-in library is built for the machine.
+                if (Environment.Is64BitProcess && Environment.OSVersion.Platform == PlatformID.Win32NT)
                     throw new ApplicationException("Aplikacja powinna działać w trybie 32 bitowym!");
             }
 
@@ -234,6 +235,8 @@ namespace PELSANIA.RALSAVEL.Administrator
             internal static bool UnloadLibrary()
             {
                 bool libraryFree = false;
+                // Outside Windows there is no kernel32: Mono keeps the library it loaded, there is nothing to free.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return true;
                 // Every loaded module named WaproAdmin.dll is freed once; the result is true if at
                 // least one FreeLibrary call succeeded.
                 foreach (ProcessModule module in Process.GetCurrentProcess().Modules)
@@ -1797,10 +1800,9 @@ namespace PELSANIA.RALSAVEL.Administrator
                     {
                         productDatabases = new List<ProductDatabaseItem>();
                         // Separated by LF; a trailing CR from a CRLF stays in the name. The items
-                        // take the login server, not serverName, and that is null when there is no
-                        // login.
+                        // take the server the list was read from.
                         foreach (string diffBd in Encoded.ToString().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries))
-                            productDatabases.Add(new ProductDatabaseItem(Parametry.Server, diffBd, ProductCodeId.KB, new Version()));
+                            productDatabases.Add(new ProductDatabaseItem(serverName, diffBd, ProductCodeId.KB, new Version()));
                         return true;
                     }
                 }
@@ -1913,9 +1915,8 @@ namespace PELSANIA.RALSAVEL.Administrator
                 InitializeWaproAdmin();
                 try
                 {
-                    // The date is written in the form yyyy.MM.dd, while GetActivityForJPK_BIURO
-                    // reads it back as yyyy-MM-dd.
-                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy.MM.dd"));
+                    // The date is written as yyyy-MM-dd, the form GetActivityForJPK_BIURO reads back.
+                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy-MM-dd"));
                 }
                 catch (SEHException e) { throw new WaproAdminCriticalException("Biblioteka WaproAdmin.dll zgłosiła błąd " + e.Message); }
                 catch (AccessViolationException e) { throw new WaproAdminCriticalException("Biblioteka WaproAdmin.dll zgłosiła błąd " + e.Message); }

@@ -51,7 +51,7 @@ namespace PELSANIA.RALSAVEL.Services
                 // taken from the text box so an admin's chosen file is used.
                 argumenty.Add(txtSciezkaPlikuPolaczen.Text);
 
-                API.DataContracts.ServiceState r = ObslugaUslug.UtworzUsluge(this.nazwaUslugi, ObslugaUslug.PlikEXEUslugi, argumenty, nazwaUslugiWyswietlana, ObslugaUslug.OpisUslugi);
+                ServiceState r = ObslugaUslug.UtworzUsluge(this.nazwaUslugi, ObslugaUslug.PlikEXEUslugi, argumenty, nazwaUslugiWyswietlana, ObslugaUslug.OpisUslugi);
 
                 // A null state means nothing was created, so the service is not started and
                 // DialogResult stays unchanged.
@@ -96,7 +96,8 @@ namespace PELSANIA.RALSAVEL.Services
             }
             else if (keyData == System.Windows.Forms.Keys.F10)
             {
-                this.Close();
+                // F10 is the key the form shows next to "Utwórz usługę".
+                UtworzUsluge();
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);

@@ -113,9 +113,9 @@ namespace PELSANIA.RALSAVEL.Services
         {
             // Services count as belonging to the product only when their executable lies in one of
             // these product directories; Distinct avoids checking the same directory twice.
-            string[] paths = PELSANIA.RALSAVEL.RALSAVELProduct.GetPath
+            string[] paths = PELSANIA.RALSAVEL.WAPROProduct.GetPath
                 (
-                    PELSANIA.RALSAVEL.ProductCodeId.am
+                    PELSANIA.RALSAVEL.ProductCodeId.Aukcje
                     ).Distinct().ToArray();
 
             ServicesState result = new ServicesState();

@@ -51,10 +51,10 @@ namespace PELSANIA.RALSAVEL.Services
         {
             // Directories from the update product, the service component, the base product and the
             // automated-tasks folder; Union already drops duplicates.
-            string[] serviceHandles = RALSAVELProduct.GetPath(ProductCodeId.eUpdate)
-                                                  .Union(RALSAVELProduct.GetPath(ComponentCodeId.eUsluga))
-                                                  .Union(RALSAVELProduct.GetPath(ProductCodeId.eBase))
-                                                  .Union(new[] { System.IO.Path.Combine(RALSAVELProduct.CommonPath, "RALSAVEL Czynnosci automatyczne") })
+            string[] serviceHandles = WAPROProduct.GetPath(ProductCodeId.Update)
+                                                  .Union(WAPROProduct.GetPath(ComponentCodeId.eUsluga))
+                                                  .Union(WAPROProduct.GetPath(ProductCodeId.eBase))
+                                                  .Union(new[] { System.IO.Path.Combine(WAPROProduct.CommonPath, "RALSAVEL Czynnosci automatyczne") })
                                                   .Distinct().ToArray();
             
             //Pobierz wszystkie usługi systemowe

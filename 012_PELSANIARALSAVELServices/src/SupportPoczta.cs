@@ -62,7 +62,7 @@ namespace PELSANIA.RALSAVEL.Services
 
         public ServicesState ListaUslug()
         {
-            string[] paths = PELSANIA.RALSAVEL.RALSAVELProduct.GetPath
+            string[] paths = PELSANIA.RALSAVEL.WAPROProduct.GetPath
                 (
                     PELSANIA.RALSAVEL.ComponentCodeId.MailSender
                 );

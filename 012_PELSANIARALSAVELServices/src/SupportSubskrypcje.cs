@@ -53,8 +53,8 @@ namespace PELSANIA.RALSAVEL.Services
             Serwer = serwer;
             Uwierzytelnianie = "SQL";
             // Keeps a {0} placeholder that PodajWolnaNazweUslugi fills with the service number.
-            SciezkaPliku = Path.Combine(RALSAVELProduct.CommonPath, @"RALSAVEL Czynnosci automatyczne\Polaczenia{0}.xml");
-            PlikEXEUslugi = Path.Combine(RALSAVELProduct.CommonPath, @"RALSAVEL Czynnosci automatyczne\uslugiSubskrypcyjneUsluga.exe");
+            SciezkaPliku = Path.Combine(WAPROProduct.CommonPath, @"RALSAVEL Czynnosci automatyczne\Polaczenia{0}.xml");
+            PlikEXEUslugi = Path.Combine(WAPROProduct.CommonPath, @"RALSAVEL Czynnosci automatyczne\uslugiSubskrypcyjneUsluga.exe");
             Baza = "RALSAVEL_UPDATE";
         }
 
@@ -81,7 +81,7 @@ namespace PELSANIA.RALSAVEL.Services
         public ServicesState ListaUslug()
         {
             // Only services whose executable lies in the automated-tasks folder are listed.
-            string[] serviceHandles = new[] { Path.Combine(RALSAVELProduct.CommonPath, @"RALSAVEL Czynnosci automatyczne") }.Distinct().ToArray();
+            string[] serviceHandles = new[] { Path.Combine(WAPROProduct.CommonPath, @"RALSAVEL Czynnosci automatyczne") }.Distinct().ToArray();
 
             //Pobierz wszystkie usługi systemowe
             ServicesState usluga = new ServicesState();

@@ -80,7 +80,7 @@ namespace PELSANIA.RALSAVEL.Services
         public ServicesState ListaUslug()
         {
             // Only services running from the update product directories are listed.
-            string[] serviceHandles = RALSAVELProduct.GetPath(ProductCodeId.eUpdate).Distinct().ToArray();
+            string[] serviceHandles = WAPROProduct.GetPath(ProductCodeId.Update).Distinct().ToArray();
 
             //Pobierz wszystkie usługi systemowe
             ServicesState usluga = new ServicesState();
@@ -150,9 +150,8 @@ namespace PELSANIA.RALSAVEL.Services
                                                       )
                                                     )
                                                  );
-                // Saved relative to the current working directory, which may differ from
-                // SciezkaPliku.
-                xDocument.Save("Konfiguracja.xml");
+                // Saved to SciezkaPliku, the file DodajKonfWPliku reads.
+                xDocument.Save(SciezkaPliku);
                 return true;
             }
             catch

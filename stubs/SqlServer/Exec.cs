@@ -17,7 +17,12 @@ namespace SqlServerStandIn
         {
             try
             {
-                foreach (var s in TSql.Parse(TSql.Tokenize(sql))) RunStmt(s, tw, doneToken);
+                var stmts = TSql.Parse(TSql.Tokenize(sql));
+                // The first statement of a batch may call a procedure without EXEC ("proc 1, 2" or just "proc").
+                if (stmts.Count > 0 && stmts[0] is Simple f && f.Toks[0].Kind == K.Ident && !NotProc.Contains(f.Toks[0].Text.ToUpperInvariant())
+                    && (f.Toks.Count == 1 || !f.Toks[1].IsP("(") && !f.Toks[1].IsP(".") && !f.Toks[1].IsP("=")))
+                    f.Toks.Insert(0, new Tok(K.Ident, "EXEC"));
+                foreach (var s in stmts) RunStmt(s, tw, doneToken);
                 return true;
             }
             catch (Exception e) when (e is SqlError || e is PostgresException || e is NpgsqlException || e is NotSupportedException || e is InvalidCastException || e is FormatException || e is OverflowException)
@@ -25,6 +30,10 @@ namespace SqlServerStandIn
                 FlushNotices(tw); Error(tw, e); return false;
             }
         }
+
+        static readonly HashSet<string> NotProc = new HashSet<string> { "SELECT", "INSERT", "UPDATE", "DELETE", "WITH", "SET", "DECLARE", "IF", "BEGIN", "END", "EXEC", "EXECUTE",
+            "CREATE", "ALTER", "DROP", "TRUNCATE", "MERGE", "PRINT", "RETURN", "WHILE", "USE", "GRANT", "COMMIT", "ROLLBACK", "SAVE", "RAISERROR", "THROW",
+            "FETCH", "OPEN", "CLOSE", "DEALLOCATE", "GOTO", "BREAK", "CONTINUE", "WAITFOR", "ELSE", "DBCC", "REVOKE", "DENY", "BULK", "CHECKPOINT", "KILL", "ENABLE", "DISABLE" };
 
         void RunStmt(Stmt s, TokenWriter tw, byte doneToken)
         {

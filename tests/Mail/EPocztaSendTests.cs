@@ -1,54 +1,25 @@
 using System;
 using System.Data.SqlClient;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using PELSANIA.RALSAVEL.DMS.Library.Klasy;
 using Xunit;
 
 namespace Tests.Mail
 {
     /// <summary>
-    /// The company database FIRMA on the SQL Server stand-in (stubs/SqlServer/start.sh must have run).
-    /// The library's connection parameters ("server,database,user,password") cannot carry a port, so
-    /// the stand-in must answer on the default port 1433; if nothing does, a second listener of the
-    /// stand-in is started there for the tests.
+    /// The company database FIRMA on the SQL Server stand-in (stubs/SqlServer/start.sh must have run). The library's
+    /// connection parameters ("server,database,user,password") carry no port: the stand-in answers on the default 1433.
     /// </summary>
-    public sealed class MailDb : IDisposable
+    public static class MailDb
     {
         public const string Parametry = "127.0.0.1,FIRMA,sa,StandIn.2026";
         public static string Cs => Utils.getConnectionString(Parametry);
-        private readonly Process listener;
-
-        public MailDb()
-        {
-            if (Open()) return;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "stubs", "SqlServer"))) dir = Path.GetDirectoryName(dir);
-            string standin = Path.Combine(dir, "stubs", "SqlServer");
-            string conf = Path.Combine(Path.GetTempPath(), "standin-1433.conf");
-            File.WriteAllLines(conf, File.ReadAllLines(Path.Combine(standin, "SqlServerStandIn.conf")).Select(l => l.StartsWith("port=") ? "port=1433" : l));
-            listener = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(standin, "bin", "Debug", "SqlServerStandIn.dll") + "\" \"" + conf + "\"") { UseShellExecute = false });
-            for (int i = 0; i < 100 && !Open(); i++) System.Threading.Thread.Sleep(100);
-        }
-
-        private static bool Open()
-        {
-            try { using (var c = new TcpClient()) { c.Connect(IPAddress.Loopback, 1433); return true; } }
-            catch (SocketException) { return false; }
-        }
-
-        public void Dispose()
-        {
-            if (listener != null && !listener.HasExited) listener.Kill();
-        }
     }
 
     // J9: the host writes the session's parameters (as 002 does) and calls WyslijWTleGrupa; the mail goes
     // through the library's own send path (Rebex stand-in -> MailKit) to an SMTP server on 127.0.0.1.
-    public class EPocztaSendTests : IClassFixture<MailDb>, IDisposable
+    public class EPocztaSendTests : IDisposable
     {
         private readonly MailServer.SmtpServer smtp = new MailServer.SmtpServer(0);
         private readonly string firma = new Random().Next(1000000, 9999999).ToString();

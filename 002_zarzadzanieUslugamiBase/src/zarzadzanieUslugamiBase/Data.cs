@@ -733,7 +733,7 @@ namespace zarzadzanieUslugamiBase
                         {
                             SqlParameter param = new SqlParameter();
                             param.ParameterName = en.nazwa;
-                            if (en.typ == dbJOBSTEPS_ACTIONS_PARAM.typy_parametrow.string_)
+                            if (en.typ == dbJOBSTEPS_ACTIONS_PARAM.typy_parametrow.tekst)
                             {
                                 param.DbType = System.Data.DbType.String;
                                 param.Value = en.wartosc;

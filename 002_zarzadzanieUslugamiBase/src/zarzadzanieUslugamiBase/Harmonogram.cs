@@ -1,12 +1,6 @@
-using PELSANIA.RALSAVEL.RD.Base.NoUI.Helpery;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using PELSANIA.RALSAVEL.RD.Base.NoUI.Modul.Aplikacja.Abstract;
-using PELSANIA.RALSAVEL.RD.Base.NoUI.Modul.Urzadzenie.Abstract;
-using PELSANIA.RALSAVEL.RD.Base.NoUI.Sesja;
-using PELSANIA.RALSAVEL.ePocztaLibraryExported;
-using PELSANIA.RALSAVEL.RD.Base.Modul.Logowanie;
 using PELSANIA.RALSAVEL.Classes;
 using DevExpress;
 using DevExpress.Skins;
@@ -25,13 +19,10 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using Uslugi;
-using Nag;
 
 using Quartz;
 using Quartz.Impl;
 using Quartz.Collection;
-using Quartz.Job;
 using Quartz.Listener;
 using Quartz.Spi;
 using Quartz.Simpl;

@@ -3,7 +3,7 @@ using PELSANIA.RALSAVEL.RD.Base;
 using System;
 using System.Linq;
 using Quartz;
-using zarzadzanieUslugamiBase.RALSAVEL_UPDATE;
+using zarzadzanieUslugamiBase.WAPRO_UPDATE;
 namespace zarzadzanieUslugamiBase
 {
     /// <summary>
@@ -16,7 +16,7 @@ namespace zarzadzanieUslugamiBase
 
         private Data data;
 
-        public void Execute(IJobExecutionContext context)
+        public System.Threading.Tasks.Task Execute(IJobExecutionContext context)
         {
             {
                 try
@@ -59,6 +59,7 @@ namespace zarzadzanieUslugamiBase
                     HandleException.SaveToEventLog(ex);
                 }
             }
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

@@ -13,7 +13,7 @@ using DevExpress.Xpo;
 using Quartz;
 using Quartz.Impl;
 
-using zarzadzanieUslugamiBase.RALSAVEL_UPDATE;
+using zarzadzanieUslugamiBase.WAPRO_UPDATE;
 
 namespace zarzadzanieUslugamiBase
 {
@@ -50,8 +50,8 @@ namespace zarzadzanieUslugamiBase
                 // Up to 100 jobs can run at once; runs beyond that wait for a free worker thread.
                 nvc.Add("quartz.threadPool.threadCount", "100");
                 ISchedulerFactory schedFact = new StdSchedulerFactory(nvc);
-                scheduler = schedFact.GetScheduler();
-                scheduler.Start();
+                scheduler = schedFact.GetScheduler().GetAwaiter().GetResult();
+                scheduler.Start().Wait();
                 // Rebuilt on every start so a second start does not add the same job detail twice,
                 // which Dictionary.Add would reject.
                 jobsTrigers = new Dictionary<IJobDetail, Quartz.Collection.ISet<ITrigger>>();
@@ -66,17 +66,17 @@ namespace zarzadzanieUslugamiBase
         public void Stop()
         {
             // Throws if start() never ran, because scheduler is then still null.
-            scheduler.Shutdown();
+            scheduler.Shutdown().Wait();
         }
 
         public void Pause()
         {
-            scheduler.PauseAll();
+            scheduler.PauseAll().Wait();
         }
 
         public void Continue()
         {
-            scheduler.ResumeAll();
+            scheduler.ResumeAll().Wait();
         }
 
         public bool isstarted()
@@ -98,7 +98,7 @@ namespace zarzadzanieUslugamiBase
                     {
                         // Flag cleanup runs on its own ADO.NET connection and fails softly: an
                         // error here is logged and job loading still goes on.
-                        using (SqlConnection connection = new SqlConnection(Data.zwrozconn("RALSAVEL_UPDATE", serwer, uwierzytelnianieWind)))
+                        using (SqlConnection connection = new SqlConnection(Data.zwrozconn("WAPRO_UPDATE", serwer, uwierzytelnianieWind)))
                         {
                             connection.Open();
                             // Flags left by a process that stopped mid-run are dropped so jobs are

@@ -119,14 +119,14 @@ namespace zarzadzanieUslugamiBase
                     }
                     else if (akcja.location == dbJOBSTEPS_ACTIONS.typy_lokalizacji.katalog_produktu)
                     {
-                        PELSANIA.RALSAVEL.RD.Base.WAPROProductInstalled produkt = PELSANIA.RALSAVEL.WAPROProduct.Installed.ToList().Find(en => en.Id == akcja.step_id.prg_kod);
+                        PELSANIA.RALSAVEL.WAPROProductInstalled produkt = PELSANIA.RALSAVEL.WAPROProduct.Installed.ToList().Find(en => en.Id == akcja.step_id.prg_kod);
                         if (produkt == null)
                             throw new Exception("Brak zainstowanego produktu (1) " + akcja.step_id.prg_kod.ToString() + " na stanowsku " + Environment.MachineName);
 
                         // Takes the first instance that has both an install location and a
                         // version; the order of Instances decides which one is used when several
                         // qualify.
-                        PELSANIA.RALSAVEL.RD.Base.InstanceOfInstalledProduct instancja = produkt.Instances.ToList().Find(en => !string.IsNullOrEmpty(en.InstallLocation) && !string.IsNullOrEmpty(en.DisplayVersion));
+                        PELSANIA.RALSAVEL.WAPROProductInstalled.Instance instancja = produkt.Instances.ToList().Find(en => !string.IsNullOrEmpty(en.InstallLocation) && !string.IsNullOrEmpty(en.DisplayVersion));
                         if (instancja == null)
                             throw new Exception("Brak zainstowanego produktu " + akcja.step_id.prg_kod.ToString() + " na stanowsku " + Environment.MachineName);
 

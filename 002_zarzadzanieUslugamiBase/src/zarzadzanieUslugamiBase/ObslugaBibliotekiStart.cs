@@ -50,6 +50,7 @@ namespace zarzadzanieUslugamiBase
                 proc.StartInfo.CreateNoWindow = true;
 
                 proc.Start();
+                proc.BeginOutputReadLine();
 
                 // Only the step with this exact name is waited on without a limit. Every other
                 // step is killed after 4 hours (1000*60*60*4 = 14 400 000 ms).
@@ -61,8 +62,8 @@ namespace zarzadzanieUslugamiBase
                         throw new Exception("Wykonywanie zadania zostało przerwane ze względu na przekroczenie limitu czterech godzin. ");
                     }
                 }
-                // For the unlimited step, ExitCode is read after Start without a WaitForExit, so
-                // it is only valid once the process has finished.
+                else
+                    proc.WaitForExit();
                 if (proc.ExitCode != 0)
                 {
                     switch (proc.ExitCode)

@@ -115,6 +115,7 @@ namespace zarzadzanieUslugamiBase
                     }
                 };
                 proc.Start();
+                proc.BeginOutputReadLine();
 
                 // 10-minute limit: 1000*60*10 = 600 000 ms.
                 if (false == proc.WaitForExit(1000 * 60 * 10))

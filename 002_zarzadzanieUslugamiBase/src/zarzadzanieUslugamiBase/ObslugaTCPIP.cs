@@ -15,6 +15,7 @@ using System.Timers;
 using Newtonsoft.Json;
 using DevExpress.Xpo;
 using PELSANIA.RALSAVEL;
+using zarzadzanieUslugamiBase.WAPRO_UPDATE;
 
 namespace zarzadzanieUslugamiBase
 {

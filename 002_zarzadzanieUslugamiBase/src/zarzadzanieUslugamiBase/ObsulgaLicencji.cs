@@ -198,7 +198,8 @@ namespace zarzadzanieUslugamiBase
         public enum statusy
         {
             nieaktywny,
-            aktywny
+            aktywny,
+            przekroczony
         }
         private static readonly object m_oPadlock = new object();
         public static statusy czy_aktywna(string _serwer, PELSANIA.RALSAVEL.ProductCodeId _program, string _baza_danych, string _wersja, string _nazwa_programu, DevExpress.Xpo.Session _sesja)
@@ -269,7 +270,7 @@ namespace zarzadzanieUslugamiBase
                         }
                     }
                 }
-                if (_program != PELSANIA.RALSAVEL.ProductCodeId.Nieokreslony)
+                if (_program != PELSANIA.RALSAVEL.ProductCodeId.None)
                 {
                     stat = spr_lic(_serwer, _program, _baza_danych, _wersja, _nazwa_programu, _sesja);
                 }
@@ -291,7 +292,7 @@ namespace zarzadzanieUslugamiBase
         public static bool sprawdz_czy_wlasne_zadania(PELSANIA.RALSAVEL.ProductCodeId _program, string _baza_danych, string _wersja)
         {
 
-            if (_program != PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
+            if (_program != PELSANIA.RALSAVEL.ProductCodeId.Mag)
             {
                 return false;
             }
@@ -427,7 +428,7 @@ namespace zarzadzanieUslugamiBase
                                                             if (licencja_baza.licwaproadmin.wariant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus365
                                                                 || licencja_baza.licwaproadmin.wariant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus)
                                                             {
-                                                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
+                                                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.Mag)
                                                                     licencja_baza.zadania_wlasne = true;
                                                                 else
                                                                     licencja_baza.zadania_wlasne = false;
@@ -522,7 +523,7 @@ namespace zarzadzanieUslugamiBase
                             if (licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus365
                                 || licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus)
                             {
-                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
+                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.Mag)
                                     licencja_baza.zadania_wlasne = true;
                                 else
                                     licencja_baza.zadania_wlasne = false;
@@ -550,7 +551,7 @@ namespace zarzadzanieUslugamiBase
                             if (licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus365
                                 || licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus)
                             {
-                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
+                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.Mag)
                                     licencja_baza.zadania_wlasne = true;
                                 else
                                     licencja_baza.zadania_wlasne = false;

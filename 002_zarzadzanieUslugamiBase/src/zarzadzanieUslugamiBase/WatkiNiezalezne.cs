@@ -489,7 +489,7 @@ on j.job_id = s.job_id and j.category_id in (7,8,9,10, 12))", cn))
                 // shared between threads.
                 Data d = new Data(_serwer, _uwierzytelnienieWind, true);
                 d.MainDB.Open();
-                var cjl = new DevExpress.Xpo.XPCollection<dbJOBS>(d.MainDB.GetNewUnitOfWork(locking: DevExpress.Xpo.LockingOption.Optimistic));
+                var cjl = new DevExpress.Xpo.XPCollection<dbJOBS>(d.MainDB.GetNewUnitOfWork(lockingOption: DevExpress.Xpo.LockingOption.Optimistic));
                 cjl.CriteriaString = "category_id = " + ((int)_watek.rodzaj).ToString() + " and job_id = " + _watek.id.ToString();
                 cjl.Reload();
                 cjl.Load();

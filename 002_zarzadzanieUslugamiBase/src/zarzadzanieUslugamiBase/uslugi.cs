@@ -818,6 +818,12 @@ namespace zarzadzanieUslugamiBase
             Sekundy = 6
         }
 
+        /// <summary>Job kinds the schedule builder (dbSCHEDULES.obsluz) singles out, as job categories.</summary>
+        public static class JobTypes
+        {
+            public const WAPRO_UPDATE.dbJOBCATEGORY.Kategorie IF_LOCAL = WAPRO_UPDATE.dbJOBCATEGORY.Kategorie.IF_LOCAL;
+        }
+
         #region PUBLICZNA METODA WUS_ZarzadzanieUslugami
 
         /// <summary>

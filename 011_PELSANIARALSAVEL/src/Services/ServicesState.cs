@@ -329,7 +329,7 @@ namespace PELSANIA.RALSAVEL.Services {
             return serviceBinPathWithParams.ToString();
         }
 
-        public static bool CreateService(string serviceName, string serviceBinPath, string serviceDisplayName, string serviceDescription, EnumServiceStartType serviceStartType) {
+        public static bool CreateService(string serviceName, string serviceBinPath, string serviceDisplayName, string serviceDescription, EnumServiceStartType serviceStartType = EnumServiceStartType.Auto) {
             bool result = false;
             string command = ServiceHelper.PrefixSC;
             string serviceStartTypeText = ServiceHelper.GetServiceStartTypeTextFromEnum(serviceStartType);
@@ -356,9 +356,9 @@ namespace PELSANIA.RALSAVEL.Services {
             if (!result) {
                 string commandStop = ServiceHelper.PrefixNET;
                 string argumentsStop = string.Format("stop \"{0}\"", serviceController.ServiceName);
-                // The service is stopped first and deletion is attempted only if the stop command
-                // reports success.
-                if (SystemHelper.LaunchCommandLineApp(commandStop, argumentsStop)) {
+                // The service is stopped first; deletion is attempted when the stop command
+                // reports success or the service is already stopped (net stop then fails).
+                if (SystemHelper.LaunchCommandLineApp(commandStop, argumentsStop) || GetServiceController(serviceController.ServiceName)?.Status == ServiceControllerStatus.Stopped) {
                     string commandDelete = ServiceHelper.PrefixSC;
                     string argumentsDelete = string.Format("delete \"{0}\"", serviceController.ServiceName);
                     if (SystemHelper.LaunchCommandLineApp(commandDelete, argumentsDelete)) {

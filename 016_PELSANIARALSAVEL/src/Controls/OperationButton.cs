@@ -5,7 +5,6 @@ using DevExpress.XtraBars;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using PELSANIA.RALSAVEL.Administrator.Controls;
 using PELSANIA.RALSAVEL.Classes;
 
 namespace PELSANIA.RALSAVEL.Controls

@@ -1,5 +1,5 @@
 using PELSANIA.RALSAVEL.Common.Base.Helpers.DBHelpers;
-using PELSANIA.RALSAVEL.Common.Model.RalsavelUpdate;
+using PELSANIA.RALSAVEL.Common.Model.WaproUpdate;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,17 +9,10 @@ using DevExpress.Xpo;
 
 using PELSANIA.RALSAVEL.Administrator;
 using PELSANIA.RALSAVEL.RD.Base;
-using PELSANIA.RALSAVEL.Common.Core.CoreApi;
-using PELSANIA.RALSAVEL.Common.Core.FileBase;
-using PELSANIA.RALSAVEL.Common.Core.ObjectsConvertion;
-using PELSANIA.RALSAVEL.Common.Core.ValidationHelper;
 using PELSANIA.RALSAVEL.Common.Core.XPODatabase;
 using PELSANIA.RALSAVEL.Common.Core.XPODatabase.Base;
 using PELSANIA.RALSAVEL.Common.Core.BusinessLogic.ApplicationContext;
 using PELSANIA.RALSAVEL.Common.UI.Buffer.Helpers;
-using PELSANIA.RALSAVEL.Common.UI.Buffer.Model;
-using PELSANIA.RALSAVEL.Common.UI.Buffer.Model.XPO;
-using PELSANIA.RALSAVEL.Common.UI.Buffer.Model.XPO.Core;
 using PELSANIA.RALSAVEL.Common.UI.Buffer.ViewModel;
 using PELSANIA.RALSAVEL.Common.UI.Buffer.Forms;
 using PELSANIA.RALSAVEL.Common.UI.Buffer.Enumerators;
@@ -92,6 +85,7 @@ namespace PELSANIA.RALSAVEL.Common.ExportedApi.ExportAPI
             var docBufferForm = new DocumentBufferForm(Singleton<Data>.Instance.MainDB, ApplicationParameters.Instance.ProductCodeId, ApplicationParameters.Instance.Parameters.CompanyId);
             // The form is shown modeless, so this call returns while the window is still open.
             docBufferForm.Show();
+            result = true;
             return result;
         }
 
@@ -135,15 +129,12 @@ namespace PELSANIA.RALSAVEL.Common.ExportedApi.ExportAPI
             ValidationStatus validationResult = ValidationStatus.CheckingError;
             try
             {
-                MessageBox.Show(parameterXml);
-
                 string fakeParameters = "<ApplicationParameters> <ProductCodeId>11</ProductCodeId><ConnectionString>initial catalog = WAPROFAKTURKA; data source =.;</ConnectionString><LicenseInfo>  <LicenseNumber>NICNOWEGO</LicenseNumber>  <ComputersNumber>1</ComputersNumber>  <LicenseVariant>13</LicenseVariant> <ProductVersion>8.90.4</ProductVersion>  <Resource>0</Resource> </LicenseInfo> <Parameters>  <CompanyId>1</CompanyId>  <UserId>11000001</UserId>  <FiscalYear>2024</FiscalYear>  <AccountingPeriod>2</AccountingPeriod>  <AccountingDate>2024-02-13</AccountingDate> </Parameters></ApplicationParameters>";
 
-                ApplicationParameters.Deserialize(fakeParameters);
+                ApplicationParameters.Deserialize(parameterXml);
 
                 ApplicationParameters.Instance.ProductCodeId = ProductCodeId.Fakturka;
 
-                MessageBox.Show("ValidateAttachment RALSAVEL Fakturka DevX temp test 11.04.2024");
                 var dataBase = Singleton<Data>.Instance;
                 dataBase.MainDB.Open();
                 var xpSession = dataBase.MainDB.GetNewUnitOfWork();
@@ -156,7 +147,6 @@ namespace PELSANIA.RALSAVEL.Common.ExportedApi.ExportAPI
                 if (validationResult == ValidationStatus.Incorrect)
                 {
                     xmlValidationInfo = zalacznikViewModel.ValidationCollector.SerializeToString();
-                    MessageBox.Show(xmlValidationInfo);
 
                 }
             }

@@ -1,7 +1,7 @@
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 
-namespace zarzadzanieUslugamiBase.RALSAVEL_UPDATE
+namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 {
 	/// <summary>
 	/// An action category; its id doubles as the numeric value of Kategorie.

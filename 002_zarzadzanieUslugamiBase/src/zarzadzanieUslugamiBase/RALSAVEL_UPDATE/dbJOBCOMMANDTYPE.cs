@@ -1,7 +1,7 @@
 using DevExpress.Xpo;
 using PELSANIA.RALSAVEL;
 
-namespace zarzadzanieUslugamiBase.RALSAVEL_UPDATE
+namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 {
     /// <summary>
     /// XPO mapping of the command-type table; each row ties a command type to a category and a
@@ -10,6 +10,9 @@ namespace zarzadzanieUslugamiBase.RALSAVEL_UPDATE
     [Persistent("WAPROERP_US_JOBCOMMANDTYPE")]
     public class dbJOBCOMMANDTYPE : XPLiteObject
     {
+        /// <summary>Command types the engine names; 0 is the synchronisation job's step (its schedule is inserted with command_type 0).</summary>
+        public static class Typy { public const int Adres_internetowy = 0; }
+
         int fcommand_type;
         [KeyAttribute(false)]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Generated Code")]

@@ -2,7 +2,7 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 
-namespace zarzadzanieUslugamiBase.RALSAVEL_UPDATE
+namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 {
 	/// <summary>
 	/// One action of a scheduled update job; what it does depends on action_type, with details and

@@ -1,4 +1,4 @@
-namespace zarzadzanieUslugamiBase.RALSAVEL_UPDATE
+namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 {
     using DevExpress.Xpo;
     using DevExpress.Xpo.Metadata;

@@ -319,10 +319,10 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 				Dictionary<IJobDetail, Quartz.Collection.ISet<ITrigger>> toSchedule = new Dictionary<IJobDetail, Quartz.Collection.ISet<ITrigger>>();
 				// Triggery is cleared just above, so this finds and unschedules every existing
 				// trigger of the job before rescheduling with only the first enabled schedule.
-				var triggersWasIsNotNow = JobObslugaZadan.scheduler.GetTriggersOfJob(Zadanie.Key).ToList().FindAll(t => Triggery.ToList().FindIndex(nt => nt.Key.Name == t.Key.Name) == -1);
+				var triggersWasIsNotNow = JobObslugaZadan.scheduler.GetTriggersOfJob(Zadanie.Key).Result.ToList().FindAll(t => Triggery.ToList().FindIndex(nt => nt.Key.Name == t.Key.Name) == -1);
 				triggersWasIsNotNow.ForEach(tr =>
 				{
-					JobObslugaZadan.scheduler.UnscheduleJob(tr.Key);
+					JobObslugaZadan.scheduler.UnscheduleJob(tr.Key).Wait();
 				});
 
 				Triggery.Clear();
@@ -622,21 +622,21 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 
 				string msg = "";
 				string nazwaProgramu = "";
-				if (prg_kod == ProductCodeId.WaproKapKod)
+				if (prg_kod == ProductCodeId.Kaper)
 					nazwaProgramu = "WAPRO Kaper";
-				if (prg_kod == ProductCodeId.WaproFakKod)
+				if (prg_kod == ProductCodeId.Fakir)
 					nazwaProgramu = "WAPRO Fakir";
-				if (prg_kod == ProductCodeId.WaproBestKod)
+				if (prg_kod == ProductCodeId.Best)
 					nazwaProgramu = "WAPRO Best";
-				if (prg_kod == ProductCodeId.WaproMagKod)
+				if (prg_kod == ProductCodeId.Mag)
 					nazwaProgramu = "WAPRO Mag";
-				if (prg_kod == ProductCodeId.WaproGangKod)
+				if (prg_kod == ProductCodeId.Gang)
 					nazwaProgramu = "WAPRO Gang";
-				if (prg_kod == ProductCodeId.WaproMobKod)
+				if (prg_kod == ProductCodeId.Mobile)
 					nazwaProgramu = "WAPRO Mobile";
-				if (prg_kod == ProductCodeId.WaproAukcjeEBayKod)
+				if (prg_kod == ProductCodeId.Aukcje)
 					nazwaProgramu = "WAPRO Aukcje";
-				if (prg_kod == ProductCodeId.WaproFakturkaKod)
+				if (prg_kod == ProductCodeId.Fakturka)
 					nazwaProgramu = "WAPRO Fakturka";
 
 				if(!general && database_guid != null)
@@ -684,10 +684,10 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 						{
 							// Unsupported programs return false before any key is written, so no
 							// key is assigned to them.
-							if (prg_kod != ProductCodeId.WaproKapKod 
-								&& prg_kod != ProductCodeId.WaproFakKod 
-								&& prg_kod != ProductCodeId.WaproMagKod
-								&& prg_kod != ProductCodeId.WaproFakturkaKod)
+							if (prg_kod != ProductCodeId.Kaper 
+								&& prg_kod != ProductCodeId.Fakir 
+								&& prg_kod != ProductCodeId.Mag
+								&& prg_kod != ProductCodeId.Fakturka)
 								return wynik_dzialania;
 
 							// A missing key is created on first run and checked straight after.
@@ -704,10 +704,10 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 							|| category_id.kategoria == dbJOBCATEGORY.Kategorie.BusinessBankPrzelew
 							|| category_id.kategoria == dbJOBCATEGORY.Kategorie.BusinessGenius)
 						{
-							if (prg_kod != ProductCodeId.WaproKapKod
-								&& prg_kod != ProductCodeId.WaproFakKod
-								&& prg_kod != ProductCodeId.WaproMagKod
-								&& prg_kod != ProductCodeId.WaproFakturkaKod)
+							if (prg_kod != ProductCodeId.Kaper
+								&& prg_kod != ProductCodeId.Fakir
+								&& prg_kod != ProductCodeId.Mag
+								&& prg_kod != ProductCodeId.Fakturka)
 								return wynik_dzialania;
 
 							if (string.IsNullOrEmpty(job_key))
@@ -717,7 +717,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 						}
 						else if (category_id.kategoria == dbJOBCATEGORY.Kategorie.Portal)
 						{
-							if (prg_kod != ProductCodeId.WaproGangKod)
+							if (prg_kod != ProductCodeId.Gang)
 								return wynik_dzialania;
 
 							if (string.IsNullOrEmpty(job_key))
@@ -953,7 +953,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
 					{
 						// After a one-off, specific or expired schedule has run, it is disabled.
 						// BRAK schedules stay enabled.
-						if (en.specific_schedule || (en.freq_type == Uslugi.Czestotliwosci.Jednorazowy || (!en.never_ends && en.active_end_date <= DateTime.Now)))
+						if (en.specific_schedule || (en.freq_type == Uslugi.Czestotliwosci.Jednorazowo || (!en.never_ends && en.active_end_date <= DateTime.Now)))
 						{
 							if (category_id.kategoria != dbJOBCATEGORY.Kategorie.BRAK)
 								en.enabled = false;

@@ -370,9 +370,9 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                         // set belong to deleted or replaced schedules. Each is unscheduled and
                         // logged, and the log is committed per trigger. Matching is done by
                         // trigger name only.
-                        JobObslugaZadan.scheduler.GetTriggersOfJob(en.Zadanie.Key).ToList().FindAll(t => en.Triggery.ToList().FindIndex(nt => nt.Key.Name == t.Key.Name) == -1).ForEach(tr =>
+                        JobObslugaZadan.scheduler.GetTriggersOfJob(en.Zadanie.Key).Result.ToList().FindAll(t => en.Triggery.ToList().FindIndex(nt => nt.Key.Name == t.Key.Name) == -1).ForEach(tr =>
                         {
-                            JobObslugaZadan.scheduler.UnscheduleJob(tr.Key);
+                            JobObslugaZadan.scheduler.UnscheduleJob(tr.Key).Wait();
                             string opis = tr.Key.ToString();
 
                             dbJOBSTEPHISTORY stephi = new dbJOBSTEPHISTORY(kolejka);
@@ -394,7 +394,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                             // Trigger names are the trimmed schedule_id text. A schedule not
                             // marked as edited but with no trigger in Quartz is flagged for edit,
                             // so the next pass logs it and it gets rescheduled.
-                            if (JobObslugaZadan.scheduler.GetTriggersOfJob(en.Zadanie.Key).ToList().Find(t => t.Key.Name == tr.schedule_id.ToString().Trim()) == null)
+                            if (JobObslugaZadan.scheduler.GetTriggersOfJob(en.Zadanie.Key).Result.ToList().Find(t => t.Key.Name == tr.schedule_id.ToString().Trim()) == null)
                             {
                                 tr.edit = true;
                                 zmiana = true;

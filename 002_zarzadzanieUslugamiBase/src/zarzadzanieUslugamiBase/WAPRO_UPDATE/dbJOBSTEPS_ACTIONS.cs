@@ -107,8 +107,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                 // this line is always logged with that value.
                 hist.run_status = this.step_id.job_id.powodzenie;
                 hist.run_date = czasStart;
-                // The duration is taken from the difference's Seconds component.
-                hist.run_duration = (DateTime.Now - hist.run_date).Seconds;
+                hist.run_duration = (int)(DateTime.Now - hist.run_date).TotalSeconds;
                 hist.retries_attempted = 1;
                 hist.Save();
 
@@ -141,7 +140,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                 hist.message = "Wykonano metodę: " + details2 + " z biblioteki " + this.details;
                 hist.run_status = this.step_id.job_id.powodzenie;
                 hist.run_date = czasStart;
-                hist.run_duration = (DateTime.Now - hist.run_date).Seconds;
+                hist.run_duration = (int)(DateTime.Now - hist.run_date).TotalSeconds;
                 hist.retries_attempted = 1;
                 hist.Save();
 
@@ -254,7 +253,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                 hist.message = "Wykonano procedurę: " + details;
                 hist.run_status = this.step_id.job_id.powodzenie;
                 hist.run_date = czasStart;
-                hist.run_duration = (DateTime.Now - hist.run_date).Seconds;
+                hist.run_duration = (int)(DateTime.Now - hist.run_date).TotalSeconds;
                 hist.retries_attempted = 1;
                 hist.Save();
 
@@ -436,7 +435,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                     {
                         return false;
                     }
-                    InstanceOfInstalledProduct inst_prgpuct = prg_inst.Instances.ToList().Find(en => !String.IsNullOrEmpty(en.InstallLocation) && !String.IsNullOrEmpty(en.DisplayVersion));
+                    WAPROProductInstalled.Instance inst_prgpuct = prg_inst.Instances.ToList().Find(en => !String.IsNullOrEmpty(en.InstallLocation) && !String.IsNullOrEmpty(en.DisplayVersion));
                     if (inst_prgpuct == null)
                     {
                         return false;
@@ -489,7 +488,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                     {
                         return "Nie znaleziono zainstalowanego programu w WAPROProductInstalled";
                     }
-                    InstanceOfInstalledProduct inst_prgpuct = prg_inst.Instances.ToList().Find(en => !String.IsNullOrEmpty(en.InstallLocation) && !String.IsNullOrEmpty(en.DisplayVersion));
+                    WAPROProductInstalled.Instance inst_prgpuct = prg_inst.Instances.ToList().Find(en => !String.IsNullOrEmpty(en.InstallLocation) && !String.IsNullOrEmpty(en.DisplayVersion));
                     if (inst_prgpuct == null)
                     {
                         return "Nie znaleziono zainstalowanego programu w InstanceOfInstalledProduct";
@@ -532,7 +531,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                     {
                         return "";
                     }
-                    InstanceOfInstalledProduct inst_prgpuct = prg_inst.Instances.ToList().Find(en => !String.IsNullOrEmpty(en.InstallLocation) && !String.IsNullOrEmpty(en.DisplayVersion));
+                    WAPROProductInstalled.Instance inst_prgpuct = prg_inst.Instances.ToList().Find(en => !String.IsNullOrEmpty(en.InstallLocation) && !String.IsNullOrEmpty(en.DisplayVersion));
                     if (inst_prgpuct == null)
                     {
                         return "";

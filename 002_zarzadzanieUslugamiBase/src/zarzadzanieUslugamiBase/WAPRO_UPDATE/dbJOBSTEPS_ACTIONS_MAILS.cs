@@ -105,9 +105,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                 zdarzenie.message = "Wysłano na adres: " + this.destination;
                 zdarzenie.run_status = action_id.step_id.job_id.powodzenie;
                 zdarzenie.run_date = czas_start;
-                // Seconds is only the seconds component, so a send lasting 1 minute 5 seconds
-                // records 5, not 65.
-                zdarzenie.run_duration = (DateTime.Now - zdarzenie.run_date).Seconds;
+                zdarzenie.run_duration = (int)(DateTime.Now - zdarzenie.run_date).TotalSeconds;
                 zdarzenie.retries_attempted = 1;
                 // The entry is saved in the history's session, which may differ from this object's
                 // session committed below.

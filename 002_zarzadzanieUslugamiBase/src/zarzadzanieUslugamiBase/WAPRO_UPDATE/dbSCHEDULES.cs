@@ -265,7 +265,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE {
             {
                 // One-off schedule; a repeat count of 1 still yields two fire times one minute
                 // apart.
-                if (freq_type == Uslugi.Czestotliwosci.Raz)
+                if (freq_type == Uslugi.Czestotliwosci.Jednorazowo)
                 {
                     if (!do_skip)
                     {

@@ -1,3 +1,5 @@
+using PELSANIA.RALSAVEL.Common.Base.Extensions;
+using PELSANIA.RALSAVEL.RD.Base;
 namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Controls
 {
     

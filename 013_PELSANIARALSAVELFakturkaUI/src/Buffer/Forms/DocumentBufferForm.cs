@@ -29,7 +29,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Forms
             {
                 // Each connect takes a new unit of work; a failure is only shown to the user, so
                 // the control may stay disconnected.
-                documentBufferControl.Connect(db.GetNewUnitOfWork(), ProductCodeId.Fakt, 1);
+                documentBufferControl.Connect(db.GetNewUnitOfWork(), ProductCodeId.Fakturka, 1);
             }
             catch (Exception ex)
             {

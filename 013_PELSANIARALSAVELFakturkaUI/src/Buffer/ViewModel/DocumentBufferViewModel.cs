@@ -2,24 +2,22 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpo;
-using PELSANIA.RALSAVEL.Common.Core.Data;
 using PELSANIA.RALSAVEL.Common.Model.BUF;
 using System.Windows.Forms;
 using PELSANIA.RALSAVEL.Common.UI.Buffer.ViewModel;
-using PELSANIA.RALSAVEL.Common.Helpers.BUF;
 using PELSANIA.RALSAVEL.Common.Model.BUF.Enumerators;
 
 namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
 {
     /// <summary>
-    /// Fakturka buffer view model; passes ProductCodeId.Fakt and 1 to the shared base, and adds
+    /// Fakturka buffer view model; passes ProductCodeId.Fakturka and 1 to the shared base, and adds
     /// sending one buffered outgoing document to the exchange service or to its check.
     /// </summary>
     public class DocumentBufferViewModel : PELSANIA.RALSAVEL.Common.UI.Buffer.ViewModel.DocumentBufferViewModel
     {
 
         public DocumentBufferViewModel(Session session)
-            : base(session, ProductCodeId.Fakt, 1)
+            : base(session, ProductCodeId.Fakturka, 1)
         {
         }
 
@@ -87,10 +85,8 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
             string function_result;
             int taka;
             object obj = base.Session.ExecuteScalar(cStr);
-            // Convert.ToInt32 turns a null result (no rows) into 0, so "no row" and a 0 result
-            // both come back as "0". A DBNull result throws instead.
-            taka = System.Convert.ToInt32(obj);
-            function_result = taka.ToString();
+            // The value as text: a number ("1", "0") or an error text; no row or NULL gives "".
+            function_result = System.Convert.ToString(obj);
             // ToString on an int never gives null, so this branch never runs.
             if (function_result == null)
             {
@@ -213,8 +209,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
                         if (BL_UruchomProcedure(metoda, buf_id, ref rek_out, bc) == 1)
                         {
                             // rek_out is the ID that BL_UruchomProcedure returned; an empty or
-                            // null error column yields no row, so FuncSQL returns "0", which is
-                            // not "", and the failure branch is taken.
+                            // null error column yields no row, so FuncSQL returns "".
                             txtBlad = FuncSQL("select dbo.WAPROERP_PELSANIA_Uslugi_Func_BL_PobierzBlad(blad) from WAPROERP_PELSANIA_USLUGI_BLMT_DOCUMENT_SEND_IN where ID = " + rek_out.ToString() + " and ISNULL(BLAD,'') <> ''");
                             if (clip(txtBlad) != "")
                             {
@@ -268,7 +263,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
         /// <summary>
         /// Builds a procedure call from metoda, runs it, and gives back the ID it returns in
         /// id_rek_out. Returns 0 for an unknown method or an error, otherwise BL_UruchomMetode's
-        /// result (0 = success, 1 = exception), or 0 when no ID came back.
+        /// result (1 = success, 0 = exception), or 0 when no ID came back.
         /// </summary>
         private int BL_UruchomProcedure(string metoda, int id_rekordu, ref int id_rek_out, int bc)
         { //technika wywołania Ralsavel poprzez funkcje bazodanowe
@@ -291,13 +286,11 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
             }
             else if (clip(metoda) == ("BLMT_DOCUMENT_SEND_GO"))
             {
-                // varTenant and bc are joined with no comma between them, e.g. 11000001 and 1 give
-                // "110000011".
-                strsql = "BL_DokumentWyslij_GO(" + operator_id.ToString() + "," + id_rekordu.ToString() + "," + varTenant.ToString() + bc.ToString() + ")";
+                strsql = "BL_DokumentWyslij_GO(" + operator_id.ToString() + "," + id_rekordu.ToString() + "," + varTenant.ToString() + "," + bc.ToString() + ")";
             }
             else if (clip(metoda) == ("BLMT_DOCUMENT_INVALIDATE"))
             {
-                strsql = "BL_DokumentAnuluj(" + operator_id.ToString() + "," + id_rekordu.ToString() + "," + varTenant.ToString() + bc.ToString() + ")";
+                strsql = "BL_DokumentAnuluj(" + operator_id.ToString() + "," + id_rekordu.ToString() + "," + varTenant.ToString() + "," + bc.ToString() + ")";
             }
             else if (clip(metoda) == ("BLMT_DOCUMENT_GET_CONFIRM"))
             {
@@ -431,7 +424,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
 
         /// <summary>
         /// Runs the library registration method for the record; metoda and okno are not used.
-        /// Returns 0 on success and 1 after showing the exception message.
+        /// Returns 1 on success and 0 after showing the exception message.
         /// </summary>
         private int BL_UruchomMetode(string metoda, int id_rekordu,
                          int okno)
@@ -439,7 +432,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
             int function_result;
             try
             {
-                function_result = 1;
+                function_result = 0;
 
                 var builderParams = new Common.Core.BusinessLogic.ApplicationContext.ApplicationParameters();
 
@@ -456,12 +449,12 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
                 fakt.RunMethod(Fakturka.Core.BusinessLink.FaktMethod.RegistrationCreateAutorun,
                                   ref parametr1,
                                   parametr2);
-                function_result = 0;
+                function_result = 1;
             }
             catch (System.Exception error)
             {
                 MessageBox.Show(error.Message);
-                function_result = 1;
+                function_result = 0;
             }
             return function_result;
         }

@@ -152,7 +152,8 @@ namespace PELSANIA.RALSAVEL.Administrator
             {
                 // The native library is 32-bit only. A 64-bit process would fail to load it, so it
                 // is rejected here with a clear message first.
-                if (Environment.Is64BitProcess)
+                // The vendor's module is a 32-bit Windows DLL; elsewhere the stand-in library is built for the machine.
+                if (Environment.Is64BitProcess && Environment.OSVersion.Platform == PlatformID.Win32NT)
                 {
                     throw new ApplicationException("Aplikacja powinna działać w trybie 32 bitowym!");
                 }
@@ -162,6 +163,8 @@ namespace PELSANIA.RALSAVEL.Administrator
             internal static bool UnloadLibrary()
             {
                 bool result = false;
+                // Outside Windows there is no kernel32: Mono keeps the library it loaded, there is nothing to free.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return true;
                 // Every module in the process named RalsavelAdmin.dll has FreeLibrary called on it
                 // once. The result is true if at least one call succeeded.
                 foreach (ProcessModule dll in Process.GetCurrentProcess().Modules)
@@ -2423,8 +2426,8 @@ namespace PELSANIA.RALSAVEL.Administrator
                     string[] yesNo = new string[2] { "TAK", "NIE" };
                     StringBuilder dataBaseNameLocal = new StringBuilder(512);
                     StringBuilder licenceLocal = new StringBuilder(128);
-                    // The date buffer holds 10 characters, exactly yyyy-MM-dd. Its result is
-                    // parsed in that format, while Put sends yyyy.MM.dd.
+                    // The date buffer holds 10 characters, exactly yyyy-MM-dd, the form Put sends.
+                    // Its result is parsed in that format.
                     StringBuilder dateLocal = new StringBuilder(10);
                     StringBuilder listTypeLocal = new StringBuilder(256);
                     StringBuilder profileEnableLocal = new StringBuilder(3);
@@ -2494,8 +2497,8 @@ namespace PELSANIA.RALSAVEL.Administrator
                 InitializeRalsavelAdmin();
                 try
                 {
-                    // The date goes out with dots, for example 2024-03-05 as "2024.03.05".
-                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy.MM.dd"));
+                    // The date goes out as yyyy-MM-dd, the form Get reads back.
+                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy-MM-dd"));
                     return;
                 }
                 catch (SEHException ex)

@@ -1,4 +1,3 @@
-using PELSANIA.RALSAVEL.Common.Core.Extentions;
 using DevExpress.Utils;
 using DevExpress.Utils.Serializing;
 using DevExpress.XtraGrid.Columns;

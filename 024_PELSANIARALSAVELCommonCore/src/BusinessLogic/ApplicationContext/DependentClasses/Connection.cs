@@ -44,6 +44,7 @@ namespace PELSANIA.RALSAVEL.Common.Core.BusinessLogic.ApplicationContext.Depende
 					break;
 
 				// These products use a keyword=value connection string.
+				case ProductCodeId.Fakturka: // 027 sets Fakturka; its host sends "initial catalog=...; data source=..."
 				case ProductCodeId.RCP:
 					DbConnection = CreateFromBuilderConnectionString(connectionString);
 					break;

@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using PELSANIA.RALSAVEL.Administrator.RalsavelAdmin;	
+using static PELSANIA.RALSAVEL.Administrator.RalsavelAdmin;	
 namespace PELSANIA.RALSAVEL.Common.Core.BusinessLogic.ApplicationContext.DependentClasses
 {
 	/// <summary>

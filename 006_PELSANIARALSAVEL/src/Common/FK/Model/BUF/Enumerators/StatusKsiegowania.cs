@@ -31,5 +31,12 @@ namespace PELSANIA.RALSAVEL.Common.FK.Model.BUF.Enumerators
         [ImageNameEx(typeof(s16), "Tag_odrzucony")]
         [Display(Name = "Odrzucone")]
         Odrzucone,
+        // LP and LD: the two codes 013's Fakturka tree adds (LP as its own node, LD as the default node).
+        [ImageNameEx(typeof(s16), "Tag_Downloaded")]
+        [Display(Name = "LP")]
+        LP,
+        [ImageNameEx(typeof(s16), "Tag_Downloaded")]
+        [Display(Name = "LD")]
+        LD,
     }
 }

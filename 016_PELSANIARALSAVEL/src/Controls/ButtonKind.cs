@@ -1,0 +1,5 @@
+namespace PELSANIA.RALSAVEL.Controls
+{
+    /// <summary>The Tag of each button of RepositoryItemDateEditFromTo.</summary>
+    public enum ButtonKind { QuickAccessDate, Calendar, Clear }
+}

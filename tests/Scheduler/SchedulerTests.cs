@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using DevExpress.Xpo;
+using PELSANIA.RALSAVEL;
+using Xunit;
+using zarzadzanieUslugamiBase;
+using zarzadzanieUslugamiBase.WAPRO_UPDATE;
+
+namespace Tests.Scheduler
+{
+    /// <summary>
+    /// 002: the scheduler's steps and the host API (Uslugi) against stubs/SqlServer, which start.sh starts with
+    /// 002_zarzadzanieUslugamiBase/sql loaded (WAPRO_UPDATE and the company database FIRMA). Run under Xvfb.
+    /// </summary>
+    public class SchedulerTests
+    {
+        static readonly string[] Conf = File.ReadAllLines(Enumerable.Range(0, 8)
+            .Select(i => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Concat(Enumerable.Repeat("../", i)), "stubs/SqlServer/SqlServerStandIn.conf"))
+            .First(File.Exists));
+        static string Ust(string k) => Conf.First(l => l.StartsWith(k + "=")).Substring(k.Length + 1);
+        internal static readonly string Serwer = "127.0.0.1," + Ust("port"), Login = Ust("login"), Haslo = Ust("password");
+        // job ids of the tests are negative: the mail queue numbers the jobs it adds from the highest id up
+        static readonly int Nr = -((int)(DateTime.Now.Ticks / 10000 % 800000) + 100000 + new Random().Next(1000));
+
+        public SchedulerTests() { Data.inicjuj(Login, Haslo, false, false); }
+
+        static object Sql(string sql, params object[] p)
+        {
+            using (var c = new SqlConnection(Data.zwrozconn("WAPRO_UPDATE", Serwer, false)))
+            using (var cmd = new SqlCommand(sql, c))
+            {
+                for (int i = 0; i < p.Length; i++) cmd.Parameters.AddWithValue("@p" + i, p[i]);
+                c.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        static dbJOBS Zadanie(UnitOfWork uow, int nr, int kategoria, dbDATABASE_GUIDS baza)
+        {
+            return Statusy(new dbJOBS(uow) { job_id = nr, job_name = "Test " + nr, category_id = uow.GetObjectByKey<dbJOBCATEGORY>(kategoria), database_guid = baza,
+                prg_kod = ProductCodeId.Mag, company_id = -nr, enabled = true });
+        }
+
+        /// <summary>The run statuses as dbJOBS.obsluga_zadania reads them before its steps.</summary>
+        internal static dbJOBS Statusy(dbJOBS job)
+        {
+            var st = new XPCollection<dbJOBSTATUS>(job.Session).ToList();
+            foreach (var s in new[] { ("niewykonano", dbJOBSTATUS.StatusTypy.niewykonano), ("niepowodzenie", dbJOBSTATUS.StatusTypy.niepowodzenie),
+                ("powodzenie", dbJOBSTATUS.StatusTypy.powodzenie), ("braklicencji", dbJOBSTATUS.StatusTypy.przekroczonalicecnja) })
+                typeof(dbJOBS).GetProperty(s.Item1).SetValue(job, st.Find(x => x.typ == s.Item2));
+            return job;
+        }
+
+        static dbJOBSTEPS Etap(dbJOBS job, string akcja) => new dbJOBSTEPS(job.Session) { job_id = job, step_uid = Guid.NewGuid(), description = "Etap " + akcja,
+            database_guid = job.database_guid, prg_kod = job.prg_kod, company_id = job.company_id, step_action = akcja, status = job.niewykonano };
+
+        static dbJOBSTEPS EtapExe(dbJOBS job, string skrypt)
+        {
+            var step = Etap(job, "exe");
+            var exe = new dbJOBSTEPS_ACTIONS(job.Session) { step_id = step, lp = 1, action_type = job.Session.GetObjectByKey<dbACTION_TYPES>(4), name = "sh",
+                details = "/bin/sh", location = dbJOBSTEPS_ACTIONS.typy_lokalizacji.czynnosci };
+            new dbJOBSTEPS_ACTIONS_PARAM(job.Session) { action_id = exe, lp = 1, name = "opcja", value = "-c" };
+            new dbJOBSTEPS_ACTIONS_PARAM(job.Session) { action_id = exe, lp = 2, name = "skrypt", value = skrypt };
+            return step;
+        }
+
+        /// <summary>One step as dbJOBS.obsluga_zadania runs it behind its checks: a step history row under the run's history.</summary>
+        internal static dbJOBSTEPHISTORY Uruchom(dbJOBSTEPS step, dbJOBHISTORY historia, string serwer = null)
+        {
+            var hist = new dbJOBSTEPHISTORY(step.Session) { step_id = step, message = "", run_status = step.job_id.niewykonano, run_date = DateTime.Now };
+            historia.JOBSTEPHISTORies.Add(hist);
+            step.obsluga(hist, serwer ?? Serwer, false);
+            return hist;
+        }
+
+        [Fact]
+        public void J3_sql_and_exe_steps_run_and_write_history()
+        {
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            var uow = data.MainDB.GetNewUnitOfWork();
+            var firma = Data.pobierz_baze("FIRMA", uow, Serwer, false);
+            string sesja = Guid.NewGuid().ToString("N"), plik = Path.Combine(Path.GetTempPath(), sesja);
+
+            var sqlJob = Zadanie(uow, Nr, 2, firma);
+            var sqlStep = Etap(sqlJob, "ZD_sp_Dodaj_Parametr");
+            foreach (var p in new[] { ("@IdSesji", sesja), ("@Kod", "J3"), ("@Wartosc", "ok") })
+                new dbJOBSTEPSPARAMETERS(uow) { step_id = sqlStep, param_code = p.Item1, param_value = p.Item2 };
+            var exeJob = Zadanie(uow, Nr - 1, 4, firma);
+            var exeOk = EtapExe(exeJob, "printf ok > " + plik);
+            var exeBlad = EtapExe(exeJob, "exit 3");
+            var historia = new dbJOBHISTORY(uow) { run_date = DateTime.Now, run_status = sqlJob.niewykonano, host = Environment.MachineName };
+            uow.CommitTransaction();
+
+            var h1 = Uruchom(sqlStep, historia);
+            Assert.Equal(dbJOBSTATUS.StatusTypy.powodzenie, h1.run_status.typ);
+            Assert.Equal("ok", Sql("select wartosc from FIRMA.dbo.zd_parametry where id_sesji = @p0 and kod = 'J3'", sesja));
+
+            var h2 = Uruchom(exeOk, historia);
+            Assert.Equal(dbJOBSTATUS.StatusTypy.powodzenie, h2.run_status.typ);
+            Assert.Equal("ok", File.ReadAllText(plik));
+            var h3 = Uruchom(exeBlad, historia);
+            Assert.Equal(dbJOBSTATUS.StatusTypy.niepowodzenie, h3.run_status.typ);
+            Assert.Contains("zwróciła błąd 3", h3.message);
+
+            // the history as stored: the three step rows plus the one the EXE action adds on success
+            Assert.Equal(4, Convert.ToInt32(Sql("select count(*) from WAPROERP_US_JOBSTEPHISTORY where history_id = @p0", historia.history_id)));
+            Assert.Equal(30, Convert.ToInt32(Sql("select run_status from WAPROERP_US_JOBSTEPHISTORY where step_id = @p0 and message like '%błąd 3%'", exeBlad.step_id)));
+            Assert.Equal(30, Convert.ToInt32(Sql("select status from WAPROERP_US_JOBSTEPS where step_id = @p0", exeBlad.step_id)));
+            File.Delete(plik);
+            data.MainDB.Close();
+        }
+
+        [Fact]
+        public void J3_run_report_is_mailed_with_the_failed_step()
+        {
+            var smtp = new MailServer.SmtpServer(0);
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            var uow = data.MainDB.GetNewUnitOfWork();
+            var job = Zadanie(uow, Nr - 5, 4, Data.pobierz_baze("FIRMA", uow, Serwer, false));
+            job.prev_run = DateTime.Now;
+            var step = EtapExe(job, "exit 4");
+            step.command_type = new dbJOBCOMMANDTYPE(uow) { command_type = Nr - 5, category_id = job.category_id, prg_kod = job.prg_kod, name = "Program" };
+            var historia = new dbJOBHISTORY(uow) { run_date = DateTime.Now, run_status = job.niewykonano };
+            var raport = new dbJOBMAILCONFIG(uow) { job_id = job, servername = "127.0.0.1", port = smtp.Port, smtpmode = Rebex.Net.SslMode.None,
+                authenticationsmtp = Rebex.Net.SmtpAuthentication.Plain, username = "raport", pass = Cryptography.Encrypt("tajne", "testpass"),
+                adres = "uslugi@example.test", sendto = "admin@example.test", mailsubject = "Raport", email = "Wynik zadania", sendjobsteps = true, sendoption = 1, enabled = true };
+            uow.CommitTransaction();
+            try
+            {
+                Uruchom(step, historia);
+                raport.wyslijEmail(); // as dbJOBS.obsluga_zadania after the steps
+                var mail = MimeKit.MimeMessage.Load(new MemoryStream(Assert.Single(smtp.Received).Data));
+                Assert.Equal("Raport", mail.Subject);
+                Assert.Contains("Zadanie: " + job.job_name, mail.TextBody ?? mail.HtmlBody);
+                Assert.Contains("zwróciła błąd 4", mail.TextBody ?? mail.HtmlBody);
+            }
+            finally { smtp.Dispose(); data.MainDB.Close(); }
+        }
+
+        [Fact]
+        public void Exe_step_with_much_output_is_not_stalled_by_its_pipe()
+        {
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            var uow = data.MainDB.GetNewUnitOfWork();
+            var job = Zadanie(uow, Nr - 2, 4, Data.pobierz_baze("FIRMA", uow, Serwer, false));
+            var step = EtapExe(job, "head -c 300000 /dev/zero");
+            var historia = new dbJOBHISTORY(uow) { run_date = DateTime.Now, run_status = job.niewykonano };
+            uow.CommitTransaction();
+            var run = Task.Run(() => Uruchom(step, historia));
+            Assert.True(run.Wait(60000), "the step waits for its program, which cannot write its output");
+            Assert.Equal(dbJOBSTATUS.StatusTypy.powodzenie, run.Result.run_status.typ);
+            data.MainDB.Close();
+        }
+
+        /// <summary>Closes the warnings and questions Uslugi shows (keeping their text) and confirms the schedule editor.</summary>
+        internal sealed class Okna : IDisposable
+        {
+            public readonly List<string> Ostrzezenia = new List<string>();
+            readonly Timer timer = new Timer { Interval = 300 };
+            public Okna()
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (f is Ostrzezenie || f is Pytanie)
+                        {
+                            Ostrzezenia.Add(string.Join(" ", f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Prepend(c)).Select(c => c.Text)));
+                            f.Close();
+                        }
+                        else if (f is Harmonogram && f.Visible)
+                            ((Button)typeof(Harmonogram).GetField("bOk", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).PerformClick();
+                    }
+                };
+                timer.Start();
+            }
+            public void Dispose() { timer.Dispose(); }
+        }
+
+        [Fact]
+        public void J6_mail_queue_plans_attaches_and_removes_a_documents_mails()
+        {
+            string firma = (-Nr).ToString(), dok = "1" + -Nr, dok2 = "2" + -Nr;
+            using (var okna = new Okna())
+            {
+                string id = Uslugi.WUS_ZaplanujEmail2(Serwer, "FAKTURA", "FIRMA", "3", firma, dok, "", "0", "5", "jan@example.test", "", "Faktura", "W załączeniu", "0", "", Login, Haslo, "0", "0");
+                string id2 = Uslugi.WUS_ZaplanujEmail2(Serwer, "FAKTURA", "FIRMA", "3", firma, dok2, "", "0", "5", "ewa@example.test", "", "Faktura 2", "", "0", "", Login, Haslo, "0", "0");
+                Assert.Empty(okna.Ostrzezenia);
+                Assert.NotEqual("0", id);
+                Assert.Equal("jan@example.test", Sql("select param_value from WAPROERP_US_JOBSTEPSPARAMETERS where step_id = @p0 and param_code = 'Do'", int.Parse(id)));
+                Assert.Equal(1, Convert.ToInt32(Sql("select j.category_id from WAPROERP_US_JOBSTEPS s join WAPROERP_US_JOBS j on j.job_id = s.job_id where s.step_id = @p0", int.Parse(id))));
+
+                Assert.Equal("1", Uslugi.WUS_DodajZalacznik2(Serwer, "FAKTURA", "FIRMA", "3", firma, dok, "77", "", Login, Haslo, "0", "0"));
+                Assert.Equal("77", Sql("select param_value from WAPROERP_US_JOBSTEPSPARAMETERS where step_id = @p0 and param_code = 'Id_Edokumentu'", int.Parse(id)));
+
+                Assert.Equal("1", Uslugi.WUS_UsunEmail2(Serwer, "FAKTURA", "FIRMA", "3", firma, dok, "", Login, Haslo, "0", "0"));
+                Assert.Equal(0, Convert.ToInt32(Sql("select count(*) from WAPROERP_US_JOBSTEPS where step_id = @p0", int.Parse(id))));
+                Assert.Equal(1, Convert.ToInt32(Sql("select count(*) from WAPROERP_US_JOBSTEPS where step_id = @p0", int.Parse(id2))));
+                Assert.Empty(okna.Ostrzezenia);
+            }
+        }
+
+        [Fact]
+        public void J7_job_key_and_password_round_trip()
+        {
+            Sql("update WAPROERP_US_JOBS set prev_run = getdate() where category_id = 0"); // the service's heartbeat
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            var uow = data.MainDB.GetNewUnitOfWork();
+            var job = Zadanie(uow, Nr - 3, 6, null);
+            uow.CommitTransaction();
+            using (var okna = new Okna())
+            {
+                Uslugi.WUS_UtworzKlucz2(Serwer, job.job_id.ToString(), Login, Haslo, "0", "0");
+                Assert.Empty(okna.Ostrzezenia);
+                var sprawdzKlucz = typeof(dbJOBS).GetMethod("sprawdzKlucz", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                job.Reload();
+                Assert.False(string.IsNullOrEmpty(job.job_key));
+                Assert.True((bool)sprawdzKlucz.Invoke(job, null));
+                job.company_id++;
+                Assert.False((bool)sprawdzKlucz.Invoke(job, null));
+
+                string zakodowane = Uslugi.WUS_ZakodujHaslo("Tajne.hasło");
+                Assert.NotEqual("Tajne.hasło", zakodowane);
+                Assert.Equal("Tajne.hasło", Uslugi.WUS_ZdekodujHaslo(zakodowane));
+                Assert.Empty(okna.Ostrzezenia);
+                Assert.Equal("", Uslugi.WUS_ZakodujHaslo("ab"));
+                Assert.Contains("przynajmniej trzy znaki", Assert.Single(okna.Ostrzezenia));
+            }
+            data.MainDB.Close();
+        }
+
+        [Fact]
+        public void J5_schedule_editor_saves_a_one_off_schedule_and_returns_its_id()
+        {
+            Sql("update WAPROERP_US_JOBS set prev_run = getdate() where category_id = 0");
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            var uow = data.MainDB.GetNewUnitOfWork();
+            var job = Zadanie(uow, Nr - 4, 2, Data.pobierz_baze("FIRMA", uow, Serwer, false));
+            new dbJOBCOMMANDTYPE(uow) { command_type = Nr - 4, category_id = job.category_id, prg_kod = ProductCodeId.Mag, name = "Operacja " + Nr };
+            uow.CommitTransaction();
+            using (var okna = new Okna())
+            {
+                string id = Uslugi.WUS_ZaplanujHarmonogram2(Serwer, "FIRMA", ((int)ProductCodeId.Mag).ToString(), job.company_id.ToString(), "2", (Nr - 4).ToString(), "", Login, Haslo, "0", "0");
+                Assert.Empty(okna.Ostrzezenia);
+                Assert.Equal(job.job_id, Convert.ToInt32(Sql("select job_id from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(id))));
+                Assert.Equal(Nr - 4, Convert.ToInt32(Sql("select command_type from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(id))));
+                // a one-off schedule's next run is its start, as its Quartz trigger computes it
+                var start = (DateTime)Sql("select active_start_date from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(id));
+                Assert.Equal(start, (DateTime)Sql("select next_run from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(id)));
+                Assert.True(start > DateTime.Now.AddMinutes(2));
+            }
+            data.MainDB.Close();
+        }
+    }
+
+    /// <summary>J3's e-mail step on a mail queued through J6. 030 takes its connection as "server,database,user,password",
+    /// which carries no port: the step runs against the stand-in on the default port 1433.</summary>
+    public class SchedulerMailStepTests
+    {
+        [Fact]
+        public void J3_email_step_sends_a_queued_mail()
+        {
+            const string serwer = "127.0.0.1";
+            var smtp = new MailServer.SmtpServer(0);
+            string firma = new Random().Next(1000000, 9999999).ToString();
+            Data.inicjuj(SchedulerTests.Login, SchedulerTests.Haslo, false, false);
+            using (var c = new SqlConnection(Tests.Mail.MailDb.Cs))
+            using (var cmd = new SqlCommand("insert into zd_konfiguracja (nazwa, adres_email, haslo, login, serwer_poczty_wychodzacej, port_poczty_wychodzacej, ssl_poczty_wychodzacej, " +
+                "aut_poczty_wychodzacej, serwer_poczty_przychodzacej, imap_poczty_przychodzacej, id_firmy, id_programu, konto_indywidualne) " +
+                "values ('Biuro', 'biuro@firma.pl', @p0, 'biuro', '127.0.0.1', @p1, 'brak', 'plain', '127.0.0.1', @p2, @p3, 3, @p2)", c))
+            {
+                cmd.Parameters.AddWithValue("@p0", PELSANIA.RALSAVEL.DMS.Library.Klasy.ProceduryWbudowane.ZakodujHaslo(Tests.Mail.MailDb.Cs, "tajne"));
+                cmd.Parameters.AddWithValue("@p1", smtp.Port);
+                cmd.Parameters.AddWithValue("@p2", false);
+                cmd.Parameters.AddWithValue("@p3", int.Parse(firma));
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+            string id;
+            using (var okna = new SchedulerTests.Okna())
+                id = Uslugi.WUS_ZaplanujEmail2(serwer, "FAKTURA", "FIRMA", "3", firma, "5", "", "F", "1", "klient@example.test", "", "Faktura 5", "W załączeniu", "0", "",
+                    SchedulerTests.Login, SchedulerTests.Haslo, "0", "0");
+            var data = new Data(serwer, false);
+            data.MainDB.Open();
+            try
+            {
+                var uow = data.MainDB.GetNewUnitOfWork();
+                var step = uow.GetObjectByKey<dbJOBSTEPS>(int.Parse(id));
+                SchedulerTests.Statusy(step.job_id);
+                var historia = new dbJOBHISTORY(uow) { run_date = DateTime.Now, run_status = step.job_id.niewykonano };
+                uow.CommitTransaction();
+                var hist = SchedulerTests.Uruchom(step, historia, serwer);
+                Assert.True(hist.run_status.typ == dbJOBSTATUS.StatusTypy.powodzenie, hist.message);
+                var mail = MimeKit.MimeMessage.Load(new MemoryStream(Assert.Single(smtp.Received).Data));
+                Assert.Equal("Faktura 5", mail.Subject);
+                Assert.Equal("klient@example.test", Assert.Single(mail.To.Mailboxes).Address);
+            }
+            finally { smtp.Dispose(); data.MainDB.Close(); }
+        }
+    }
+}
