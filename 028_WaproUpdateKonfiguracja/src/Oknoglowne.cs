@@ -5,6 +5,7 @@ using DevExpress.XtraEditors;
 
 using WaproUpdateMain;
 using AlmeVik;
+using static zarzadzanieUslugamiBase.ControlExtensions;
 using WAPRO_UPDATE = AlmeVik.WAPRO_UPDATE;
 
 namespace WaproUpdateKonfiguracja

@@ -5,6 +5,7 @@ using System.Data.Sql;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using AlmeVik;
+using static zarzadzanieUslugamiBase.ControlExtensions;
 using WaproUpdateMain;
 
 namespace WaproUpdateKonfiguracja
