@@ -214,6 +214,7 @@ namespace PELSANIA.RALSAVEL
         [XmlEnum("69")] [System.ComponentModel.Description("Sfera Mob Odczyt")] SferaMobOdczyt = 69,
         [XmlEnum("70")] [System.ComponentModel.Description("RALSAVEL Sfera GO")] RalsavelSferaGO = 70,
         [XmlEnum("71")] [System.ComponentModel.Description("e-Base")] eBase = 71,
+        [XmlEnum("72")] [System.ComponentModel.Description("WAPRO Setup")] WaproSetup = 72,
 
         // Codes the common core (024 Connection, RepositoryFactory) name.
         [XmlEnum("81")] [System.ComponentModel.Description("OFFI")] OFFI = 81,

@@ -165,6 +165,8 @@ namespace Tests.Scheduler
         {
             public readonly List<string> Ostrzezenia = new List<string>();
             readonly Timer timer = new Timer { Interval = 300 };
+            /// <summary>Reads each other window before closing it.</summary>
+            public Action<Form> Inne;
             public Okna()
             {
                 timer.Tick += (s, e) =>
@@ -178,6 +180,7 @@ namespace Tests.Scheduler
                         }
                         else if (f is Harmonogram && f.Visible)
                             ((Button)typeof(Harmonogram).GetField("bOk", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).PerformClick();
+                        else if (Inne != null && f.Visible && f.Modal) { Inne(f); f.Close(); }
                     }
                 };
                 timer.Start();
@@ -236,6 +239,41 @@ namespace Tests.Scheduler
                 Assert.Contains("przynajmniej trzy znaki", Assert.Single(okna.Ostrzezenia));
             }
             data.MainDB.Close();
+        }
+
+        [Fact]
+        public void J8_list_windows_show_the_jobs_rows()
+        {
+            Sql("update WAPROERP_US_JOBS set prev_run = getdate() where category_id = 0");
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            var uow = data.MainDB.GetNewUnitOfWork();
+            var baza = Data.pobierz_baze("FIRMA", uow, Serwer, false);
+            var job = Zadanie(uow, Nr - 6, 2, baza);
+            Etap(job, "sql");
+            var harm = new dbSCHEDULES(uow) { job_id = job, name = "Harmonogram " + Nr, database_guid = baza, prg_kod = job.prg_kod, company_id = job.company_id, enabled = true };
+            new dbJOBHISTORY(uow) { schedule_id = harm, run_date = DateTime.Now, run_status = job.powodzenie, host = "host" + Nr };
+            new dbJOBMAILCONFIG(uow) { job_id = job, database_guid = baza, prg_kod = job.prg_kod, company_id = job.company_id, servername = "smtp" + Nr, enabled = true };
+            uow.CommitTransaction();
+            data.MainDB.Close();
+            var pokazane = new Dictionary<Type, List<object>>();
+            using (var okna = new Okna { Inne = f => pokazane[f.GetType()] = f.Controls.OfType<DevExpress.XtraGrid.GridControl>().Select(g => (DevExpress.XtraGrid.Views.Grid.GridView)g.MainView)
+                .SelectMany(v => Enumerable.Range(0, v.RowCount).SelectMany(i => new[] { "Nazwa", "Opis", "Komputer" }.Select(c => v.GetRowCellValue(i, c))))
+                .Concat(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).Select(c => c.Text)).ToList() })
+            {
+                string prg = ((int)job.prg_kod).ToString(), firma = job.company_id.ToString();
+                Uslugi.WUS_ListaCzynnosci2(Serwer, "FIRMA", prg, firma, "", Login, Haslo, "0", "0");
+                Uslugi.WUS_ListaHarmonogramow2(Serwer, "FIRMA", prg, firma, "2", "", Login, Haslo, "0", "0");
+                Uslugi.WUS_PokazListeZaplanowanych2(Serwer, "FIRMA", prg, firma, "2", "", Login, Haslo, "0", "0");
+                Uslugi.WUS_PokazLog2(Serwer, "FIRMA", prg, firma, "2", "", Login, Haslo, "0", "0");
+                Uslugi.WUS_KonfiguracjaOperatora2(Serwer, "FIRMA", prg, firma, "2", "", Login, Haslo, "0", "0");
+                Assert.Empty(okna.Ostrzezenia);
+            }
+            Assert.Contains(job.job_name, pokazane[typeof(ListaZadan)]);
+            Assert.Contains(harm.name, pokazane[typeof(ListaHarmonogramow)]);
+            Assert.Contains("Etap sql", pokazane[typeof(ListaEtapow)]);
+            Assert.Contains("host" + Nr, pokazane[typeof(Log)]);
+            Assert.Contains("smtp" + Nr, pokazane[typeof(Konfiguracja)]);
         }
 
         [Fact]

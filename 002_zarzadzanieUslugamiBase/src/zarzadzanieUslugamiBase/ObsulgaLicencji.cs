@@ -292,7 +292,7 @@ namespace zarzadzanieUslugamiBase
         public static bool sprawdz_czy_wlasne_zadania(PELSANIA.RALSAVEL.ProductCodeId _program, string _baza_danych, string _wersja)
         {
 
-            if (_program != PELSANIA.RALSAVEL.ProductCodeId.Mag)
+            if (_program != PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
             {
                 return false;
             }
@@ -428,7 +428,7 @@ namespace zarzadzanieUslugamiBase
                                                             if (licencja_baza.licwaproadmin.wariant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus365
                                                                 || licencja_baza.licwaproadmin.wariant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus)
                                                             {
-                                                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.Mag)
+                                                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
                                                                     licencja_baza.zadania_wlasne = true;
                                                                 else
                                                                     licencja_baza.zadania_wlasne = false;
@@ -523,7 +523,7 @@ namespace zarzadzanieUslugamiBase
                             if (licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus365
                                 || licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus)
                             {
-                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.Mag)
+                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
                                     licencja_baza.zadania_wlasne = true;
                                 else
                                     licencja_baza.zadania_wlasne = false;
@@ -551,7 +551,7 @@ namespace zarzadzanieUslugamiBase
                             if (licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus365
                                 || licwapadmin.Variant == PELSANIA.RALSAVEL.Administrator.WaproAdmin.LicenseVariant.PrestizPlus)
                             {
-                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.Mag)
+                                if (_program == PELSANIA.RALSAVEL.ProductCodeId.WaproSetup)
                                     licencja_baza.zadania_wlasne = true;
                                 else
                                     licencja_baza.zadania_wlasne = false;
