@@ -168,8 +168,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         public override string EditorTypeName => "TextEdit";
         public MaskProperties Mask { get; } = new MaskProperties();
-        public char PasswordChar { get; set; }
-        public bool UseSystemPasswordChar { get; set; }
+        char passwordChar; bool systemPasswordChar;
+        public char PasswordChar { get { return passwordChar; } set { passwordChar = value; Changed(); } }
+        public bool UseSystemPasswordChar { get { return systemPasswordChar; } set { systemPasswordChar = value; Changed(); } }
         public int MaxLength { get; set; }
         TextEditStyles style;
         public TextEditStyles TextEditStyle { get { return style; } set { style = value; Changed(); } }
