@@ -57,6 +57,20 @@ create or replace view public.syscolumns as
     select a.attrelid::int as id, a.attname::varchar(128) as name, a.attnum::smallint as colid, format_type(a.atttypid, a.atttypmod)::varchar(128) as type_name,
            case when a.attnotnull then 0 else 1 end as isnullable
     from pg_attribute a where a.attnum > 0 and not a.attisdropped and a.attrelid::int in (select id from public.sysobjects);
+-- indexes and their key columns of the current database's tables; ids as in sysobjects and syscolumns (colid)
+create or replace view sys.indexes as
+    select i.indrelid::int as object_id, i.indexrelid::int as index_id, x.relname::varchar(128) as name,
+           i.indisprimary as is_primary_key, i.indisunique as is_unique
+    from pg_index i join pg_class x on x.oid = i.indexrelid join pg_class c on c.oid = i.indrelid
+    where c.relnamespace = (select oid from pg_namespace where nspname = current_schema());
+create or replace view sys.index_columns as
+    select i.object_id, i.index_id, k.n::int as index_column_id, k.attnum::int as column_id, k.n::int as key_ordinal
+    from sys.indexes i join pg_index p on p.indexrelid::int = i.index_id
+    cross join lateral unnest(p.indkey::int2[]) with ordinality as k(attnum, n) where k.n <= p.indnkeyatts and k.attnum > 0;
+create or replace function public.object_name(integer) returns varchar(128) language sql stable as
+$$select name from public.sysobjects where id = $1 limit 1$$;
+create or replace function public.col_name(integer, integer) returns varchar(128) language sql stable as
+$$select attname::varchar(128) from pg_attribute where attrelid::int = $1 and attnum = $2 and not attisdropped$$;
 grant usage on schema sys to public;
 grant select on all tables in schema sys to public;
 grant select on public.sysobjects, public.syscolumns to public;

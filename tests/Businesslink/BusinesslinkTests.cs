@@ -118,5 +118,39 @@ namespace Tests.Businesslink
             Assert.Equal(new[] { "B" }, MetodyFormatka.pobierzHistoriezbazy(p, dzis, "Wszystkie", true).Select(h => h.TYP));
             Assert.Equal(new[] { "A", "B" }, MetodyFormatka.pobierzTypyHistorii(p));
         }
+
+        // J15 (004 GalroLor): what the language and definition windows save, through 004's classes (no WPF type on this path).
+        [Fact]
+        public void J15_languages_and_a_definition_with_its_attributes_are_saved_and_a_missing_column_refused()
+        {
+            Polaczenie p = Polacz();
+            new GalroLor.GeniusJezyk(firma, 3) { kod = "PL", nazwa = "Polski" }.zapisz(p);
+            new GalroLor.GeniusJezyk(firma, 3) { kod = "EN", nazwa = "Angielski" }.zapisz(p);
+            var dup = Assert.Throws<Exception>(() => new GalroLor.GeniusJezyk(firma, 3) { kod = "pl", nazwa = "Inny" }.zapisz(p));
+            Assert.Equal("Istnieje już język o podanym kodzie lub nazwie", dup.Message);
+            Assert.Equal(2, Sql(p, "select count(*) from WAPROERP_PELSANIA_Uslugi_SlownikJezykow where ID_FIRMY = @F", "@F", firma));
+
+            // GeniusOpisyDefinicje.dodaj's key lookup
+            string klucz = (string)Sql(p, @"SELECT COL_NAME(ic.OBJECT_ID,ic.column_id) FROM sys.indexes AS i INNER JOIN sys.index_columns AS ic ON i.OBJECT_ID = ic.OBJECT_ID
+                AND i.index_id = ic.index_id WHERE i.is_primary_key = 1 and upper(OBJECT_NAME(ic.OBJECT_ID)) = upper(@NAZWA_TABELI)", "@NAZWA_TABELI", "Magazyn");
+            Assert.Equal("ID_MAGAZYNU", klucz.ToUpper());
+            GalroLor.GeniusDefinicjaOpisu.GeniusDefinicjaOpisuAtrybut Atrybut(string nazwa, string kolumna) =>
+                new GalroLor.GeniusDefinicjaOpisu.GeniusDefinicjaOpisuAtrybut { atrybut = nazwa, nazwa_tabeli = "Magazyn", klucz = klucz, powiazanie_warunek = "", wartosc = kolumna };
+            var def = new GalroLor.GeniusDefinicjaOpisu(firma, 3, "Magazyn", klucz) { nazwa = "Opis magazynu", kod_jezyka = "PL", opis = "Krótko" };
+            def.lista_atrybutow.Add(Atrybut("Nazwa", "NAZWA"));
+            def.lista_atrybutow.Add(Atrybut("Identyfikator", klucz));
+            def.zapisz(p);
+            var wczytana = new GalroLor.GeniusDefinicjaOpisu(firma, 3, "Magazyn", klucz) { id = def.id };
+            p.otworz();
+            wczytana.zaladuj(p);
+            p.zamknij();
+            Assert.Equal(new[] { "Identyfikator:" + klucz, "Nazwa:NAZWA" }, wczytana.lista_atrybutow.Select(a => a.atrybut + ":" + a.wartosc));
+            Assert.Equal("PL", Sql(p, "select JEZYK from WAPROERP_PELSANIA_Uslugi_Genius_OpisyDefinicje where ID = @I", "@I", def.id));
+
+            def.lista_atrybutow.Add(Atrybut("Opis", "OPIS"));   // MAGAZYN has no OPIS column
+            var zla = Assert.Throws<Exception>(() => def.zapisz(p));
+            Assert.StartsWith("Definicja atrybutów jest błędna", zla.Message);
+            Assert.Contains("opis", zla.Message);
+        }
     }
 }
