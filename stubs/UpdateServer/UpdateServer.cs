@@ -2,7 +2,7 @@
 // HTTPS on 127.0.0.1: GET /api/waproUpdate/<method> answers the JSON file <data folder>/<method>.json
 // (the JSON of 018's WU_* classes); a method without a file gives 404 with {"blad":...}; other verbs 405.
 // The code's host names (updates.example, updates-dev.example) reach it through /etc/hosts and a local
-// certificate made by setup.sh.
+// certificate made by setup.sh. Main also answers on the service's pipe (UpdatePipe).
 using System;
 using System.IO;
 using System.Net;
@@ -93,8 +93,9 @@ namespace UpdateServer
         {
             if (args.Length < 3) { Console.Error.WriteLine("UpdateServer.exe <port> <data folder> <pfx file> [pfx password]"); Environment.Exit(2); }
             using (new UpdateServer(int.Parse(args[0]), args[1], args[2], args.Length > 3 ? args[3] : ""))
+            using (new UpdatePipe(new Version(16, 0)))
             {
-                Console.WriteLine($"WAPRO Update stand-in on https://127.0.0.1:{args[0]}{Prefix} (data: {args[1]})");
+                Console.WriteLine($"WAPRO Update stand-in on https://127.0.0.1:{args[0]}{Prefix} (data: {args[1]}) and pipe {UpdatePipe.Name}");
                 Thread.Sleep(Timeout.Infinite);
             }
         }
