@@ -37,7 +37,7 @@ namespace Examples
             Console.WriteLine($"Zgodny ze schematem: {(valid ? "tak" : "nie")}, błędów: {collector.ErrorsCount}, ostrzeżeń: {collector.WarningsCount}");
             string[] lines = formatted.Split('\n');
             foreach (var item in collector.Errors)
-                Console.WriteLine($"  linia {item.LineNumber} ({lines[item.LineNumber - 1].Trim()}): {item.ClaerMessage}");
+                Console.WriteLine($"  linia {item.LineNumber} ({lines[item.LineNumber - 1].Trim()}): {item.UPO}");
 
             using (var html = parser.Transform())
                 File.WriteAllBytes(args[1], html.ToArray());
