@@ -55,6 +55,8 @@ namespace Tests.Xml
             Assert.Equal(246m, fa.Fa.P_15);
             Assert.Equal(FA2.TStawkaPodatku.Item23, fa.Fa.FaWiersz.Single().P_12);
             Assert.Equal("Dziękujemy", fa.Stopka.Informacje.Single().StopkaFaktury);
+            // A currency the class can't read is refused by the schema too.
+            Assert.False(Parser(Data("fa2.xml").Replace(">PLN<", ">XYZ<")).Validate());
         }
 
         [Fact]
