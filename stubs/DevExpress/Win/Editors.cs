@@ -267,6 +267,8 @@ namespace DevExpress.XtraEditors
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
         protected internal override void OnPropertiesChanged() { base.OnPropertiesChanged(); RebuildButtons(); }
+        /// <summary>An editor shown before anything read its Properties gets its (default) buttons now, not on the first popup.</summary>
+        protected override void OnCreateControl() { base.OnCreateControl(); if (Properties.Buttons.Count > 0 && buttons.Controls.Count == 0) RebuildButtons(); }
         internal void RebuildButtons()
         {
             buttons.Controls.Clear();
