@@ -114,10 +114,25 @@ namespace DevExpress.Xpo
         Session session;
 
         protected XPBaseCollection() { }
-        protected XPBaseCollection(Session session) { this.session = session; }
+        protected XPBaseCollection(Session session) { Watch(session); }
 
         protected abstract Type ElementType { get; }
-        public Session Session { get => session; set { session = value; Reset(); } }
+        public Session Session { get => session; set { Watch(value); Reset(); } }
+
+        /// <summary>A loaded collection drops an object of its session once it is deleted, and tells the bound controls.</summary>
+        void Watch(Session s)
+        {
+            if (session != null) session.ObjectDeleted -= Forget;
+            session = s;
+            if (s != null) s.ObjectDeleted += Forget;
+        }
+        void Forget(XPBaseObject o)
+        {
+            int i = loaded ? items.IndexOf(o) : -1;
+            if (i < 0) return;
+            items.RemoveAt(i);
+            ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.ItemDeleted, i));
+        }
         public CriteriaOperator Criteria { get => criteria; set { criteria = value; Reset(); } }
         public string CriteriaString { get => criteria?.ToString(); set => Criteria = CriteriaOperator.Parse(value); }
         public SortingCollection Sorting { get => sorting; set { sorting = value; Reset(); } }

@@ -91,8 +91,11 @@ namespace DevExpress.Xpo
             foreach (var m in o.ClassInfo.CollectionProperties.Where(m => m.IsAggregated))
                 foreach (var child in ((IEnumerable)m.GetValue(o)).Cast<XPBaseObject>().ToList()) MarkDeleted(child);
             toSave.Remove(o);
-            if (!o.isNew) toDelete.Add(o); else o.IsDeleted = true;
+            if (!o.isNew) toDelete.Add(o); else { o.IsDeleted = true; ObjectDeleted?.Invoke(o); }
         }
+
+        /// <summary>Raised for an object once it is deleted; the loaded collections of the session drop it.</summary>
+        internal event Action<XPBaseObject> ObjectDeleted;
 
         /// <summary>In a unit of work every change is written at commit without Save.</summary>
         internal virtual void ObjectChanged(XPBaseObject o) { }
@@ -304,12 +307,14 @@ namespace DevExpress.Xpo
                 o.isNew = false; o.modified.Clear();
                 Register(o);
             }
+            var deleted = toDelete.ToList();
             foreach (var o in toDelete)
             {
                 o.IsDeleted = true; o.deleting = false;
                 if (map.TryGetValue(o.GetType(), out var m)) m.Remove(o.ClassInfo.KeyProperty.GetValue(o));
             }
             toSave.Clear(); toDelete.Clear();
+            foreach (var o in deleted) ObjectDeleted?.Invoke(o);
         }
 
         CriteriaOperator RowCondition(XPBaseObject o)
