@@ -129,8 +129,6 @@ namespace PELSANIA.RALSAVEL.Common.ExportedApi.ExportAPI
             ValidationStatus validationResult = ValidationStatus.CheckingError;
             try
             {
-                string fakeParameters = "<ApplicationParameters> <ProductCodeId>11</ProductCodeId><ConnectionString>initial catalog = WAPROFAKTURKA; data source =.;</ConnectionString><LicenseInfo>  <LicenseNumber>NICNOWEGO</LicenseNumber>  <ComputersNumber>1</ComputersNumber>  <LicenseVariant>13</LicenseVariant> <ProductVersion>8.90.4</ProductVersion>  <Resource>0</Resource> </LicenseInfo> <Parameters>  <CompanyId>1</CompanyId>  <UserId>11000001</UserId>  <FiscalYear>2024</FiscalYear>  <AccountingPeriod>2</AccountingPeriod>  <AccountingDate>2024-02-13</AccountingDate> </Parameters></ApplicationParameters>";
-
                 ApplicationParameters.Deserialize(parameterXml);
 
                 ApplicationParameters.Instance.ProductCodeId = ProductCodeId.Fakturka;

@@ -250,6 +250,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Controls
             this.btnPodgladZalacznika.Location = new System.Drawing.Point(305, 14);
             this.btnUsun.Location = new System.Drawing.Point(225, 14);
             this.btnZamknij.Location = new System.Drawing.Point(1001, 14);
+            this.btnImportFA.Location = new System.Drawing.Point(628, 14);
             // 
             // colNUMER
             // 

@@ -8,7 +8,7 @@ using PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Controls;
 namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Forms
 {
     /// <summary>
-    /// Window showing the document buffer for the Fakt product.
+    /// Window showing the document buffer for the Fakturka product.
     /// </summary>
     public class DocumentBufferForm : BaseXPOForm
     {
@@ -21,6 +21,14 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Forms
             : base(ralsavelXPDatabase)
         {
             this.InitializeComponent();
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            // The control gets the key first (F4, Del, Esc); KeyPreview is on, so keys pressed in
+            // child controls pass through here too.
+            if (documentBufferControl.HandleOnKeyDown(e))
+                base.OnKeyDown(e);
         }
 
         public override void ConnectToDatabase(RalsavelXPDatabase db)

@@ -83,11 +83,11 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
         private string FuncSQL(string cStr)
         {
             string function_result;
-            int taka;
             object obj = base.Session.ExecuteScalar(cStr);
             // The value as text: a number ("1", "0") or an error text; no row or NULL gives "".
             function_result = System.Convert.ToString(obj);
-            // ToString on an int never gives null, so this branch never runs.
+            // Convert.ToString gives "" for null and DBNull, so this branch does not run for the
+            // values read here.
             if (function_result == null)
             {
                 function_result = "";
@@ -120,8 +120,8 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
 
         /// <summary>
         /// Sends one buffered document; bc == 0 picks the exchange service wording, any other value
-        /// the check wording. With several documents selected it only asks for confirmation and
-        /// sends nothing.
+        /// the check wording. With several documents selected it asks for confirmation once, then
+        /// sends each of them as one document.
         /// </summary>
         public void WyslijDoKSeF(BUF_DOKUMENT document, List<BUF_DOKUMENT> documents, int bc)
         {
@@ -161,7 +161,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
             }
 
             // A single selection counts as none, so the one-document path runs on document; two or
-            // more go to the bulk prompt.
+            // more go to the bulk prompt and then each through the one-document path.
             exists = documents.Count;
             if (exists == 1) exists = 0;
             if (exists == 0)
@@ -256,6 +256,10 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
                 if (MSG_Pytanie("Czy wysłać zaznaczone dokumenty?|Ilość: " + clip(exists)) != DialogResult.Yes)
                 {
                     return;
+                }
+                foreach (var selected in documents)
+                {
+                    WyslijDoKSeF(selected, new List<BUF_DOKUMENT>(), bc);
                 }
             }
         }

@@ -29,7 +29,7 @@ namespace PELSANIA.RALSAVEL.Common.Model.BUF.Enumerators
     public enum UfdWersja { }
     public enum KodKomunikatu { }
     public enum FormatDanych { KSeF, UFD, Kanoniczny, Oryginalny }
-    public enum Rozszerzenie { xml, pdf }
+    public enum Rozszerzenie { [Display(Name = "xml")] xml, [Display(Name = "pdf")] pdf }
     public enum ObrazGraficzny { Nie }
     public enum Cyfrowy { Tak }
 }

@@ -169,6 +169,7 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
         protected DevExpress.XtraEditors.PanelControl panelControlBtn;
         protected PELSANIA.RALSAVEL.Controls.OperationButton btnPodgladZalacznika;
         protected PELSANIA.RALSAVEL.Controls.OperationButton btnUsun;
+        protected PELSANIA.RALSAVEL.Controls.OperationButton btnImportFA;
         protected PELSANIA.RALSAVEL.Controls.OperationButton btnZamknij;
         protected XPCollection xpCollection;
         protected PELSANIA.RALSAVEL.Controls.Grid.Columns.BandedGridColumnBase colNUMER;
@@ -351,6 +352,7 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
             this.btnPodgladZalacznika = new PELSANIA.RALSAVEL.Controls.OperationButton();
             this.btnZamknij = new PELSANIA.RALSAVEL.Controls.OperationButton();
             this.btnUsun = new PELSANIA.RALSAVEL.Controls.OperationButton();
+            this.btnImportFA = new PELSANIA.RALSAVEL.Controls.OperationButton();
             this.treeList = new PELSANIA.RALSAVEL.Common.UI.Base.TreeListEx.TreeListBase();
             this.splitContainerControlMain = new DevExpress.XtraEditors.SplitContainerControl();
             this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
@@ -1547,6 +1549,7 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
             this.panelControlBtn.Controls.Add(this.btnPodgladZalacznika);
             this.panelControlBtn.Controls.Add(this.btnZamknij);
             this.panelControlBtn.Controls.Add(this.btnUsun);
+            this.panelControlBtn.Controls.Add(this.btnImportFA);
             this.panelControlBtn.Location = new System.Drawing.Point(12, 503);
             this.panelControlBtn.Margin = new Padding(2, 1, 2, 1);
             this.panelControlBtn.Name = "panelControlBtn";
@@ -1588,6 +1591,18 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
             this.btnUsun.Size = new System.Drawing.Size(74, 38);
             this.btnUsun.TabIndex = 6;
             this.btnUsun.ButtonClick += new System.EventHandler(this.btnUsun_Click);
+            // 
+            // btnImportFA
+            // 
+            this.btnImportFA.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.btnImportFA.ButtonText = "Importuj FA";
+            this.btnImportFA.ButtonToolTip = "";
+            this.btnImportFA.Location = new System.Drawing.Point(192, 15);
+            this.btnImportFA.Margin = new Padding(2, 1, 2, 1);
+            this.btnImportFA.Name = "btnImportFA";
+            this.btnImportFA.Size = new System.Drawing.Size(90, 38);
+            this.btnImportFA.TabIndex = 10;
+            this.btnImportFA.ButtonClick += new System.EventHandler(this.btnImportFA_ButtonClick);
             // 
             // treeList
             // 

@@ -38,10 +38,14 @@ namespace PELSANIA.RALSAVEL.Common.UI.ValidationResult.Controls
             set => splitContainer.Panel2Collapsed = !value;
         }
 
+        /// <summary>
+        /// Shows the text that was validated: the attachment formatted as ZalacznikViewModel hands it
+        /// to the parser, so the messages' line numbers meet its lines; malformed XML stays as stored.
+        /// </summary>
         public void LoadDocument(byte[] fileContent)
         {
             using (var reader = new System.IO.StreamReader(new System.IO.MemoryStream(fileContent), Encoding.UTF8, true))
-                textEditor.Text = reader.ReadToEnd().Replace("\r\n", "\n").Replace("\n", "\r\n");
+                textEditor.Text = PELSANIA.Xml.FormatXml.Format(reader.ReadToEnd()).Replace("\r\n", "\n").Replace("\n", "\r\n");
         }
 
         private void SelectLine(int lineNumber, int linePosition)
