@@ -69,8 +69,9 @@ namespace Tests.Buffer
 
         static T Field<T>(object o, string name) => (T)o.GetType().BaseTypeChain().Select(t => t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)).First(f => f != null).GetValue(o);
 
-        /// <summary>Runs action and closes each dialog it shows (message boxes too), giving back the dialogs and the message boxes' texts.</summary>
-        static List<Form> Dialogs(Action action, List<string> texts = null)
+        /// <summary>Runs action and closes each dialog it shows, answering Yes to message boxes and choosing file in a file
+        /// dialog, giving back the dialogs and the message boxes' texts.</summary>
+        static List<Form> Dialogs(Action action, List<string> texts = null, string file = null)
         {
             var shown = new List<Form>();
             using (var timer = new Timer { Interval = 100 })
@@ -82,7 +83,12 @@ namespace Tests.Buffer
                         shown.Add(f);
                         if (f.GetType().Name == "MessageBoxForm")
                             texts?.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                        f.Close();
+                        if (f.GetType().Name == "DialogForm" && file != null)
+                        {
+                            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                            ((Button)f.AcceptButton).PerformClick();
+                        }
+                        else f.DialogResult = DialogResult.Yes;
                     }
                 };
                 timer.Start();
@@ -122,10 +128,9 @@ namespace Tests.Buffer
                 control.Usun();
                 Assert.Equal(0, Convert.ToInt32(Sql("select count(*) from BUF_DOKUMENT where ID_FIRMY = @F and NUMER = 'Z/1'", "@F", firma)));
 
-                // ImportFA after its file dialog: a new row of the grid filled from the chosen file.
-                grid.AddNewRow();
+                // The import button: a new row of the grid filled from the file chosen in its dialog.
+                Dialogs(() => Field<Button>(Field<Control>(control, "btnImportFA"), "button").PerformClick(), null, Find("tests/Xml/data/fa2.xml"));
                 var viewModel = (DocumentBufferViewModel)control.GetType().GetProperty("DocumentBufferViewModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
-                viewModel.Import(grid.GetRow(DevExpress.XtraGrid.GridControl.NewItemRowHandle), "fa2.xml", Fa2);
                 object id = Sql("select ID_BUF_DOKUMENT from BUF_DOKUMENT where ID_FIRMY = @F and NUMER = 'FV/2024/03/001' and KIERUNEK_SYS = 'z' and WARTOSC_BRUTTO = 246", "@F", firma);
                 Assert.NotNull(id);
                 Assert.Equal("Usługa serwisowa", Sql("select NAZWA from BUF_MAPA where ID_BUF_DOKUMENT = @D", "@D", id));
@@ -144,9 +149,13 @@ namespace Tests.Buffer
             int firma = NewFirma(), dok = NewDokument(firma, "FV/1", "z", 0, DateTime.Today);
             int dobry = NewZalacznik(dok, Fa2);
             int zly = NewZalacznik(dok, System.Text.Encoding.UTF8.GetBytes(System.Text.Encoding.UTF8.GetString(Fa2).Replace("<P_2>FV/2024/03/001</P_2>", "")));
+            NewZalacznik(dok, System.Text.Encoding.UTF8.GetBytes("<Faktura>"));
 
+            // A malformed attachment of the same document stops neither of the others.
             string info = "";
-            Assert.Equal((short)ValidationStatus.Correct, Api.ValidateAttachment(Parameters(firma), dobry, ref info));
+            var messages = new List<string>();
+            Dialogs(() => Assert.Equal((short)ValidationStatus.Correct, Api.ValidateAttachment(Parameters(firma), dobry, ref info)), messages);
+            Assert.Empty(messages);
             Assert.Equal("", info);
             Assert.Equal((short)ValidationStatus.Incorrect, Api.ValidateAttachment(Parameters(firma), zly, ref info));
             Assert.Contains("<XmlValidationResult", info);
@@ -182,13 +191,21 @@ namespace Tests.Buffer
             db.Open();
             var viewModel = new PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel.DocumentBufferViewModel(db.GetNewUnitOfWork());
 
-            Dialogs(() => viewModel.WyslijDoKSeF(viewModel.Session.GetObjectByKey<BUF_DOKUMENT>(dok), new List<BUF_DOKUMENT>(), 0), messages);
+            // Two selected documents: after Yes, each is sent as one.
+            int dok2 = NewDokument(firma, "S/3", "s", 1, DateTime.Today);
+            NewZalacznik(dok2, Fa2);
+            var selected = new[] { dok, dok2 }.Select(d => viewModel.Session.GetObjectByKey<BUF_DOKUMENT>(d)).ToList();
+            Dialogs(() => viewModel.WyslijDoKSeF(selected[0], selected, 0), messages);
 
-            Assert.Equal(2, messages.Count);
-            Assert.Contains("nie jest opłacona", messages[0]);
-            Assert.Contains("zakończyło się niepowodzeniem", messages[1]);
-            Assert.Contains("nie jest opłacona", (string)Sql("select BLAD from WAPROERP_PELSANIA_USLUGI_BLMT_DOCUMENT_SEND_IN where ID_BUF_DOKUMENT = @D", "@D", dok));
-            Assert.Equal("B", Sql("select KOD_STATUSU from BUF_DOKUMENT where ID_BUF_DOKUMENT = @D", "@D", dok));
+            Assert.Equal(5, messages.Count);
+            Assert.StartsWith("Czy wysłać zaznaczone dokumenty?", messages[0]);
+            Assert.Contains("nie jest opłacona", messages[3]);
+            Assert.Contains("zakończyło się niepowodzeniem", messages[4]);
+            foreach (int d in new[] { dok, dok2 })
+            {
+                Assert.Contains("nie jest opłacona", (string)Sql("select BLAD from WAPROERP_PELSANIA_USLUGI_BLMT_DOCUMENT_SEND_IN where ID_BUF_DOKUMENT = @D", "@D", d));
+                Assert.Equal("B", Sql("select KOD_STATUSU from BUF_DOKUMENT where ID_BUF_DOKUMENT = @D", "@D", d));
+            }
         }
     }
 
