@@ -61,6 +61,7 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
             btnUsun.SetProperties(new MenuOperationItem() { ItemShortcutKey = Keys.Delete, OperationName = "Usuń" });
             btnZamknij.SetProperties(new MenuOperationItem() { ItemShortcutKey = Keys.Escape, OperationName = "Zamknij" });
             btnPodgladZalacznika.SetProperties(new MenuOperationItem() { ItemShortcutKey = Keys.F3, OperationName = "Podgląd załącznika" });
+            btnImportFA.SetProperties(new MenuOperationItem() { OperationName = "Importuj FA" });
         }
 
         private void DocumentBufferControl_Load(object sender, EventArgs e)
