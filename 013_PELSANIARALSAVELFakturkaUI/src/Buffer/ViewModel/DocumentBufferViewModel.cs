@@ -11,7 +11,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.UI.Buffer.ViewModel
 {
     /// <summary>
     /// Fakturka buffer view model; passes ProductCodeId.Fakturka and 1 to the shared base, and adds
-    /// sending one buffered outgoing document to the exchange service or to its check.
+    /// sending buffered outgoing documents, one at a time, to the exchange service or to its check.
     /// </summary>
     public class DocumentBufferViewModel : PELSANIA.RALSAVEL.Common.UI.Buffer.ViewModel.DocumentBufferViewModel
     {
