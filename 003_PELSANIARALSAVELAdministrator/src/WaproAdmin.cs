@@ -1915,8 +1915,9 @@ namespace PELSANIA.RALSAVEL.Administrator
                 InitializeWaproAdmin();
                 try
                 {
-                    // The date is written as yyyy-MM-dd, the form GetActivityForJPK_BIURO reads back.
-                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy-MM-dd"));
+                    // The date is written in the form yyyy.MM.dd, while GetActivityForJPK_BIURO
+                    // reads it back as yyyy-MM-dd.
+                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy.MM.dd"));
                 }
                 catch (SEHException e) { throw new WaproAdminCriticalException("Biblioteka WaproAdmin.dll zgłosiła błąd " + e.Message); }
                 catch (AccessViolationException e) { throw new WaproAdminCriticalException("Biblioteka WaproAdmin.dll zgłosiła błąd " + e.Message); }

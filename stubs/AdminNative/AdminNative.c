@@ -278,14 +278,17 @@ EXPORT void GetWaproDBaseConnStrServiceApp(intptr_t o, int p, const char *srv, c
 { (void)o; (void)p; (void)loginType; load_conf();
   snprintf(connStr, 2048, "%s,%s,%s,%s;", srv && *srv ? srv : server, db && *db ? db : database, sqllogin, sqlpassword); }
 
-/* the office activity kept per database for this process: licence number and date as given */
+/* the office activity kept per database for this process: the licence number as given, the date taken in the form
+   Put sends (yyyy.MM.dd) and kept in the form Get answers (yyyy-MM-dd) */
 EXPORT void PutActivityForJPK_BIURO(const char *db, const char *licence, const char *date)
 {
-    int i = 0;
+    int i = 0, y, m, d;
     while (i < nactivity && strcasecmp(activity[i][0], db)) i++;
     if (i == MAXL) return;
     if (i == nactivity) nactivity++;
-    copy(activity[i][0], 512, db); copy(activity[i][1], 512, licence ? licence : ""); copy(activity[i][2], 512, date ? date : "");
+    copy(activity[i][0], 512, db); copy(activity[i][1], 512, licence ? licence : "");
+    if (date && sscanf(date, "%4d.%2d.%2d", &y, &m, &d) == 3) snprintf(activity[i][2], 512, "%04d-%02d-%02d", y, m, d);
+    else copy(activity[i][2], 512, date ? date : "");
 }
 EXPORT void GetActivityForJPK_BIURO(char *db, char *licence, char *date, char *listType, char *profileEnable, char *dbExists)
 {

@@ -166,7 +166,6 @@ namespace DevExpress.Xpo
             toSave.Remove(o);
             if (o.isNew) return;
             Load(o.ClassInfo, new BinaryOperator(o.ClassInfo.KeyProperty.Name, o.ClassInfo.KeyProperty.GetValue(o)), null, 0, true);
-            foreach (var c in o.collections.Values) c.Reset();
         }
 
         object FromStorage(XPMemberInfo m, object raw)

@@ -12,7 +12,8 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
     {
         public enum Kategorie
         {
-            BRAK = 0,
+            // dbJOBS.obsluga_zadania's "no category": no category row carries it, so every job goes through its checks.
+            BRAK = -2,
             Synchronizacja = 0,
             EPoczta = 1,
             SQL = 2,

@@ -2426,8 +2426,8 @@ namespace PELSANIA.RALSAVEL.Administrator
                     string[] yesNo = new string[2] { "TAK", "NIE" };
                     StringBuilder dataBaseNameLocal = new StringBuilder(512);
                     StringBuilder licenceLocal = new StringBuilder(128);
-                    // The date buffer holds 10 characters, exactly yyyy-MM-dd, the form Put sends.
-                    // Its result is parsed in that format.
+                    // The date buffer holds 10 characters, exactly yyyy-MM-dd. Its result is
+                    // parsed in that format, while Put sends yyyy.MM.dd.
                     StringBuilder dateLocal = new StringBuilder(10);
                     StringBuilder listTypeLocal = new StringBuilder(256);
                     StringBuilder profileEnableLocal = new StringBuilder(3);
@@ -2497,8 +2497,7 @@ namespace PELSANIA.RALSAVEL.Administrator
                 InitializeRalsavelAdmin();
                 try
                 {
-                    // The date goes out as yyyy-MM-dd, the form Get reads back.
-                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy-MM-dd"));
+                    UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy.MM.dd"));
                     return;
                 }
                 catch (SEHException ex)
