@@ -116,30 +116,60 @@ namespace Tests.Scheduler
             data.MainDB.Close();
         }
 
+        /// <summary>Runs through dbJOBS.obsluga_zadania as the service does: a job of no product (the licence gate asks no
+        /// licence without a program) on FIRMA, its report set in the Konfiguracja window to go only when a step failed.</summary>
         [Fact]
-        public void J3_run_report_is_mailed_with_the_failed_step()
+        public void J3_runs_keep_their_history_and_mail_the_report_on_failure()
         {
             var smtp = new MailServer.SmtpServer(0);
             var data = new Data(Serwer, false);
             data.MainDB.Open();
             var uow = data.MainDB.GetNewUnitOfWork();
-            var job = Zadanie(uow, Nr - 5, 4, Data.pobierz_baze("FIRMA", uow, Serwer, false));
-            job.prev_run = DateTime.Now;
-            var step = EtapExe(job, "exit 4");
-            step.command_type = new dbJOBCOMMANDTYPE(uow) { command_type = Nr - 5, category_id = job.category_id, prg_kod = job.prg_kod, name = "Program" };
-            var historia = new dbJOBHISTORY(uow) { run_date = DateTime.Now, run_status = job.niewykonano };
-            var raport = new dbJOBMAILCONFIG(uow) { job_id = job, servername = "127.0.0.1", port = smtp.Port, smtpmode = Rebex.Net.SslMode.None,
-                authenticationsmtp = Rebex.Net.SmtpAuthentication.Plain, username = "raport", pass = Cryptography.Encrypt("tajne", "testpass"),
-                adres = "uslugi@example.test", sendto = "admin@example.test", mailsubject = "Raport", email = "Wynik zadania", sendjobsteps = true, sendoption = 1, enabled = true };
+            var firma = Data.pobierz_baze("FIRMA", uow, Serwer, false);
+            var job = Zadanie(uow, Nr - 5, 4, null);
+            job.prg_kod = ProductCodeId.None;
+            job.predefined = true;
+            var typ = new dbJOBCOMMANDTYPE(uow) { command_type = Nr - 5, category_id = job.category_id, prg_kod = job.prg_kod, name = "Program" };
+            dbSCHEDULES Harmonogram(params string[] skrypty)
+            {
+                var h = new dbSCHEDULES(uow) { job_id = job, name = "Harmonogram " + Nr, database_guid = firma, prg_kod = job.prg_kod, company_id = job.company_id,
+                    enabled = true, freq_type = Uslugi.Czestotliwosci.Minuty, freq_interval = 1, active_start_date = DateTime.Now, active_start_time = DateTime.Now, never_ends = true };
+                foreach (var skrypt in skrypty)
+                {
+                    var step = EtapExe(job, skrypt);
+                    step.database_guid = firma; step.schedule_id = h; step.command_type = typ;
+                }
+                return h;
+            }
+            var udany = Harmonogram("true");
+            var nieudany = Harmonogram("true", "exit 4");
+            var raport = new dbJOBMAILCONFIG(uow) { job_id = job, database_guid = firma, prg_kod = job.prg_kod, company_id = job.company_id, servername = "127.0.0.1",
+                port = smtp.Port, smtpmode = Rebex.Net.SslMode.None, authenticationsmtp = Rebex.Net.SmtpAuthentication.Plain, username = "raport",
+                pass = Cryptography.Encrypt("tajne", "testpass"), adres = "uslugi@example.test", sendto = "admin@example.test", mailsubject = "Raport",
+                email = "Wynik zadania", sendjobsteps = true, sendoption = 1, enabled = true };
             uow.CommitTransaction();
             try
             {
-                Uruchom(step, historia);
-                raport.wyslijEmail(); // as dbJOBS.obsluga_zadania after the steps
+                using (var okno = new Konfiguracja(raport))
+                {
+                    okno.Show();
+                    var wysylka = (DevExpress.XtraEditors.ComboBoxEdit)typeof(Konfiguracja).GetField("wysylka", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(okno);
+                    wysylka.SelectedIndex = 0; // "Gdy etap zakończy się błędem"
+                    okno.Controls.OfType<DevExpress.XtraEditors.PanelControl>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "Zapisz").PerformClick();
+                }
+                Assert.Equal(0, Convert.ToInt32(Sql("select sendoption from WAPROERP_US_JOBMAILCONFIG where operator_id = @p0", raport.operator_id)));
+
+                Assert.True(job.obsluga_zadania(null, Serwer, false, udany.schedule_id));
+                Assert.Equal(20, Convert.ToInt32(Sql("select run_status from WAPROERP_US_JOBHISTORY where schedule_id = @p0 and step_count = 1", udany.schedule_id)));
+                Assert.Empty(smtp.Received);
+
+                Assert.False(job.obsluga_zadania(null, Serwer, false, nieudany.schedule_id));
+                Assert.Equal(30, Convert.ToInt32(Sql("select run_status from WAPROERP_US_JOBHISTORY where schedule_id = @p0 and step_count = 2", nieudany.schedule_id)));
                 var mail = MimeKit.MimeMessage.Load(new MemoryStream(Assert.Single(smtp.Received).Data));
                 Assert.Equal("Raport", mail.Subject);
-                Assert.Contains("Zadanie: " + job.job_name, mail.TextBody ?? mail.HtmlBody);
-                Assert.Contains("zwróciła błąd 4", mail.TextBody ?? mail.HtmlBody);
+                Assert.Contains("Zadanie: " + job.job_name, mail.TextBody);
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(mail.TextBody, "Status: ").Count);
+                Assert.Contains("zwróciła błąd 4", mail.TextBody);
             }
             finally { smtp.Dispose(); data.MainDB.Close(); }
         }
