@@ -160,6 +160,7 @@ namespace DevExpress.Xpo
             finally { loading--; }
         }
 
+        /// <summary>The object's own values from its row, as XPO's Reload(object); its collections keep what they hold.</summary>
         internal void Reload(XPBaseObject o)
         {
             o.modified.Clear();
