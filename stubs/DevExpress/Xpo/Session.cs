@@ -163,13 +163,13 @@ namespace DevExpress.Xpo
             finally { loading--; }
         }
 
+        /// <summary>The object's own values from its row, as XPO's Reload(object); its collections keep what they hold.</summary>
         internal void Reload(XPBaseObject o)
         {
             o.modified.Clear();
             toSave.Remove(o);
             if (o.isNew) return;
             Load(o.ClassInfo, new BinaryOperator(o.ClassInfo.KeyProperty.Name, o.ClassInfo.KeyProperty.GetValue(o)), null, 0, true);
-            foreach (var c in o.collections.Values) c.Reset();
         }
 
         object FromStorage(XPMemberInfo m, object raw)
