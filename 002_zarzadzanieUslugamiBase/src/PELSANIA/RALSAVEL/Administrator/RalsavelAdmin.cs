@@ -2497,6 +2497,7 @@ namespace PELSANIA.RALSAVEL.Administrator
                 InitializeRalsavelAdmin();
                 try
                 {
+                    // The date goes out with dots, for example 2024-03-05 as "2024.03.05".
                     UnSafeNativeMethods.PutActivityForJPK_BIURO(dataBaseName, licenseNumber, date.ToString("yyyy.MM.dd"));
                     return;
                 }
