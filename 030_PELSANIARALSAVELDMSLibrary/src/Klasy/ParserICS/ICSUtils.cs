@@ -283,11 +283,6 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy.ParserICS
         }        
 
         /// <summary>
-        /// Zwraca pusty string gdy string wejściowy jest null, w przeciwnym razie string wejściowy.
-        /// </summary>
-        /// <param name="strIn"></param>
-        /// <returns></returns>
-        /// <summary>
         /// Escapes a TEXT value (RFC 5545 3.3.11): backslash, ';', ',' and line breaks.
         /// </summary>
         public static string escapeText(string str)
@@ -296,6 +291,11 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy.ParserICS
             return str.Replace("\\", "\\\\").Replace(";", "\\;").Replace(",", "\\,").Replace("\r\n", "\\n").Replace("\n", "\\n");
         }
 
+        /// <summary>
+        /// Zwraca pusty string gdy string wejściowy jest null, w przeciwnym razie string wejściowy.
+        /// </summary>
+        /// <param name="strIn"></param>
+        /// <returns></returns>
         public static string notNull(string strIn)
         {
             if (strIn == null) return "";
