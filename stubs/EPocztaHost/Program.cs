@@ -15,6 +15,8 @@
 //   PokazKomunikat 127.0.0.1,FIRMA,sa,StandIn.2026 <IdSesji> <KodWyjscia>
 //   PokazKomunikatZLogu 127.0.0.1,FIRMA,sa,StandIn.2026 <IdSesji>
 //   PokazOknoZLogu 127.0.0.1,FIRMA,sa,StandIn.2026 <IdGrupy>
+//   PokazOknoSzablonow 127.0.0.1,FIRMA,sa,StandIn.2026 <IdSesji> 1 7 1 F <Tryb>   (0 pick: prints the chosen id; 1 manage)
+//   PokazOknoPrzypisaniaSzablonow 127.0.0.1,FIRMA,sa,StandIn.2026 <IdSesji> 1 7 1 F
 //   PobierzKomunikatBledu -23     OpisBleduWysylkiWTle -3     KomunikatWysylkiWTle     OdbierzWTle ...
 using System;
 using System.Linq;

@@ -570,6 +570,106 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
         }
 
         /// <summary>
+        /// Funkcja wyświetlająca okno szablonów e-mail (wybór albo zarządzanie)
+        /// </summary>
+        /// <param name="connectionString">Parametr do połączenia z bazą danych Ralsavel</param>
+        /// <param name="IdSesji">ID sesji użytkownika</param>
+        /// <param name="IdFirmy">id firmy nadawcy</param>
+        /// <param name="IdProgramu">symbol programu</param>
+        /// <param name="IdUzytkownika">id użytkownika wywołującego program</param>
+        /// <param name="TypKonta">U - konto użytkownika, F - konto firmowe</param>
+        /// <param name="Tryb">0 - wybór szablonu, 1 - zarządzanie szablonami</param>
+        /// <returns>Id wybranego szablonu (tryb 0), 0 gdy nie wybrano, albo kod błędu</returns>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)]
+        public static string PokazOknoSzablonow(
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string connectionString,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdSesji,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdFirmy,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdProgramu,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdUzytkownika,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string TypKonta,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string Tryb)
+        {
+            string res = "";
+            DomenaPoczty domena = null;
+            try
+            {
+                //testowanie aplikacji bez dostępu do ralsavel (ePocztaRalsavel.libRalsavel())
+                GlobTest.sprawdzTrybTestowy("PokazOknoSzablonow", connectionString, "", IdSesji, IdFirmy,
+                    IdProgramu, IdUzytkownika, TypKonta, "Tryb = " + Tryb);
+
+                domena = new DomenaPoczty();
+
+                //rejestracja skorki
+                ePocztaStatic.RejestrujSkorkeRalsavel();
+
+                ePocztaFunctions pocztaFunctions = domena.ePocztaFunctionsCreateFunctionClass(connectionString);
+                res = pocztaFunctions.PokazOknoSzablonow(IdSesji, IdFirmy, IdProgramu, IdUzytkownika, TypKonta, Tryb);
+
+                GlobTest.sprawdzWartoscWyjscia(res);
+            }
+            catch (Exception ex)
+            {
+                res = GlobInit.bladObslugi(ex, false);
+            }
+            finally
+            {
+                if (domena != null) { domena.Unload(); domena = null; }
+            }
+
+            return res;
+        }
+
+        /// <summary>
+        /// Funkcja wyświetlająca okno przypisania szablonów do operacji
+        /// </summary>
+        /// <param name="connectionString">Parametr do połączenia z bazą danych Ralsavel</param>
+        /// <param name="IdSesji">ID sesji użytkownika</param>
+        /// <param name="IdFirmy">id firmy nadawcy</param>
+        /// <param name="IdProgramu">symbol programu</param>
+        /// <param name="IdUzytkownika">id użytkownika wywołującego program</param>
+        /// <param name="TypKonta">U - konto użytkownika, F - konto firmowe</param>
+        /// <returns>0 albo kod błędu</returns>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)]
+        public static string PokazOknoPrzypisaniaSzablonow(
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string connectionString,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdSesji,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdFirmy,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdProgramu,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string IdUzytkownika,
+            [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] string TypKonta)
+        {
+            string res = "";
+            DomenaPoczty domena = null;
+            try
+            {
+                //testowanie aplikacji bez dostępu do ralsavel (ePocztaRalsavel.libRalsavel())
+                GlobTest.sprawdzTrybTestowy("PokazOknoPrzypisaniaSzablonow", connectionString, "", IdSesji, IdFirmy,
+                    IdProgramu, IdUzytkownika, TypKonta, "");
+
+                domena = new DomenaPoczty();
+
+                //rejestracja skorki
+                ePocztaStatic.RejestrujSkorkeRalsavel();
+
+                ePocztaFunctions pocztaFunctions = domena.ePocztaFunctionsCreateFunctionClass(connectionString);
+                res = pocztaFunctions.PokazOknoPrzypisaniaSzablonow(IdSesji, IdFirmy, IdProgramu, IdUzytkownika, TypKonta);
+
+                GlobTest.sprawdzWartoscWyjscia(res);
+            }
+            catch (Exception ex)
+            {
+                res = GlobInit.bladObslugi(ex, false);
+            }
+            finally
+            {
+                if (domena != null) { domena.Unload(); domena = null; }
+            }
+
+            return res;
+        }
+
+        /// <summary>
         /// Funkcja nieobsługiwana w nowej wersji - wyświetla komunikat błędu
         /// </summary>
         /// <param name="connectionString"></param>

@@ -429,5 +429,100 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
             return exitCode;
         }
               
+        /// <summary>
+        /// Okno szablonów e-mail (Tryb 0 - wybór szablonu, 1 - zarządzanie szablonami); w trybie wyboru zwraca id
+        /// wybranego szablonu, 0 gdy nie wybrano.
+        /// </summary>
+        public string PokazOknoSzablonow(string IdSesji, string IdFirmy, string IdProgramu, string IdUzytkownika, string TypKonta, string Tryb)
+        {
+            return PokazOknoKonta("PokazOknoSzablonow", "Okno szablonów", IdSesji, IdFirmy, IdProgramu, IdUzytkownika, TypKonta, () =>
+            {
+                using (Formularze.Szablony okno = new Formularze.Szablony(glob, int.Parse(Tryb)))
+                {
+                    return okno.ShowDialog() == System.Windows.Forms.DialogResult.OK ? okno.idWybranegoSzablonu : 0;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Okno przypisania szablonów do operacji konta.
+        /// </summary>
+        public string PokazOknoPrzypisaniaSzablonow(string IdSesji, string IdFirmy, string IdProgramu, string IdUzytkownika, string TypKonta)
+        {
+            return PokazOknoKonta("PokazOknoPrzypisaniaSzablonow", "Okno przypisania szablonów", IdSesji, IdFirmy, IdProgramu, IdUzytkownika, TypKonta, () =>
+            {
+                using (Formularze.PrzypisanieSzablonow okno = new Formularze.PrzypisanieSzablonow(glob))
+                {
+                    okno.ShowDialog();
+                }
+                return 0;
+            });
+        }
+
+        // Ustawienia konta jak w PokazOknoDoWysylki, potem okno; id zwrócone przez okno jest kodem wyjścia.
+        private string PokazOknoKonta(string nazwaFunkcji, string nazwaOperacji, string IdSesji, string IdFirmy, string IdProgramu, string IdUzytkownika, string TypKonta, Func<int> okno)
+        {
+            Log log = null;
+            string exitCode = "";
+
+            try
+            {
+                string IdGrupy = Utils.getNewGuid();
+                log = new Log(glob.ConnectionString, IdGrupy, IdSesji);
+
+                try
+                {
+                    test.ustawTrybTestowy(nazwaFunkcji, IdSesji, TypKonta);
+
+                    string nrWersjiBazy = "";
+                    init.sprawdzIdentyfikatory(IdGrupy, IdSesji);
+                    init.pobierzNrWersjiBazy(log, out nrWersjiBazy);
+                    try
+                    {
+                        init.sprawdzZgodnoscWersji(log, nrWersjiBazy);
+                        init.zapiszInitDoLogu(log, nazwaOperacji);
+                        init.ustawIdentyfikatory(log, IdFirmy, IdProgramu, IdUzytkownika, true);
+                        init.ustawRodzajKonta(log, TypKonta, true);
+                        init.pobierzFoldery(log);
+                    }
+                    catch (Exception ex)
+                    {
+                        if (Utils.isExitException(ex))
+                        {
+                            ExitException ee = (ExitException)ex;
+                            if (ee.technicalErrorOccurred())
+                                throw new ExitException(ee);
+                        }
+                        throw new ExitException(log, "Konfiguracja", "Błąd konfiguracji.", Log.Status.TechnicalError, Log.Level.Info, true);
+                    }
+
+                    int id = okno();
+                    throw new ExitException(log, nazwaOperacji, "Wykonano.", Log.Status.Executed, Log.Level.Info, id, true);
+                }
+                catch (Exception ex)
+                {
+                    Utils.throwIfExitException(ex);
+                    throw new ExitException(log, "Zakończenie", "Nieoczekiwany błąd: " + ex.Message, Log.Status.Error, Log.Level.Details, null, true, "-11");
+                }
+            }
+            catch (ExitException ex)
+            {
+                exitCode = ex.getExitCode().ToString();
+                if (string.IsNullOrEmpty(exitCode))
+                    exitCode = "-12";
+            }
+
+            if (string.IsNullOrEmpty(exitCode))
+                exitCode = "-13";
+
+            int exitCodeInt = (int)Utils.getIntOrNull(exitCode);
+            if (exitCodeInt < 0)
+            {
+                GlobTest.sprawdzWartosc(exitCode, 0);
+                PokazKomunikat(IdSesji, exitCodeInt.ToString());
+            }
+
+            return exitCode;
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsCustomization { public bool AllowGroup { get; set; } = true; public bool AllowSort { get; set; } = true; public bool AllowFilter { get; set; } = true; }
 
     /// <summary>Table view: a header row and one row per data row; click, keys and the context menu work on the rows.</summary>
-    public class GridView : ColumnView, IEditFormOwner
+    public partial class GridView : ColumnView, IEditFormOwner
     {
         EditFormController editForm;
         public GridView() { }
@@ -142,6 +142,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (cd.Handled) continue;
                     if (ca.Options.UseBackColor && ca.BackColor != ra.BackColor) g.FillRectangle(new SolidBrush(ca.BackColor), cell);
                     DrawText(g, cd.DisplayText, ca.Options.UseFont ? ca.Font : rowFont, ca.Options.UseForeColor ? ca.ForeColor : SystemColors.WindowText, cell, ca);
+                    DrawEditorButton(g, h, c, cell);
                     g.DrawLine(SystemPens.ControlLight, cell.Right - 1, y, cell.Right - 1, y + rh);
                 }
                 g.DrawLine(SystemPens.ControlLight, 0, y + rh - 1, bounds.Width, y + rh - 1);
@@ -168,6 +169,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override void HandleMouseDown(MouseEventArgs e)
         {
             base.HandleMouseDown(e);
+            CloseEditor();
             var hit = CalcHitInfo(e.Location);
             if (e.Button == MouseButtons.Right)
             {
@@ -191,6 +193,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             else { if (OptionsSelection.MultiSelect) { ClearSelection(); SelectRow(hit.rowHandle); } FocusedRowHandle = hit.rowHandle; }
             if (hit.column != null) { FocusedColumn = hit.column; RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, hit.rowHandle, hit.column, GetRowCellValue(hit.rowHandle, hit.column))); }
             RaiseClick();
+            ShowEditorOnClick(hit.rowHandle, hit.column, e.Location);
         }
         internal override void HandleDoubleClick(EventArgs e)
         {

@@ -159,6 +159,8 @@ namespace DevExpress.XtraEditors.Repository
         internal void InvokeEditValueChanged(EventArgs e) => RaiseEditValueChanged(e);
         protected virtual void RaiseEditValueChanged(EventArgs e) => EditValueChanged?.Invoke(owner, e);
         internal void RaiseEditValueChanging(ChangingEventArgs e) => EditValueChanging?.Invoke(owner, e);
+        /// <summary>An in-place editor made from this item raises the item's EditValueChanged with itself as sender.</summary>
+        internal void RaiseEditValueChangedBy(BaseEdit editor, EventArgs e) => EditValueChanged?.Invoke(editor, e);
         public virtual string GetDisplayText(object value) => DisplayFormat.GetDisplayText(value);
         /// <summary>Makes a live editor of this item (in-place editing in grids).</summary>
         public BaseEdit CreateEditor() { var e = (BaseEdit)Activator.CreateInstance(Registrator.EditorRegistrationInfo.Default.Editors[EditorTypeName]?.EditorType ?? typeof(TextEdit)); e.Properties.Assign(this); return e; }
@@ -260,6 +262,7 @@ namespace DevExpress.XtraEditors.Repository
         internal string RowText(object row) => Convert.ToString(GetMember(row, DisplayMember));
         public object GetDataSourceRowByKeyValue(object key) => Rows.FirstOrDefault(r => Equals(GetValue(r), key));
         public override string GetDisplayText(object value) { var r = GetDataSourceRowByKeyValue(value); return r == null ? NullText : RowText(r); }
+        public override void Assign(RepositoryItem item) { base.Assign(item); if (item is RepositoryItemLookUpEdit l && l != this) { DisplayMember = l.DisplayMember; ValueMember = l.ValueMember; Columns.Clear(); Columns.AddRange(l.Columns); ShowHeader = l.ShowHeader; DropDownRows = l.DropDownRows; dataSource = l.dataSource; } }
     }
     public class RepositoryItemDateEdit : RepositoryItemPopupBase
     {
