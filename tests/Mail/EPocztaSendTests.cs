@@ -184,5 +184,52 @@ namespace Tests.Mail
             var wiersz = ProceduryWbudowane.PobierzListeSzablonow(glob).Rows.Cast<System.Data.DataRow>().Single(r => (string)r["NAZWA"] == nazwa);
             Assert.Equal("Faktura {nr}", wiersz["temat"]);
         }
+
+        // Runs akcja on the host's window once its grid shows rows; anything left open is closed after 10 s.
+        private static void WOknie(string okno, Action<System.Windows.Forms.Form, DevExpress.XtraGrid.Views.Grid.GridView> akcja)
+        {
+            int tykniecia = 0;
+            var zegar = new System.Windows.Forms.Timer { Interval = 200 };
+            zegar.Tick += (s, e) =>
+            {
+                var otwarte = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
+                var f = otwarte.FirstOrDefault(x => x.GetType().Name == okno);
+                var widok = f?.GetType().GetField("grViewSzablony", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f) as DevExpress.XtraGrid.Views.Grid.GridView;
+                if (widok != null && widok.RowCount > 0) { zegar.Stop(); try { akcja(f, widok); } catch (Exception) { otwarte.ForEach(x => x.Close()); } }
+                else if (++tykniecia > 50) { zegar.Stop(); otwarte.ForEach(x => x.Close()); }
+            };
+            zegar.Start();
+        }
+
+        // J10 template windows: a template chosen in an operation's cell (PokazOknoPrzypisaniaSzablonow) is saved for
+        // the account; the templates window in pick mode (PokazOknoSzablonow, Tryb 0) returns the chosen template's id.
+        [Fact]
+        public void TemplateIsAssignedInItsCellAndPicked()
+        {
+            Konto(smtp.Port, null);
+            string nazwa = "Wybrany " + firma, kod = "OP" + firma;
+            ProceduryWbudowane.ZapiszSzablon(new Global(MailDb.Parametry) { IdProgramu = 7 }, 0, nazwa, "Temat", "<p>Treść</p>", 1, "");
+            int id = Convert.ToInt32(Sql("select max(id_szablonu) from zd_email_szablony where nazwa = @p0", nazwa));
+            Sql("insert into zd_email_operacje values (@p0, 'Operacja testowa')", kod);
+
+            WOknie("PrzypisanieSzablonow", (okno, widok) =>
+            {
+                widok.FocusedRowHandle = Enumerable.Range(0, widok.RowCount).First(h => (string)widok.GetRowCellValue(h, "KOD_OPERACJI") == kod);
+                widok.FocusedColumn = widok.Columns["ID_SZABLONU"];
+                widok.ShowEditor();
+                widok.ActiveEditor.EditValue = id;
+                widok.CloseEditor();
+                okno.Close();
+            });
+            Assert.Equal("0", ePocztaExported.PokazOknoPrzypisaniaSzablonow(MailDb.Parametry, Guid.NewGuid().ToString(), firma, "7", "1", "F"));
+            Assert.Equal(id, Convert.ToInt32(Sql("select s.id_szablonu from zd_email_szablony_operacji s join zd_konfiguracja k on k.id = s.id_konfiguracji where s.kod_operacji = @p0 and k.id_firmy = @p1", kod, int.Parse(firma))));
+
+            WOknie("Szablony", (okno, widok) =>
+            {
+                widok.FocusedRowHandle = Enumerable.Range(0, widok.RowCount).First(h => (string)widok.GetRowCellValue(h, "NAZWA") == nazwa);
+                ((System.Windows.Forms.Button)okno.GetType().GetField("sBtnWybierz", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(okno)).PerformClick();
+            });
+            Assert.Equal(id.ToString(), ePocztaExported.PokazOknoSzablonow(MailDb.Parametry, Guid.NewGuid().ToString(), firma, "7", "1", "F", "0"));
+        }
     }
 }
