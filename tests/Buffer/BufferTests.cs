@@ -135,6 +135,9 @@ namespace Tests.Buffer
                 Assert.NotNull(id);
                 Assert.Equal("Usługa serwisowa", Sql("select NAZWA from BUF_MAPA where ID_BUF_DOKUMENT = @D", "@D", id));
                 Assert.Equal(200m, Convert.ToDecimal(Sql("select NETTO from BUF_VAT where ID_BUF_DOKUMENT = @D and KOD_VAT = '23'", "@D", id)));
+                // The new document's detail tabs show its lines and its attachment at once.
+                Assert.Equal(1, Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "gridViewPozDok").RowCount);
+                Assert.Equal(1, Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "gridViewZalaczniki").RowCount);
 
                 // "Pobierz plik" writes the attachment's stored file.
                 int zal = Convert.ToInt32(Sql("select ID_BUF_ZALACZNIK from BUF_ZALACZNIK where ID_BUF_DOKUMENT = @D", "@D", id));

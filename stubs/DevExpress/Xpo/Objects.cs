@@ -159,8 +159,9 @@ namespace DevExpress.Xpo
 
         protected List<object> Items { get { Load(); return items; } }
 
-        internal void Link(XPBaseObject child) { if (loaded && !items.Contains(child)) items.Add(child); }
-        internal void Unlink(XPBaseObject child) { if (loaded) items.Remove(child); }
+        /// <summary>A child whose reference is set to or away from the owner joins or leaves the loaded collection, and the bound controls are told.</summary>
+        internal void Link(XPBaseObject child) { if (loaded && !items.Contains(child)) { items.Add(child); ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.ItemAdded, items.Count - 1)); } }
+        internal void Unlink(XPBaseObject child) { Forget(child); }
 
         /// <summary>Adding to an association collection sets the child's reference to the owner.</summary>
         protected int AddObject(object o)
