@@ -8,6 +8,9 @@ trap 'bash stubs/SqlServer/stop.sh; bash stubs/Businesslink/stop.sh; true' EXIT
 bash stubs/SqlServer/start.sh     # SQL Server stand-in (PostgreSQL behind it), loads every part's sql/ files
 bash stubs/Businesslink/start.sh  # BusinessLink cloud stand-in
 sh stubs/UpdateServer/setup.sh    # hosts and local certificate for the update-service stand-in the J1 tests start (root)
+# Mono's file dialogs remember their last folder in ~/.mono/mwf_config; once that folder is gone (an earlier clone)
+# they fall back to ~/Desktop and, where it does not exist either, stop on a message box: the tests start without it.
+rm -f "$HOME/.mono/mwf_config"
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
 status=0
