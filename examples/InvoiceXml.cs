@@ -1,5 +1,5 @@
 // J18 (019 020 021 005 014 022 007 023 033): an invoice file taken the way 016's attachment preview takes it:
-// formatted, its parser made by the factory from the root and header, validated, transformed and read into objects.
+// formatted, its parser made by the factory from the root and header, validated, transformed and, when valid, read into objects.
 using System;
 using System.IO;
 using System.Text;
@@ -20,7 +20,12 @@ namespace Examples
         {
             if (args.Length < 2) { Console.Error.WriteLine("xml <invoice.xml> <out.html>"); return 2; }
             var doc = new XmlDocument();
-            doc.Load(args[0]);
+            try { doc.Load(args[0]); }
+            catch (XmlException e)
+            {
+                Console.WriteLine($"XML: {e.Message}");
+                return 1;
+            }
             string formatted = FormatXml.Format(doc);
             var stream = new MemoryStream(Encoding.UTF8.GetBytes(formatted));
             IDocumentParser parser;
@@ -42,6 +47,8 @@ namespace Examples
             using (var html = parser.Transform())
                 File.WriteAllBytes(args[1], html.ToArray());
             Console.WriteLine($"HTML: {args[1]}");
+            if (!valid)
+                return 1;
 
             switch (parser.GetDeserializedObject())
             {
@@ -49,7 +56,7 @@ namespace Examples
                 case FA1.Faktura fa: Console.WriteLine($"Sprzedawca NIP {fa.Podmiot1.DaneIdentyfikacyjne.NIP}, faktura {fa.Fa.P_2}, brutto {fa.Fa.P_15} {fa.Fa.KodWaluty}"); break;
                 case UFD.Document d: Console.WriteLine($"Sprzedawca NIP {d.Parties.Seller.TaxID}, dokument {d.Header.Number}, brutto {d.Summary.TotalGrossAmount}"); break;
             }
-            return valid ? 0 : 1;
+            return 0;
         }
     }
 }
