@@ -51,15 +51,6 @@ insert into WAPRO_UPDATE.WAPROERP_US_JOBS (job_id, job_name, category_id, predef
 insert into WAPRO_UPDATE.WAPROERP_US_JOBSTEPS (step_uid, job_id, command_type, description, status, step_repeat, dependent)
     select gen_random_uuid(), j.job_id, 0, 'Synchronizacja zadań', 0, true, false from WAPRO_UPDATE.WAPROERP_US_JOBS j
     where j.category_id = 0 and not exists (select 1 from WAPRO_UPDATE.WAPROERP_US_JOBSTEPS s where s.job_id = j.job_id and s.command_type = 0);
--- Its schedule, every minute as JobObslugaZadan adds it when missing, but cyclic (not specific_schedule, which
--- dbJOBS.obsluga_zadania disables after one run), and the step under it: a run takes the steps of the schedule that fired.
-insert into WAPRO_UPDATE.WAPROERP_US_SCHEDULES (job_id, name, command_type, description, enabled, specific_schedule, freq_type, freq_interval,
-        month_day, mon, tu, wen, th, fr, sat, sun, active_start_time, active_start_date, never_ends, do_skip)
-    select j.job_id, 'Synchronizacja', 0, 'Synchronizacja', true, false, 1, 1, 1, false, false, false, false, true, true, true,
-        localtimestamp, localtimestamp, true, false from WAPRO_UPDATE.WAPROERP_US_JOBS j
-    where j.category_id = 0 and not exists (select 1 from WAPRO_UPDATE.WAPROERP_US_SCHEDULES h where h.job_id = j.job_id);
-update WAPRO_UPDATE.WAPROERP_US_JOBSTEPS s set schedule_id = (select min(h.schedule_id) from WAPRO_UPDATE.WAPROERP_US_SCHEDULES h where h.job_id = s.job_id)
-    where s.command_type = 0 and s.schedule_id is null and s.job_id in (select j.job_id from WAPRO_UPDATE.WAPROERP_US_JOBS j where j.category_id = 0);
 
 -- The company database FIRMA (030's e-Poczta tables live there too): its identity row, read by Data.pobierz_baze.
 create schema if not exists firma;

@@ -174,6 +174,35 @@ namespace Tests.Scheduler
             finally { smtp.Dispose(); data.MainDB.Close(); }
         }
 
+        /// <summary>The service's start adds the synchronisation job's schedule; each run of it, as its trigger fires it, goes
+        /// outside the licence gate: one history row that every run overwrites, no running_host, the schedule stays enabled.</summary>
+        [Fact]
+        public void J3_synchronisation_job_runs_outside_the_licence_gate()
+        {
+            Environment.SetEnvironmentVariable("ADMIN_STANDIN_USER", "ADMIN");
+            Environment.SetEnvironmentVariable("ADMIN_STANDIN_PASSWORD", "Admin.2026");
+            var usluga = new JobObslugaZadan(Serwer, false);
+            var start = DateTime.Now.AddSeconds(-1);
+            usluga.start();
+            var data = new Data(Serwer, false);
+            try
+            {
+                int harmonogram = Convert.ToInt32(Sql("select min(schedule_id) from WAPROERP_US_SCHEDULES where job_id = 0"));
+                // The service's own first run (at once, or within the minute); then the test fires the runs itself.
+                for (var koniec = DateTime.Now.AddSeconds(75); DateTime.Now < koniec; System.Threading.Thread.Sleep(200))
+                    if (Convert.ToInt32(Sql("select count(*) from WAPROERP_US_SCHEDULES where schedule_id = @p0 and prev_run >= @p1", harmonogram, start)) == 1
+                        && JobObslugaZadan.scheduler.GetCurrentlyExecutingJobs().Result.Count == 0) break;
+                JobObslugaZadan.scheduler.Standby().Wait();
+                data.MainDB.Open();
+                var sync = data.MainDB.GetNewUnitOfWork().GetObjectByKey<dbJOBS>(0);
+                Assert.True(sync.obsluga_zadania(null, Serwer, false, harmonogram));
+                Assert.True(sync.obsluga_zadania(null, Serwer, false, harmonogram));
+                Assert.Equal(20, Convert.ToInt32(Sql("select max(run_status) from WAPROERP_US_JOBHISTORY where schedule_id = @p0 having count(*) = 1", harmonogram)));
+                Assert.Equal(1, Convert.ToInt32(Sql("select count(*) from WAPROERP_US_SCHEDULES where schedule_id = @p0 and enabled = 1 and running_host is null", harmonogram)));
+            }
+            finally { data.MainDB.Close(); usluga.Stop(); }
+        }
+
         [Fact]
         public void Exe_step_with_much_output_is_not_stalled_by_its_pipe()
         {

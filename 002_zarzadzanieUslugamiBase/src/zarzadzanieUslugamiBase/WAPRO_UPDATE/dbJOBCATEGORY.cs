@@ -12,8 +12,8 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
     {
         public enum Kategorie
         {
-            // dbJOBS.obsluga_zadania's "no category": no category row carries it, so every job goes through its checks.
-            BRAK = -2,
+            // The synchronisation job's category as dbJOBS.obsluga_zadania treats it: no licence, lock or interval checks.
+            BRAK = 0,
             Synchronizacja = 0,
             EPoczta = 1,
             SQL = 2,
