@@ -27,7 +27,8 @@ namespace BufferHost
             if (args.Length < 2) { Console.Error.WriteLine("BufferHost <entry> <parameters.xml> [bufIdZalacznika | page.html]"); return 2; }
             string xml = args[1] == "-" ? "" : File.ReadAllText(args[1]);
             int id = args.Length > 2 && int.TryParse(args[2], out var n) ? n : 0;
-            using (var host = new Form { Text = "ERP", ShowInTaskbar = false })
+            // The host window is hidden but has the place of a main window (the screen's working area), so forms centred on it open on the screen.
+            using (var host = new Form { Text = "ERP", ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Bounds = Screen.PrimaryScreen.WorkingArea })
             {
                 int handle = host.Handle.ToInt32();
                 string info = "";

@@ -128,8 +128,20 @@ namespace Tests.Buffer
                 control.Usun();
                 Assert.Equal(0, Convert.ToInt32(Sql("select count(*) from BUF_DOKUMENT where ID_FIRMY = @F and NUMER = 'Z/1'", "@F", firma)));
 
-                // The import button: a new row of the grid filled from the file chosen in its dialog.
-                Dialogs(() => Field<Button>(Field<Control>(control, "btnImportFA"), "button").PerformClick(), null, Find("tests/Xml/data/fa2.xml"));
+                // The import button: a new row of the grid filled from the file chosen in its dialog. A file that is not
+                // well-formed is refused with its XML error, one no parser knows is shown in the preview; neither is saved.
+                var import = Field<Button>(Field<Control>(control, "btnImportFA"), "button");
+                string broken = Path.Combine(Path.GetTempPath(), "broken.xml"), unknown = Path.Combine(Path.GetTempPath(), "rachunek.xml");
+                File.WriteAllText(broken, "<Faktura><Fa>");
+                File.WriteAllText(unknown, "<Rachunek><Numer>R/1</Numer></Rachunek>");
+                var messages = new List<string>();
+                Dialogs(() => import.PerformClick(), messages, broken);
+                Assert.Single(messages);
+                Assert.Contains(Dialogs(() => import.PerformClick(), messages, unknown), f => f is PELSANIA.RALSAVEL.Common.UI.Forms.XmlValidationAndHtmlViewForm);
+                Assert.Single(messages);
+                Dialogs(() => import.PerformClick(), null, Find("tests/Xml/data/fa2.xml"));
+                Assert.Equal(2, Convert.ToInt32(Sql("select count(*) from BUF_DOKUMENT where ID_FIRMY = @F", "@F", firma)));
+                Assert.Equal(1, Convert.ToInt32(Sql("select count(*) from BUF_ZALACZNIK z join BUF_DOKUMENT d on d.ID_BUF_DOKUMENT = z.ID_BUF_DOKUMENT where d.ID_FIRMY = @F", "@F", firma)));
                 var viewModel = (DocumentBufferViewModel)control.GetType().GetProperty("DocumentBufferViewModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
                 object id = Sql("select ID_BUF_DOKUMENT from BUF_DOKUMENT where ID_FIRMY = @F and NUMER = 'FV/2024/03/001' and KIERUNEK_SYS = 'z' and WARTOSC_BRUTTO = 246", "@F", firma);
                 Assert.NotNull(id);
@@ -152,9 +164,7 @@ namespace Tests.Buffer
             int firma = NewFirma(), dok = NewDokument(firma, "FV/1", "z", 0, DateTime.Today);
             int dobry = NewZalacznik(dok, Fa2);
             int zly = NewZalacznik(dok, System.Text.Encoding.UTF8.GetBytes(System.Text.Encoding.UTF8.GetString(Fa2).Replace("<P_2>FV/2024/03/001</P_2>", "")));
-            NewZalacznik(dok, System.Text.Encoding.UTF8.GetBytes("<Faktura>"));
 
-            // A malformed attachment of the same document stops neither of the others.
             string info = "";
             var messages = new List<string>();
             Dialogs(() => Assert.Equal((short)ValidationStatus.Correct, Api.ValidateAttachment(Parameters(firma), dobry, ref info)), messages);
@@ -163,6 +173,8 @@ namespace Tests.Buffer
             Assert.Equal((short)ValidationStatus.Incorrect, Api.ValidateAttachment(Parameters(firma), zly, ref info));
             Assert.Contains("<XmlValidationResult", info);
             Assert.Contains("P_2", info);
+            // A KSeF attachment that is not well-formed is not valid.
+            Assert.False(Api.ValidateKsefAttachment(Parameters(firma), NewZalacznik(NewDokument(firma, "FV/2", "z", 0, DateTime.Today), System.Text.Encoding.UTF8.GetBytes("<Faktura>")), ref info));
             // The host shows the returned result in the validation result viewer.
             using (var viewer = new PELSANIA.RALSAVEL.Forms.ViewValidationResultForm(PELSANIA.RALSAVEL.Classes.XmlValidationCollector.DeserializeFromString(info)))
                 Assert.NotEmpty((System.Collections.IEnumerable)Assert.IsType<PELSANIA.RALSAVEL.Controls.XmlValidationResultViewer>(viewer.Viewer).DataSourceErrors);

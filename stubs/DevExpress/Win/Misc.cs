@@ -205,7 +205,9 @@ namespace DevExpress.XtraLayout
         public LayoutControlGroup Parent { get; internal set; }
         public void BeginInit() { }
         public void EndInit() { }
-        internal virtual void Arrange(LayoutControl owner, Point origin, int stretch, bool visible) { }
+        internal virtual void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible) { }
+        // A height fixed by the item's constraints (MaxSize.Height) does not take a share of the group's height.
+        internal bool FixedHeight => MaxSize.Height > 0 && MaxSize.Height <= Size.Height;
     }
     public class LayoutControlItem : BaseLayoutItem
     {
@@ -213,10 +215,10 @@ namespace DevExpress.XtraLayout
         public Control Control { get; set; }
         public HorzAlignment ContentHorzAlignment { get; set; }
         public VertAlignment ContentVertAlignment { get; set; }
-        internal override void Arrange(LayoutControl owner, Point origin, int stretch, bool visible)
+        internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             if (Control == null) return;
-            var r = new Rectangle(origin.X + Location.X, origin.Y + Location.Y, Size.Width + stretch, Size.Height);
+            var r = new Rectangle(origin.X + Location.X, origin.Y + Location.Y, Size.Width + stretch, Size.Height + vstretch);
             bool show = visible && Visibility != LayoutVisibility.Never;
             if (TextVisible && !string.IsNullOrEmpty(Text))
             {
@@ -237,14 +239,16 @@ namespace DevExpress.XtraLayout
     public class SimpleLabelItem : BaseLayoutItem
     {
         Label label;
-        internal override void Arrange(LayoutControl owner, Point origin, int stretch, bool visible)
+        internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             if (label == null) { label = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft }; owner.Controls.Add(label); }
-            label.Text = Text; label.Bounds = new Rectangle(origin.X + Location.X, origin.Y + Location.Y, Size.Width + stretch, Size.Height); label.Visible = visible && Visibility != LayoutVisibility.Never;
+            label.Text = Text; label.Bounds = new Rectangle(origin.X + Location.X, origin.Y + Location.Y, Size.Width + stretch, Size.Height + vstretch); label.Visible = visible && Visibility != LayoutVisibility.Never;
         }
     }
     public class LayoutItemCollection : List<BaseLayoutItem> { }
-    /// <summary>Group of items; items are placed relative to the group, those reaching its right edge stretch with it.</summary>
+    /// <summary>Group of items; items are placed relative to the group, those reaching its right edge stretch with it. Height
+    /// it gains goes to the horizontal bands that no fixed-height item crosses, each by its share of their height; the items
+    /// below such a band move down with it.</summary>
     public class LayoutControlGroup : BaseLayoutItem
     {
         public LayoutControlGroup() { TextVisible = true; }
@@ -255,10 +259,19 @@ namespace DevExpress.XtraLayout
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Parent = this; Items.Add(i); } }
         public LayoutControlItem AddItem(string text, Control c) { var i = new LayoutControlItem { Text = text, Control = c }; AddRange(new BaseLayoutItem[] { i }); return i; }
         internal int CaptionHeight => GroupBordersVisible && TextVisible && !string.IsNullOrEmpty(Text) && Parent != null && !(Parent is TabbedControlGroup) ? 20 : 0;
-        internal override void Arrange(LayoutControl owner, Point origin, int stretch, bool visible)
+        internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             var o = new Point(origin.X + Location.X, origin.Y + Location.Y + CaptionHeight);
-            foreach (var i in Items) { i.Parent = this; i.Arrange(owner, o, i.Location.X + i.Size.Width >= Size.Width - 2 ? stretch : 0, visible); }
+            var edges = Items.SelectMany(i => new[] { i.Location.Y, i.Location.Y + i.Size.Height }).Distinct().OrderBy(y => y).ToList();
+            var bands = edges.Zip(edges.Skip(1), (a, b) => new { a, b }).Where(band => !Items.Any(i => i.FixedHeight && i.Location.Y < band.b && i.Location.Y + i.Size.Height > band.a)).ToList();
+            int free = bands.Sum(band => band.b - band.a);
+            Func<int, int> moved = y => free == 0 ? y : y + bands.Sum(band => (int)((long)vstretch * (Math.Min(y, band.b) - Math.Min(y, band.a)) / free));
+            foreach (var i in Items)
+            {
+                i.Parent = this;
+                int top = moved(i.Location.Y), bottom = moved(i.Location.Y + i.Size.Height);
+                i.Arrange(owner, new Point(o.X, o.Y + top - i.Location.Y), i.Location.X + i.Size.Width >= Size.Width - 2 ? stretch : 0, bottom - top - i.Size.Height, visible);
+            }
         }
     }
     public class TabbedControlGroup : BaseLayoutItem
@@ -266,10 +279,10 @@ namespace DevExpress.XtraLayout
         public LayoutItemCollection TabPages { get; } = new LayoutItemCollection();
         public LayoutControlGroup SelectedTabPage { get; set; }
         public int SelectedTabPageIndex { get { return TabPages.IndexOf(SelectedTabPage); } set { SelectedTabPage = TabPages[value] as LayoutControlGroup; } }
-        internal override void Arrange(LayoutControl owner, Point origin, int stretch, bool visible)
+        internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             var o = new Point(origin.X + Location.X, origin.Y + Location.Y + 22);
-            foreach (LayoutControlGroup g in TabPages) { g.Parent = null; g.Arrange(owner, new Point(o.X - g.Location.X, o.Y - g.Location.Y), stretch, visible && g == (SelectedTabPage ?? TabPages.FirstOrDefault())); }
+            foreach (LayoutControlGroup g in TabPages) { g.Parent = null; g.Arrange(owner, new Point(o.X - g.Location.X, o.Y - g.Location.Y), stretch, vstretch, visible && g == (SelectedTabPage ?? TabPages.FirstOrDefault())); }
         }
     }
 
@@ -286,7 +299,7 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { SuspendLayout(); } public void EndInit() { ResumeLayout(false); PerformLayout(); }
         public void BeginUpdate() { SuspendLayout(); } public void EndUpdate() { ResumeLayout(false); PerformLayout(); }
         protected override void OnCreateControl() { base.OnCreateControl(); PerformLayout(); }
-        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (root != null) root.Arrange(this, Point.Empty, Math.Max(0, ClientSize.Width - root.Size.Width), true); }
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (root != null) root.Arrange(this, Point.Empty, Math.Max(0, ClientSize.Width - root.Size.Width), Math.Max(0, ClientSize.Height - root.Size.Height), true); }
     }
 }
 

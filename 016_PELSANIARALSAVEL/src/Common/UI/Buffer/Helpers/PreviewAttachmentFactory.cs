@@ -49,7 +49,10 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Helpers
 
         private static XtraForm CreateKsefAttachmentView(ZalacznikViewModel zalacznik)
         {
-            // KSeF assumes a parser exists: HtmlContent throws when the XML was not recognised.
+            // A KSeF file with no parser (XML that was not recognised) is shown as raw XML only,
+            // as a UFD one is; HtmlContent needs a parser.
+            if (zalacznik.DocumentParser == null)
+                return new XmlValidationAndHtmlViewForm(zalacznik.Nazwa, zalacznik.Plik);
             return new XmlValidationAndHtmlViewForm(zalacznik.Nazwa, zalacznik.Plik, zalacznik.HtmlContent, zalacznik.ValidationCollector);
         }
 

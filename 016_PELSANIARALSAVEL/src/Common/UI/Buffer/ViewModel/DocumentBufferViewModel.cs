@@ -256,15 +256,16 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.ViewModel
                 case PELSANIA.RALSAVEL.Common.Model.BUF.Enumerators.FormatDanych.KSeF:
                 case PELSANIA.RALSAVEL.Common.Model.BUF.Enumerators.FormatDanych.UFD:
                     {
-                        // Any failure to read the XML or to create a parser, supported format or
-                        // not, leaves DocumentParser null instead of throwing, so a malformed file
-                        // does not stop the view models of the document's other attachments.
+                        var doc = new System.Xml.XmlDocument();
+                        // Malformed XML throws here, outside the try, so a broken file stops
+                        // construction instead of giving a null parser.
+                        doc.LoadXml(ByteToString(bufZalacznik.PLIK));
+                        var formattedXmldata = PELSANIA.Xml.FormatXml.Format(doc);
+                        var stream = GenerateStreamFromString(formattedXmldata);
+                        // Any failure to create a parser, supported format or not, leaves
+                        // DocumentParser null instead of throwing.
                         try
                         {
-                            var doc = new System.Xml.XmlDocument();
-                            doc.LoadXml(ByteToString(bufZalacznik.PLIK));
-                            var formattedXmldata = PELSANIA.Xml.FormatXml.Format(doc);
-                            var stream = GenerateStreamFromString(formattedXmldata);
                             PELSANIA.Xml.Interfaces.ICommonParserFactory creator = CommonParserFactory.Create(stream);
                             this.DocumentParser = creator.Create(stream);
                         }
