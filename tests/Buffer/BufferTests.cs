@@ -135,9 +135,9 @@ namespace Tests.Buffer
                 File.WriteAllText(broken, "<Faktura><Fa>");
                 File.WriteAllText(unknown, "<Rachunek><Numer>R/1</Numer></Rachunek>");
                 var messages = new List<string>();
-                Dialogs(() => import.PerformClick(), messages, broken);
-                Assert.Single(messages);
                 Assert.Contains(Dialogs(() => import.PerformClick(), messages, unknown), f => f is PELSANIA.RALSAVEL.Common.UI.Forms.XmlValidationAndHtmlViewForm);
+                Assert.Empty(messages);
+                Dialogs(() => import.PerformClick(), messages, broken);
                 Assert.Single(messages);
                 Dialogs(() => import.PerformClick(), null, Find("tests/Xml/data/fa2.xml"));
                 Assert.Equal(2, Convert.ToInt32(Sql("select count(*) from BUF_DOKUMENT where ID_FIRMY = @F", "@F", firma)));

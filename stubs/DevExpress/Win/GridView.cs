@@ -232,7 +232,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (GridControl?.GetList() is IBindingList bl && bl.AllowNew) { var o = newItemRow = bl.AddNew(); RefreshData(); int i = RowIndexOf(o); if (i >= 0 && OptionsNavigation.AutoFocusNewRow) FocusedRowHandle = i; }
         }
         int RowIndexOf(object o) { for (int i = 0; i < RowCount; i++) if (ReferenceEquals(GetRow(i), o)) return i; return -1; }
-        public void CancelUpdateCurrentRow() { if (GetFocusedRow() is IEditableObject eo) eo.CancelEdit(); Invalidate(); }
+        /// <summary>A row AddNewRow made is cancelled in its list (ICancelAddNew); otherwise the focused row's edit is.</summary>
+        public void CancelUpdateCurrentRow()
+        {
+            if (newItemRow != null && GridControl?.GetList() is IList l && l is ICancelAddNew c) { c.CancelNew(l.IndexOf(newItemRow)); newItemRow = null; }
+            else if (GetFocusedRow() is IEditableObject eo) eo.CancelEdit();
+            Invalidate();
+        }
     }
 }
 

@@ -101,7 +101,7 @@ namespace DevExpress.Xpo
     public class SortingCollection : List<SortProperty> { }
 
     /// <summary>Objects of one class that match Criteria, loaded on first use (or by Load) and again by Reload.</summary>
-    public abstract class XPBaseCollection : Component, IList, ISupportInitialize, ITypedList, IBindingList
+    public abstract class XPBaseCollection : Component, IList, ISupportInitialize, ITypedList, IBindingList, ICancelAddNew
     {
         internal XPBaseObject owner;
         internal XPMemberInfo backReference;
@@ -196,7 +196,11 @@ namespace DevExpress.Xpo
         /// <summary>Bound controls are told when the criteria, session or sorting change and on Reload; AddNew makes an object of the class in the session.</summary>
         public event ListChangedEventHandler ListChanged;
         void Changed() => ListChanged?.Invoke(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
-        object IBindingList.AddNew() { var o = Activator.CreateInstance(ElementType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session }, null); AddObject(o); return o; }
+        object IBindingList.AddNew() { var o = Activator.CreateInstance(ElementType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { session }, null); AddObject(o); return addedNew = o; }
+        object addedNew;
+        // The object AddNew made leaves the list again when it is cancelled before anything of it is saved; EndNew keeps it.
+        void ICancelAddNew.CancelNew(int itemIndex) { if (itemIndex >= 0 && itemIndex < Count && Items[itemIndex] == addedNew && ((XPBaseObject)addedNew).isNew) Forget((XPBaseObject)addedNew); addedNew = null; }
+        void ICancelAddNew.EndNew(int itemIndex) { if (itemIndex >= 0 && itemIndex < Count && Items[itemIndex] == addedNew) addedNew = null; }
         bool IBindingList.AllowNew => session != null && ElementType != null;
         bool IBindingList.AllowEdit => true;
         bool IBindingList.AllowRemove => true;

@@ -174,6 +174,9 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
             }
             catch (Exception ex)
             {
+                // A file that can't be read (malformed XML) leaves its new document and attachment in the session:
+                // they are rolled back so that the next commit does not save them.
+                DocumentBufferViewModel.Session.RollbackTransaction();
                 bandedGridViewDok.CancelUpdateCurrentRow();
                 MessageBox.Show(ex.Message);
             }
