@@ -33,30 +33,33 @@ namespace UpdateServer
 
         private void Serve()
         {
-            while (true)
-            {
-                try
+            // One listener serves every call, each disconnected after its answer: a call made as soon as the previous
+            // answer is read waits for it (a listener disposed and made anew would reset a call that came in between).
+            using (pipe)
+                while (true)
                 {
-                    using (pipe)
+                    try
                     {
                         pipe.WaitForConnection();
                         if (stopped) return;
-                        var ss = new StreamString(pipe);
-                        ss.WriteString("CONN_OK");
-                        var request = (PipeWymiana)serializer.Deserialize(new StringReader(ss.ReadString()));
-                        var answer = Answer(request);
-                        LastRequest = request;
-                        Console.WriteLine($"pipe {request.akcja} {request.inst_prg} ({request.prg_kod}) sql {request.wersja_sql_min} -> "
-                            + (answer.blad_instalacji ? answer.komunikat : "blad_weryfikacji_prg=" + answer.blad_weryfikacji_prg));
-                        var writer = new StringWriter();
-                        serializer.Serialize(writer, answer);
-                        ss.WriteString(writer.ToString());
+                        try
+                        {
+                            var ss = new StreamString(pipe);
+                            ss.WriteString("CONN_OK");
+                            var request = (PipeWymiana)serializer.Deserialize(new StringReader(ss.ReadString()));
+                            var answer = Answer(request);
+                            LastRequest = request;
+                            Console.WriteLine($"pipe {request.akcja} {request.inst_prg} ({request.prg_kod}) sql {request.wersja_sql_min} -> "
+                                + (answer.blad_instalacji ? answer.komunikat : "blad_weryfikacji_prg=" + answer.blad_weryfikacji_prg));
+                            var writer = new StringWriter();
+                            serializer.Serialize(writer, answer);
+                            ss.WriteString(writer.ToString());
+                        }
+                        finally { pipe.Disconnect(); }
                     }
+                    catch (Exception ex) { Console.Error.WriteLine("pipe: " + ex.Message); }
+                    if (stopped) return;
                 }
-                catch (Exception ex) { Console.Error.WriteLine("pipe: " + ex.Message); }
-                if (stopped) return;
-                pipe = new NamedPipeServerStream(Name, PipeDirection.InOut, 1);
-            }
         }
 
         private PipeWymiana Answer(PipeWymiana request)
