@@ -1,6 +1,7 @@
 -- WAPRO_UPDATE for 002 (PostgreSQL dialect for stubs/SqlServer): the dictionaries the engine reads (job categories,
--- run statuses, action types), the template action parameters, the synchronisation job's step, the company
--- database's WAPRODB and WAPRODBSTATE rows, and the procedures of the host API (mail queue) and of the e-mail step.
+-- run statuses, action types), the template action parameters, the synchronisation job's step, the daily schedules'
+-- command type, the company database's WAPRODB and WAPRODBSTATE rows, and the procedures of the host API (mail queue)
+-- and of the e-mail step.
 -- Idempotent: start.sh may load it again.
 create schema if not exists WAPRO_UPDATE;
 
@@ -51,6 +52,10 @@ insert into WAPRO_UPDATE.WAPROERP_US_JOBS (job_id, job_name, category_id, predef
 insert into WAPRO_UPDATE.WAPROERP_US_JOBSTEPS (step_uid, job_id, command_type, description, status, step_repeat, dependent)
     select gen_random_uuid(), j.job_id, 0, 'Synchronizacja zadań', 0, true, false from WAPRO_UPDATE.WAPROERP_US_JOBS j
     where j.category_id = 0 and not exists (select 1 from WAPRO_UPDATE.WAPROERP_US_JOBSTEPS s where s.job_id = j.job_id and s.command_type = 0);
+
+-- Command type 9, which WUS_ZaplanujHarmonogramCykliczny2 gives every daily schedule: of the SQL procedures category
+-- (2) and of no product (0), which the Harmonogram form lists for a job of that category whatever its program.
+insert into WAPRO_UPDATE.WAPROERP_US_JOBCOMMANDTYPE values (9, 2, 0, 'Harmonogram cykliczny') on conflict do nothing;
 
 -- The company database FIRMA (030's e-Poczta tables live there too): its identity row, read by Data.pobierz_baze.
 create schema if not exists firma;

@@ -336,7 +336,7 @@ namespace Tests.Scheduler
         }
 
         [Fact]
-        public void J5_schedule_editor_saves_a_one_off_schedule_and_returns_its_id()
+        public void J5_schedule_editor_saves_a_one_off_and_a_daily_schedule_and_returns_their_ids()
         {
             Sql("update WAPROERP_US_JOBS set prev_run = getdate() where category_id = 0");
             var data = new Data(Serwer, false);
@@ -355,6 +355,11 @@ namespace Tests.Scheduler
                 var start = (DateTime)Sql("select active_start_date from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(id));
                 Assert.Equal(start, (DateTime)Sql("select next_run from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(id)));
                 Assert.True(start > DateTime.Now.AddMinutes(2));
+
+                // the daily entry gives its schedule the shipped command type 9
+                string daily = Uslugi.WUS_ZaplanujHarmonogramCykliczny2(Serwer, "FIRMA", ((int)ProductCodeId.Mag).ToString(), job.company_id.ToString(), job.job_id.ToString(), "", Login, Haslo, "0", "0");
+                Assert.Empty(okna.Ostrzezenia);
+                Assert.Equal(job.job_id + "/3/9", Sql("select concat(job_id, '/', freq_type, '/', command_type) from WAPROERP_US_SCHEDULES where schedule_id = @p0", int.Parse(daily)));
             }
             data.MainDB.Close();
         }
