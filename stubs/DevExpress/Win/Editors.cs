@@ -253,6 +253,10 @@ namespace DevExpress.XtraEditors
     public class MemoEdit : TextEdit
     {
         public MemoEdit() { MaskBox.Multiline = true; MaskBox.ScrollBars = ScrollBars.Vertical; MaskBox.AcceptsReturn = true; }
+        /// <summary>Its text box fills it from the first display (a size given before it was created reaches the text box
+        /// only through a layout) and after a font set on the text box, which puts it back to the height it was made with (Mono).</summary>
+        protected override void OnCreateControl() { base.OnCreateControl(); PerformLayout(); }
+        protected internal override void OnPropertiesChanged() { base.OnPropertiesChanged(); PerformLayout(); }
         public override string EditorTypeName => "MemoEdit";
         public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
     }
@@ -432,6 +436,7 @@ namespace DevExpress.XtraEditors
     public class CheckEdit : BaseEdit
     {
         readonly CheckBox box = new CheckBox { Dock = DockStyle.Fill };
+        bool sized; // a width given by anyone else (owner, layout); until then the editor is as wide as its caption
         public CheckEdit() { Controls.Add(box); EditValue = false; box.CheckedChanged += (s, e) => { EditValue = box.Checked; }; box.Click += (s, e) => OnClick(e); box.KeyDown += (s, e) => OnKeyDown(e); Height = 19; }
         public override string EditorTypeName => "CheckEdit";
         public new RepositoryItemCheckEdit Properties => (RepositoryItemCheckEdit)base.Properties;
@@ -441,7 +446,13 @@ namespace DevExpress.XtraEditors
         public event EventHandler CheckStateChanged;
         protected override void OnEditValueChanged() { box.Checked = Checked; CheckedChanged?.Invoke(this, EventArgs.Empty); CheckStateChanged?.Invoke(this, EventArgs.Empty); }
         public override string Text { get { return Properties.Caption; } set { Properties.Caption = value; } }
-        protected internal override void OnPropertiesChanged() { base.OnPropertiesChanged(); box.Text = Properties.Caption; box.Font = Font; box.Enabled = !Properties.ReadOnly; }
+        protected internal override void OnPropertiesChanged()
+        {
+            base.OnPropertiesChanged(); box.Text = Properties.Caption; box.Font = Font; box.Enabled = !Properties.ReadOnly;
+            if (!sized) base.SetBoundsCore(Left, Top, box.PreferredSize.Width, Height, BoundsSpecified.None);
+        }
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        { sized |= width != Width; base.SetBoundsCore(x, y, width, height, specified); }
     }
 
     public class RadioGroup : BaseEdit

@@ -206,8 +206,9 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { }
         public void EndInit() { }
         internal virtual void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible) { }
-        // A height fixed by the item's constraints (MaxSize.Height) does not take a share of the group's height.
+        // A height (width) fixed by the item's constraints (MaxSize) does not take a share of the group's height (width).
         internal bool FixedHeight => MaxSize.Height > 0 && MaxSize.Height <= Size.Height;
+        internal bool FixedWidth => MaxSize.Width > 0 && MaxSize.Width <= Size.Width;
     }
     public class LayoutControlItem : BaseLayoutItem
     {
@@ -246,9 +247,9 @@ namespace DevExpress.XtraLayout
         }
     }
     public class LayoutItemCollection : List<BaseLayoutItem> { }
-    /// <summary>Group of items; items are placed relative to the group, those reaching its right edge stretch with it. Height
-    /// it gains goes to the horizontal bands that no fixed-height item crosses, each by its share of their height; the items
-    /// below such a band move down with it.</summary>
+    /// <summary>Group of items; items are placed relative to the group. Width and height it gains (or, in width, loses) go
+    /// to the bands between item edges that no item of fixed width (height) crosses, each by its share of their size; the
+    /// items past such a band move with it, and those reaching the group's right-most (bottom-most) edge stretch.</summary>
     public class LayoutControlGroup : BaseLayoutItem
     {
         public LayoutControlGroup() { TextVisible = true; }
@@ -258,20 +259,28 @@ namespace DevExpress.XtraLayout
         public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
         public void AddRange(BaseLayoutItem[] items) { foreach (var i in items) { i.Parent = this; Items.Add(i); } }
         public LayoutControlItem AddItem(string text, Control c) { var i = new LayoutControlItem { Text = text, Control = c }; AddRange(new BaseLayoutItem[] { i }); return i; }
+        /// <summary>The right-most edge of its items; the group is wider by its indents.</summary>
+        internal int Right => Items.Select(i => i.Location.X + i.Size.Width).DefaultIfEmpty().Max();
         internal int CaptionHeight => GroupBordersVisible && TextVisible && !string.IsNullOrEmpty(Text) && Parent != null && !(Parent is TabbedControlGroup) ? 20 : 0;
         internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             var o = new Point(origin.X + Location.X, origin.Y + Location.Y + CaptionHeight);
-            var edges = Items.SelectMany(i => new[] { i.Location.Y, i.Location.Y + i.Size.Height }).Distinct().OrderBy(y => y).ToList();
-            var bands = edges.Zip(edges.Skip(1), (a, b) => new { a, b }).Where(band => !Items.Any(i => i.FixedHeight && i.Location.Y < band.b && i.Location.Y + i.Size.Height > band.a)).ToList();
-            int free = bands.Sum(band => band.b - band.a);
-            Func<int, int> moved = y => free == 0 ? y : y + bands.Sum(band => (int)((long)vstretch * (Math.Min(y, band.b) - Math.Min(y, band.a)) / free));
+            var movedX = Mover(i => i.Location.X, i => i.Size.Width, i => i.FixedWidth, stretch);
+            var movedY = Mover(i => i.Location.Y, i => i.Size.Height, i => i.FixedHeight, vstretch);
             foreach (var i in Items)
             {
                 i.Parent = this;
-                int top = moved(i.Location.Y), bottom = moved(i.Location.Y + i.Size.Height);
-                i.Arrange(owner, new Point(o.X, o.Y + top - i.Location.Y), i.Location.X + i.Size.Width >= Size.Width - 2 ? stretch : 0, bottom - top - i.Size.Height, visible);
+                int left = movedX(i.Location.X), right = movedX(i.Location.X + i.Size.Width), top = movedY(i.Location.Y), bottom = movedY(i.Location.Y + i.Size.Height);
+                i.Arrange(owner, new Point(o.X + left - i.Location.X, o.Y + top - i.Location.Y), right - left - i.Size.Width, bottom - top - i.Size.Height, visible);
             }
+        }
+        /// <summary>Where a coordinate along one axis goes when the group gains <paramref name="gain"/> on it.</summary>
+        Func<int, int> Mover(Func<BaseLayoutItem, int> start, Func<BaseLayoutItem, int> length, Func<BaseLayoutItem, bool> fixedLength, int gain)
+        {
+            var edges = Items.SelectMany(i => new[] { start(i), start(i) + length(i) }).Distinct().OrderBy(v => v).ToList();
+            var bands = edges.Zip(edges.Skip(1), (a, b) => new { a, b }).Where(band => !Items.Any(i => fixedLength(i) && start(i) < band.b && start(i) + length(i) > band.a)).ToList();
+            int free = bands.Sum(band => band.b - band.a);
+            return v => free == 0 ? v : v + (int)((long)gain * bands.Sum(band => Math.Min(v, band.b) - Math.Min(v, band.a)) / free);
         }
     }
     public class TabbedControlGroup : BaseLayoutItem
@@ -286,7 +295,9 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    /// <summary>Places its controls by the Root group's items.</summary>
+    /// <summary>Places its controls by the Root group's items, the root's width indent split on both sides; the items
+    /// that stretch follow the control's width both ways once it is created (until then they keep the designer's widths,
+    /// by which a derived control's designer places controls in them), its height only up.</summary>
     public class LayoutControl : Control, ISupportInitialize, IStyleController
     {
         public static bool AllowCustomizationDefaultValue { get; set; }
@@ -299,7 +310,7 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { SuspendLayout(); } public void EndInit() { ResumeLayout(false); PerformLayout(); }
         public void BeginUpdate() { SuspendLayout(); } public void EndUpdate() { ResumeLayout(false); PerformLayout(); }
         protected override void OnCreateControl() { base.OnCreateControl(); PerformLayout(); }
-        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (root != null) root.Arrange(this, Point.Empty, Math.Max(0, ClientSize.Width - root.Size.Width), Math.Max(0, ClientSize.Height - root.Size.Height), true); }
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (root != null) root.Arrange(this, new Point((root.Size.Width - root.Right) / 2, 0), IsHandleCreated ? ClientSize.Width - root.Size.Width : 0, Math.Max(0, ClientSize.Height - root.Size.Height), true); }
     }
 }
 
