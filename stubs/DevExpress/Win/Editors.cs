@@ -180,7 +180,7 @@ namespace DevExpress.XtraEditors
         RepositoryItem properties; object editValue; bool inChange;
         public BaseEdit() { LookAndFeel = new UserLookAndFeel(this); SetStyle(ControlStyles.Selectable, true); }
         public virtual string EditorTypeName => "BaseEdit";
-        public RepositoryItem Properties { get { if (properties == null) { properties = EditorRegistrationInfo.Default.CreateRepositoryItem(EditorTypeName) ?? new RepositoryItem(); properties.SetOwner(this); properties.CreateDefaultButtonIfNone(); OnPropertiesChanged(); } return properties; } }
+        public RepositoryItem Properties { get { if (properties == null) { properties = EditorRegistrationInfo.Default.CreateRepositoryItem(EditorTypeName) ?? new RepositoryItem(); properties.SetOwner(this); OnPropertiesChanged(); } return properties; } }
         public UserLookAndFeel LookAndFeel { get; }
         public IStyleController StyleController { get; set; }
         public string ToolTip { get; set; }
@@ -271,19 +271,26 @@ namespace DevExpress.XtraEditors
         public event ButtonPressedEventHandler ButtonClick;
         public event ButtonPressedEventHandler ButtonPressed;
         protected internal override void OnPropertiesChanged() { base.OnPropertiesChanged(); RebuildButtons(); }
-        /// <summary>An editor shown before anything read its Properties gets its (default) buttons now, not on the first popup.</summary>
-        protected override void OnCreateControl() { base.OnCreateControl(); if (Properties.Buttons.Count > 0 && buttons.Controls.Count == 0) RebuildButtons(); }
+        /// <summary>The editor shows the buttons its form gave it; given none, it makes its default button when it is shown.</summary>
+        protected override void OnCreateControl() { base.OnCreateControl(); Properties.CreateDefaultButtonIfNone(); if (buttons.Controls.Count == 0) RebuildButtons(); }
         internal void RebuildButtons()
         {
             buttons.Controls.Clear();
-            foreach (EditorButton b in Properties.Buttons)
-            {
-                if (!b.Visible) continue;
-                var eb = b;
-                var c = new Button { Text = b.Image != null ? "" : b.Caption != "" ? b.Caption : b.Kind == ButtonPredefines.Ellipsis ? "…" : b.Kind == ButtonPredefines.Glyph ? "" : "▾", Image = b.Image, Width = b.Width > 0 ? b.Width : 20, Height = Height, Enabled = b.Enabled, Margin = new Padding(0), TabStop = false, Tag = b };
-                c.Click += (s, e) => PerformButtonClick(eb);
-                buttons.Controls.Add(c);
-            }
+            foreach (EditorButton b in Properties.Buttons) if (b.Visible) buttons.Controls.Add(CreateButton(b));
+        }
+        /// <summary>A drop-down button draws its arrow (a form's font may have no arrow character).</summary>
+        protected virtual Control CreateButton(EditorButton b)
+        {
+            bool arrow = b.Image == null && (b.Kind == ButtonPredefines.Combo || b.Kind == ButtonPredefines.DropDown);
+            var c = new Button { Text = b.Image != null || arrow ? "" : b.Caption != "" ? b.Caption : b.Kind == ButtonPredefines.Ellipsis ? "…" : "", Image = b.Image, Width = b.Width > 0 ? b.Width : 20, Height = Height, Enabled = b.Enabled, Margin = new Padding(0), TabStop = false, Tag = b };
+            if (arrow) c.Paint += (s, e) => DrawArrow(e.Graphics, c.ClientRectangle, false);
+            c.Click += (s, e) => PerformButtonClick(b);
+            return c;
+        }
+        protected static void DrawArrow(Graphics g, Rectangle r, bool up)
+        {
+            int x = r.X + r.Width / 2, y = r.Y + r.Height / 2, d = up ? -1 : 1;
+            g.FillPolygon(SystemBrushes.ControlText, new[] { new Point(x - 4, y - 2 * d), new Point(x + 4, y - 2 * d), new Point(x, y + 2 * d) });
         }
         public void PerformButtonClick(EditorButton b)
         {
@@ -402,11 +409,23 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>Spin editors: the up/down buttons or keys step the value by Increment.</summary>
+    /// <summary>Spin editors: the up/down pair (their Combo or default button, in one button's width) or keys step the value by Increment.</summary>
     public abstract class BaseSpinEdit : ButtonEdit
     {
-        protected BaseSpinEdit() { Properties.Buttons.Clear(); Properties.Buttons.Add(new EditorButton(ButtonPredefines.SpinUp) { Caption = "▴" }); Properties.Buttons.Add(new EditorButton(ButtonPredefines.SpinDown) { Caption = "▾" }); ButtonClick += (s, e) => Spin(e.Button.Kind == ButtonPredefines.SpinUp); }
         protected abstract void Spin(bool up);
+        protected override Control CreateButton(EditorButton b)
+        {
+            if (b.Kind != ButtonPredefines.Combo && !b.IsDefaultButton) return base.CreateButton(b);
+            var pair = new Panel { Width = b.Width > 0 ? b.Width : 20, Height = Height, Margin = new Padding(0), Enabled = b.Enabled, Tag = b };
+            foreach (bool up in new[] { false, true })
+            {
+                var half = new Button { Dock = up ? DockStyle.Top : DockStyle.Fill, Height = Height / 2, TabStop = false };
+                half.Paint += (s, e) => DrawArrow(e.Graphics, half.ClientRectangle, up);
+                half.Click += (s, e) => Spin(up);
+                pair.Controls.Add(half);
+            }
+            return pair;
+        }
         protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); if (e.KeyCode == Keys.Up) Spin(true); else if (e.KeyCode == Keys.Down) Spin(false); }
     }
 

@@ -277,7 +277,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
     {
         public override string EditorTypeName => "SpinEdit";
-        internal override void CreateDefaultButtonIfNone() { }
+        protected override ButtonPredefines DefaultButtonKind => ButtonPredefines.Combo;
         public decimal MinValue { get; set; }
         public decimal MaxValue { get; set; }
         public decimal Increment { get; set; } = 1m;
@@ -287,7 +287,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public override string EditorTypeName => "TimeEdit";
-        internal override void CreateDefaultButtonIfNone() { }
+        protected override ButtonPredefines DefaultButtonKind => ButtonPredefines.Combo;
     }
     public class RepositoryItemCheckEdit : RepositoryItem
     {
