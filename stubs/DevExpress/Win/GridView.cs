@@ -95,23 +95,34 @@ namespace DevExpress.XtraGrid.Views.Grid
             var cols = OrderedColumns().ToList(); int total = cols.Sum(x => x.Width); int avail = GridControl.ViewArea.Width - Indicator;
             return total <= 0 || avail <= 0 || c.OptionsColumn.FixedWidth ? c.Width : Math.Max(c.MinWidth, c.Width * avail / total);
         }
+        /// <summary>How far the columns are scrolled to the left (the grid's horizontal scroll bar, shown when they are wider than the view).</summary>
+        internal int LeftCoord;
         /// <summary>Column cells' x ranges in draw order.</summary>
-        internal List<(GridColumn col, int x, int w)> ColumnLayout() { var l = new List<(GridColumn, int, int)>(); int x = Indicator; foreach (var c in OrderedColumns()) { int w = ColumnDrawWidth(c); l.Add((c, x, w)); x += w; } return l; }
+        internal List<(GridColumn col, int x, int w)> ColumnLayout() { var l = new List<(GridColumn, int, int)>(); int x = Indicator - LeftCoord; foreach (var c in OrderedColumns()) { int w = ColumnDrawWidth(c); l.Add((c, x, w)); x += w; } return l; }
 
         public override void LayoutChanged()
         {
-            if (GridControl != null) { var a = GridControl.ViewArea; ViewInfo.ViewRects.Bounds = a; ViewInfo.ViewRects.ColumnPanel = new Rectangle(Indicator, HeaderTop, Math.Max(0, a.Width - Indicator), HeaderBottom - HeaderTop); ViewInfo.ViewRects.Rows = new Rectangle(0, HeaderBottom, a.Width, Math.Max(0, a.Height - HeaderBottom)); }
+            if (GridControl != null)
+            {
+                // Columns wider than the view (ColumnAutoWidth off) scroll sideways under the grid's horizontal scroll bar.
+                var hs = GridControl.HScroll; int width = OptionsView.ColumnAutoWidth ? 0 : OrderedColumns().Sum(ColumnDrawWidth), view = GridControl.ClientSize.Width - (GridControl.VScroll.Visible ? GridControl.VScroll.Width : 0) - Indicator;
+                hs.Visible = width > view && view > 0; LeftCoord = hs.Visible ? Math.Min(LeftCoord, width - view) : 0;
+                if (hs.Visible) { hs.Maximum = width - 1; hs.LargeChange = view; hs.Value = LeftCoord; }
+                var a = GridControl.ViewArea; ViewInfo.ViewRects.Bounds = a; ViewInfo.ViewRects.ColumnPanel = new Rectangle(Indicator, HeaderTop, Math.Max(0, a.Width - Indicator), HeaderBottom - HeaderTop); ViewInfo.ViewRects.Rows = new Rectangle(0, HeaderBottom, a.Width, Math.Max(0, a.Height - HeaderBottom));
+            }
             base.LayoutChanged();
         }
 
         internal override void Draw(Graphics g, Rectangle bounds)
         {
             var rowFont = RowFont; int rh = RowH; var layout = ColumnLayout();
-            DrawBands(g, bounds, layout);
+            var columnsArea = new Rectangle(Indicator, 0, Math.Max(0, bounds.Width - Indicator), bounds.Height); // a column scrolled to the left is cut at the indicator
+            var state = g.Save(); g.IntersectClip(columnsArea); DrawBands(g, bounds, layout); g.Restore(state);
             if (OptionsView.ShowColumnHeaders)
             {
                 var hr = new Rectangle(0, HeaderTop, bounds.Width, rh); g.FillRectangle(SystemBrushes.Control, hr);
                 if (CheckSelector && OptionsSelection.ShowCheckBoxSelectorInColumnHeader != DefaultBoolean.False) DrawCheck(g, new Rectangle(Indicator - OptionsSelection.CheckBoxSelectorColumnWidth, HeaderTop, OptionsSelection.CheckBoxSelectorColumnWidth, rh), RowCount > 0 && SelectedRowsCount == RowCount);
+                state = g.Save(); g.IntersectClip(columnsArea);
                 foreach (var (c, x, w) in layout)
                 {
                     var a = new AppearanceObject(); a.Assign(c.AppearanceHeader); if (!a.Options.UseFont) a.Font = HeaderFont;
@@ -119,6 +130,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     var e = new ColumnHeaderCustomDrawEventArgs(g, c, info, a); CustomDrawColumnHeader?.Invoke(this, e);
                     if (!e.Handled) { ControlPaint.DrawBorder3D(g, info.Bounds, Border3DStyle.Etched); DrawText(g, info.Caption + (c.SortOrder == Data.ColumnSortOrder.Ascending ? " ▲" : c.SortOrder == Data.ColumnSortOrder.Descending ? " ▼" : ""), a.Font, SystemColors.ControlText, info.Bounds, a); }
                 }
+                g.Restore(state);
             }
             int y = HeaderBottom;
             for (int h = TopRowIndex; h < RowCount && y < bounds.Bottom; h++, y += rh)
@@ -131,6 +143,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 g.FillRectangle(new SolidBrush(ra.Options.UseBackColor ? ra.BackColor : SystemColors.Window), rowRect);
                 if (OptionsView.ShowIndicator && foc) g.DrawString("▶", SystemFonts.SmallCaptionFont ?? rowFont, SystemBrushes.ControlText, 0, y + 2);
                 if (CheckSelector) DrawCheck(g, new Rectangle(Indicator - OptionsSelection.CheckBoxSelectorColumnWidth, y, OptionsSelection.CheckBoxSelectorColumnWidth, rh), sel);
+                state = g.Save(); g.IntersectClip(columnsArea);
                 foreach (var (c, x, w) in layout)
                 {
                     var ca = new AppearanceObject(); ca.Assign(ra); if (c.AppearanceCell.Options.UseTextOptions) { ca.Options.UseTextOptions = true; ca.TextOptions.HAlignment = c.AppearanceCell.TextOptions.HAlignment; ca.TextOptions.WordWrap = c.AppearanceCell.TextOptions.WordWrap; }
@@ -145,6 +158,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     DrawEditorButton(g, h, c, cell);
                     g.DrawLine(SystemPens.ControlLight, cell.Right - 1, y, cell.Right - 1, y + rh);
                 }
+                g.Restore(state);
                 g.DrawLine(SystemPens.ControlLight, 0, y + rh - 1, bounds.Width, y + rh - 1);
             }
         }
@@ -160,7 +174,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Row handle and column under a point of the grid (row handle InvalidRowHandle above or below the rows).</summary>
         public (int rowHandle, GridColumn column, bool inHeader, bool inSelector) CalcHitInfo(Point p)
         {
-            var col = ColumnLayout().FirstOrDefault(t => p.X >= t.x && p.X < t.x + t.w).col;
+            var col = ColumnLayout().FirstOrDefault(t => p.X >= Math.Max(t.x, Indicator) && p.X < t.x + t.w).col;
             bool sel = CheckSelector && p.X < Indicator && p.X >= Indicator - OptionsSelection.CheckBoxSelectorColumnWidth;
             if (p.Y < HeaderBottom) return (GridControl.InvalidRowHandle, col, p.Y >= HeaderTop, sel);
             int h = TopRowIndex + (p.Y - HeaderBottom) / RowH;

@@ -185,7 +185,7 @@ namespace DevExpress.XtraLayout
     public abstract class BaseLayoutItem : Component, ISupportInitialize
     {
         public string Name { get; set; }
-        public string Text { get; set; } = "";
+        public virtual string Text { get; set; } = "";
         public string CustomizationFormText { get; set; }
         public Point Location { get; set; }
         public Size Size { get; set; }
@@ -240,6 +240,7 @@ namespace DevExpress.XtraLayout
     public class SimpleLabelItem : BaseLayoutItem
     {
         Label label;
+        public override string Text { get { return base.Text; } set { base.Text = value; if (label != null) label.Text = value; } }
         internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             if (label == null) { label = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft }; owner.Controls.Add(label); }

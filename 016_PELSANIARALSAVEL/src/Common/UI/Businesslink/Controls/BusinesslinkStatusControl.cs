@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using PELSANIA.RALSAVEL.Common.UI.Businesslink.ViewModel;
@@ -24,7 +25,7 @@ namespace PELSANIA.RALSAVEL.Common.UI.Businesslink.Controls
         public void RefreshStatus()
         {
             ViewModel.RefreshStatus();
-            label.Text = "Businesslink: " + ViewModel.ServiceStatus;
+            label.Text = "Businesslink:" + Environment.NewLine + ViewModel.ServiceStatus; // two lines: the status reads whole in its narrow slot
         }
     }
 }
