@@ -2,6 +2,8 @@ using System;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using AlmeVik;
 using WaproUpdateMain;
 using Xunit;
@@ -65,6 +67,45 @@ namespace Tests.J1
             Konfiguracja.zapisz();
             Konfiguracja.pobierz(true);
             Assert.Equal(@"E:\kopie", Konfiguracja.rekord.KATALOG_ZAPISU);
+        }
+
+        [Fact]
+        public void ListWindowPicksTheWorkModeFromItsListAndSavesIt()
+        {
+            using (var conn = new SqlConnection(Polaczenie.zwroc_polaczenie(serwer, Polaczenie.uzytkownik, Polaczenie.haslo)))
+            {
+                conn.Open();
+                new SqlCommand("delete from WAPRO_KONFIGURACJA; insert into WAPRO_KONFIGURACJA (TRYB_PRACY) values (0)", conn).ExecuteNonQuery();
+            }
+            Polaczenie.inicjuj_polaczenie(serwer);
+            Konfiguracja.pobierz(true);
+            string komunikat = null;
+            using (var okno = new OknoKonfiguracjaLista())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        komunikat = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                        f.DialogResult = DialogResult.OK;
+                    }
+                };
+                okno.Shown += (s, e) =>
+                {
+                    var lista = (DataGridView)okno.Controls["lista"];
+                    lista.CurrentCell = lista.Rows[0].Cells[1];
+                    lista.BeginEdit(true);
+                    ((ComboBox)lista.EditingControl).SelectedItem = "KONFIGURACJA_STANOWISKA";
+                    timer.Start();
+                    ((Button)okno.Controls["bzapisz"]).PerformClick();
+                    okno.Close();
+                };
+                okno.ShowDialog();
+            }
+            Assert.Equal("Konfiguracja została zapisana.", komunikat);
+            Konfiguracja.pobierz(true);
+            Assert.Equal(AlmeVik.WAPRO_UPDATE.WAPRO_KONFIGURACJA.tryby_pracy.KONFIGURACJA_STANOWISKA, Konfiguracja.rekord.TRYB_PRACY);
         }
 
         [Fact]

@@ -42,6 +42,8 @@ namespace AlmeVik
             bzamknij.DialogResult = DialogResult.Cancel;
             Controls.AddRange(new Control[] { lista, bzapisz, bzamknij });
             CancelButton = bzamknij;
+            // Mono makes a form's binding context at its first read and rebinds the grid, ending its edit: made here, a list cell's first edit keeps its list.
+            BindingContext = new BindingContext();
             Wypelnij();
         }
 
