@@ -310,7 +310,7 @@ namespace Tests.Scheduler
             var baza = Data.pobierz_baze("FIRMA", uow, Serwer, false);
             var job = Zadanie(uow, Nr - 6, 2, baza);
             Etap(job, "sql");
-            var harm = new dbSCHEDULES(uow) { job_id = job, name = "Harmonogram " + Nr, database_guid = baza, prg_kod = job.prg_kod, company_id = job.company_id, enabled = true };
+            var harm = new dbSCHEDULES(uow) { job_id = job, name = "Harmonogram " + Nr, description = "Opis " + Nr, database_guid = baza, prg_kod = job.prg_kod, company_id = job.company_id, enabled = true };
             new dbJOBHISTORY(uow) { schedule_id = harm, run_date = DateTime.Now, run_status = job.powodzenie, host = "host" + Nr };
             new dbJOBMAILCONFIG(uow) { job_id = job, database_guid = baza, prg_kod = job.prg_kod, company_id = job.company_id, servername = "smtp" + Nr, enabled = true };
             uow.CommitTransaction();
@@ -330,6 +330,7 @@ namespace Tests.Scheduler
             }
             Assert.Contains(job.job_name, pokazane[typeof(ListaZadan)]);
             Assert.Contains(harm.name, pokazane[typeof(ListaHarmonogramow)]);
+            Assert.Contains(harm.description, pokazane[typeof(ListaHarmonogramow)]);
             Assert.Contains("Etap sql", pokazane[typeof(ListaEtapow)]);
             Assert.Contains("host" + Nr, pokazane[typeof(Log)]);
             Assert.Contains("smtp" + Nr, pokazane[typeof(Konfiguracja)]);

@@ -89,7 +89,7 @@ namespace zarzadzanieUslugamiBase
             {
                 zadanie.dbSCHEDULESCollection.Reload();
                 Pokaz(zadanie.dbSCHEDULESCollection.ToList().Where(s => baza == null || zadanie.general || (s.database_guid == baza && s.prg_kod == prg_kod && s.company_id == firma)),
-                    s => new { Nazwa = s.name, Opis = s.auto_description, Aktywny = s.enabled, Czestotliwosc = s.freq_type.ToString(), Nastepne = s.next_run });
+                    s => new { Nazwa = s.name, Opis = s.description, Aktywny = s.enabled, Czestotliwosc = s.freq_type.ToString(), Nastepne = s.next_run });
             };
             odswiez();
             Przycisk("Edytuj", () => { new Harmonogram(zadanie, Wybrany).ShowDialog(); odswiez(); });
