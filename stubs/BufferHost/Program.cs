@@ -7,6 +7,7 @@
 //   FakturkaDocumentBuffer params.xml       (009: the Fakturka buffer window, modal over the host window)
 //   PreviewAttachment params.xml 12         ValidateAttachment params.xml 12         ValidateKsefAttachment params.xml 12
 //   ShowHtmlPreview - page.html
+//   BusinesslinkServiceConfiguration params.xml   (016: the licence data dialog, modal over the host window; reads <LicenseInfo>)
 // params.xml: <ApplicationParameters><ProductCodeId>11</ProductCodeId><ConnectionString>data source=127.0.0.1,1433;
 //   initial catalog=FIRMA; user id=sa; password=StandIn.2026</ConnectionString><Parameters><CompanyId>1</CompanyId>
 //   <UserId>1</UserId></Parameters></ApplicationParameters>
@@ -46,7 +47,11 @@ namespace BufferHost
                     case "ValidateKsefAttachment": Console.WriteLine(Common.ValidateKsefAttachment(xml, id, ref info)); Console.WriteLine(info); break;
 #pragma warning restore CS0618
                     case "ShowHtmlPreview": Common.ShowHtmlPreview(handle, File.ReadAllText(args[2])); break;
-                    default: Console.Error.WriteLine("entries: DocumentBuffer, FakturkaDocumentBuffer, PreviewAttachment, ValidateAttachment, ValidateKsefAttachment, ShowHtmlPreview"); return 2;
+                    case "BusinesslinkServiceConfiguration":
+                        PELSANIA.RALSAVEL.Common.Core.BusinessLogic.ApplicationContext.ApplicationParameters.Deserialize(xml);
+                        using (var dialog = new PELSANIA.RALSAVEL.Common.UI.Forms.BusinesslinkServiceConfiguration()) dialog.ShowDialog(host);
+                        break;
+                    default: Console.Error.WriteLine("entries: DocumentBuffer, FakturkaDocumentBuffer, PreviewAttachment, ValidateAttachment, ValidateKsefAttachment, ShowHtmlPreview, BusinesslinkServiceConfiguration"); return 2;
                 }
             }
             return 0;

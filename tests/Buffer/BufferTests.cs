@@ -222,6 +222,20 @@ namespace Tests.Buffer
                 Assert.Equal("B", Sql("select KOD_STATUSU from BUF_DOKUMENT where ID_BUF_DOKUMENT = @D", "@D", d));
             }
         }
+
+        [Fact]
+        public void J24_LicenceDialogShowsTheLicenceOfTheParametersAndTheProductsName()
+        {
+            PELSANIA.RALSAVEL.Common.Core.BusinessLogic.ApplicationContext.ApplicationParameters.Deserialize(Parameters(1).Replace("</ApplicationParameters>",
+                "<LicenseInfo><LicenseNumber>RLS-2026-000123</LicenseNumber><ComputersNumber>5</ComputersNumber><LicenseVariant>2</LicenseVariant><ProductVersion>9.10.1</ProductVersion></LicenseInfo></ApplicationParameters>"));
+            using (var dialog = new PELSANIA.RALSAVEL.Common.UI.Forms.BusinesslinkServiceConfiguration())
+            {
+                var control = Field<Control>(dialog, "businesslinkServiceConfigurationControl1");
+                Assert.Equal(new[] { "RLS-2026-000123", "5", "BIZNES", "9.10.1" },
+                    new[] { "textEditNrLicencji", "textEditLiczbaStanowisk", "textEditWariantProgramu", "textEditNrWersji" }.Select(n => Field<Control>(control, n).Text));
+                Assert.Equal("Dane licencji programu RALSAVEL Fakturka", Field<DevExpress.XtraLayout.LayoutControlGroup>(control, "layoutControlGroupDaneLicencji").Text);
+            }
+        }
     }
 
     static class TypeChain

@@ -226,7 +226,9 @@ namespace DevExpress.XtraLayout
                 if (label == null) { label = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleLeft }; owner.Controls.Add(label); }
                 label.Text = Text; label.Font = AppearanceItemCaption.Options.UseFont ? AppearanceItemCaption.Font : owner.Font; label.Visible = show;
                 int tw = TextSize.Width > 0 ? TextSize.Width : TextRenderer.MeasureText(Text, label.Font).Width + 2;
-                if (TextLocation == Locations.Top) { int th = label.Font.Height + 2; label.Bounds = new Rectangle(r.X, r.Y, r.Width, th); r = new Rectangle(r.X, r.Y + th, r.Width, r.Height - th); }
+                int th = label.Font.Height + 2;
+                if (TextLocation == Locations.Top) { label.Bounds = new Rectangle(r.X, r.Y, r.Width, th); r = new Rectangle(r.X, r.Y + th, r.Width, r.Height - th); }
+                else if (TextLocation == Locations.Bottom) { label.Bounds = new Rectangle(r.X, r.Bottom - th, r.Width, th); r.Height -= th; }
                 else { label.Bounds = new Rectangle(r.X, r.Y, tw, r.Height); r = new Rectangle(r.X + tw + TextToControlDistance, r.Y, r.Width - tw - TextToControlDistance, r.Height); }
             }
             if (Control.Parent != owner) owner.Controls.Add(Control);
@@ -234,6 +236,9 @@ namespace DevExpress.XtraLayout
             if (MaxSize.Width > 0 && r.Width > MaxSize.Width) r.Width = MaxSize.Width;
             if (MaxSize.Height > 0 && r.Height > MaxSize.Height) r.Height = MaxSize.Height;
             Control.Bounds = r; Control.Visible = show;
+            // A caption beside its control stands level with it (a one-line text editor's box keeps its own height at the item's top); one below it, right under it.
+            if (label != null && label.Visible && TextLocation == Locations.Bottom) label.Top = Control.Bottom + 2;
+            else if (label != null && label.Visible && TextLocation != Locations.Top) { label.Top = Control.Top; label.Height = Control is TextEdit t && !t.MaskBox.Multiline ? Math.Min(Control.Height, t.MaskBox.Height) : Control.Height; }
         }
     }
     public class EmptySpaceItem : BaseLayoutItem { }
@@ -266,6 +271,7 @@ namespace DevExpress.XtraLayout
         internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             var o = new Point(origin.X + Location.X, origin.Y + Location.Y + CaptionHeight);
+            if (CaptionHeight > 0 && visible) owner.Frames.Add((new Rectangle(o.X, o.Y - CaptionHeight, Size.Width + stretch, Size.Height + vstretch), Text));
             var movedX = Mover(i => i.Location.X, i => i.Size.Width, i => i.FixedWidth, stretch);
             var movedY = Mover(i => i.Location.Y, i => i.Size.Height, i => i.FixedHeight, vstretch);
             foreach (var i in Items)
@@ -292,6 +298,8 @@ namespace DevExpress.XtraLayout
         internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             var o = new Point(origin.X + Location.X, origin.Y + Location.Y + 22);
+            int x = o.X; // the pages' captions as tab headers in the 22 px kept above them
+            if (visible) foreach (LayoutControlGroup g in TabPages) { int w = TextRenderer.MeasureText(g.Text ?? "", owner.Font).Width + 16; owner.Tabs.Add((new Rectangle(x, o.Y - 22, w, 22), this, g)); x += w; }
             foreach (LayoutControlGroup g in TabPages) { g.Parent = null; g.Arrange(owner, new Point(o.X - g.Location.X, o.Y - g.Location.Y), stretch, vstretch, visible && g == (SelectedTabPage ?? TabPages.FirstOrDefault())); }
         }
     }
@@ -311,7 +319,39 @@ namespace DevExpress.XtraLayout
         public void BeginInit() { SuspendLayout(); } public void EndInit() { ResumeLayout(false); PerformLayout(); }
         public void BeginUpdate() { SuspendLayout(); } public void EndUpdate() { ResumeLayout(false); PerformLayout(); }
         protected override void OnCreateControl() { base.OnCreateControl(); PerformLayout(); }
-        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (root != null) root.Arrange(this, new Point((root.Size.Width - root.Right) / 2, 0), IsHandleCreated ? ClientSize.Width - root.Size.Width : 0, Math.Max(0, ClientSize.Height - root.Size.Height), true); }
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e); Frames.Clear(); Tabs.Clear();
+            if (root != null) root.Arrange(this, new Point((root.Size.Width - root.Right) / 2, 0), IsHandleCreated ? ClientSize.Width - root.Size.Width : 0, Math.Max(0, ClientSize.Height - root.Size.Height), true);
+            Invalidate();
+        }
+        /// <summary>The shown groups with borders and caption, and the tab headers of the shown tabbed groups, as last arranged.</summary>
+        internal readonly List<(Rectangle bounds, string caption)> Frames = new List<(Rectangle, string)>();
+        internal readonly List<(Rectangle header, TabbedControlGroup tabs, LayoutControlGroup page)> Tabs = new List<(Rectangle, TabbedControlGroup, LayoutControlGroup)>();
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            using (var bold = new Font(Font, FontStyle.Bold))
+            {
+            foreach (var (b, caption) in Frames)
+            {
+                e.Graphics.DrawRectangle(SystemPens.ControlDark, b.X, b.Y, b.Width - 1, b.Height - 1);
+                TextRenderer.DrawText(e.Graphics, caption, bold, new Rectangle(b.X + 6, b.Y, b.Width - 12, 20), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
+            foreach (var (h, tabs, page) in Tabs)
+            {
+                bool selected = page == (tabs.SelectedTabPage ?? tabs.TabPages.FirstOrDefault());
+                var r = selected ? h : new Rectangle(h.X, h.Y + 2, h.Width, h.Height - 2);
+                e.Graphics.FillRectangle(selected ? SystemBrushes.Window : SystemBrushes.Control, r); e.Graphics.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);
+                TextRenderer.DrawText(e.Graphics, page.Text, selected ? bold : Font, r, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            }
+            }
+        }
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            foreach (var (h, tabs, page) in Tabs) if (h.Contains(e.Location)) { tabs.SelectedTabPage = page; PerformLayout(); break; }
+        }
     }
 }
 
