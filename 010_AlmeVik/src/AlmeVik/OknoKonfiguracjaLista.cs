@@ -44,6 +44,8 @@ namespace AlmeVik
             CancelButton = bzamknij;
             // Mono makes a form's binding context at its first read and rebinds the grid, ending its edit: made here, a list cell's first edit keeps its list.
             BindingContext = new BindingContext();
+            // F4 opens an enum setting's list, as under .NET (Mono starts the edit on F4 and leaves the list closed).
+            lista.KeyUp += (s, e) => { if (e.KeyCode == Keys.F4 && lista.EditingControl is ComboBox c) c.DroppedDown = true; };
             Wypelnij();
         }
 
