@@ -333,18 +333,18 @@ namespace DevExpress.XtraLayout
             base.OnPaint(e);
             using (var bold = new Font(Font, FontStyle.Bold))
             {
-            foreach (var (b, caption) in Frames)
-            {
-                e.Graphics.DrawRectangle(SystemPens.ControlDark, b.X, b.Y, b.Width - 1, b.Height - 1);
-                TextRenderer.DrawText(e.Graphics, caption, bold, new Rectangle(b.X + 6, b.Y, b.Width - 12, 20), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-            }
-            foreach (var (h, tabs, page) in Tabs)
-            {
-                bool selected = page == (tabs.SelectedTabPage ?? tabs.TabPages.FirstOrDefault());
-                var r = selected ? h : new Rectangle(h.X, h.Y + 2, h.Width, h.Height - 2);
-                e.Graphics.FillRectangle(selected ? SystemBrushes.Window : SystemBrushes.Control, r); e.Graphics.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);
-                TextRenderer.DrawText(e.Graphics, page.Text, selected ? bold : Font, r, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
-            }
+                foreach (var (b, caption) in Frames)
+                {
+                    e.Graphics.DrawRectangle(SystemPens.ControlDark, b.X, b.Y, b.Width - 1, b.Height - 1);
+                    TextRenderer.DrawText(e.Graphics, caption, bold, new Rectangle(b.X + 6, b.Y, b.Width - 12, 20), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                }
+                foreach (var (h, tabs, page) in Tabs)
+                {
+                    bool selected = page == (tabs.SelectedTabPage ?? tabs.TabPages.FirstOrDefault());
+                    var r = selected ? h : new Rectangle(h.X, h.Y + 2, h.Width, h.Height - 2);
+                    e.Graphics.FillRectangle(selected ? SystemBrushes.Window : SystemBrushes.Control, r); e.Graphics.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);
+                    TextRenderer.DrawText(e.Graphics, page.Text, selected ? bold : Font, r, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                }
             }
         }
         protected override void OnMouseDown(MouseEventArgs e)
