@@ -295,12 +295,13 @@ namespace DevExpress.XtraLayout
         public LayoutItemCollection TabPages { get; } = new LayoutItemCollection();
         public LayoutControlGroup SelectedTabPage { get; set; }
         public int SelectedTabPageIndex { get { return TabPages.IndexOf(SelectedTabPage); } set { SelectedTabPage = TabPages[value] as LayoutControlGroup; } }
+        internal LayoutControlGroup ShownPage => SelectedTabPage ?? TabPages.FirstOrDefault() as LayoutControlGroup;
         internal override void Arrange(LayoutControl owner, Point origin, int stretch, int vstretch, bool visible)
         {
             var o = new Point(origin.X + Location.X, origin.Y + Location.Y + 22);
             int x = o.X; // the pages' captions as tab headers in the 22 px kept above them
             if (visible) foreach (LayoutControlGroup g in TabPages) { int w = TextRenderer.MeasureText(g.Text ?? "", owner.Font).Width + 16; owner.Tabs.Add((new Rectangle(x, o.Y - 22, w, 22), this, g)); x += w; }
-            foreach (LayoutControlGroup g in TabPages) { g.Parent = null; g.Arrange(owner, new Point(o.X - g.Location.X, o.Y - g.Location.Y), stretch, vstretch, visible && g == (SelectedTabPage ?? TabPages.FirstOrDefault())); }
+            foreach (LayoutControlGroup g in TabPages) { g.Parent = null; g.Arrange(owner, new Point(o.X - g.Location.X, o.Y - g.Location.Y), stretch, vstretch, visible && g == ShownPage); }
         }
     }
 
@@ -340,7 +341,7 @@ namespace DevExpress.XtraLayout
                 }
                 foreach (var (h, tabs, page) in Tabs)
                 {
-                    bool selected = page == (tabs.SelectedTabPage ?? tabs.TabPages.FirstOrDefault());
+                    bool selected = page == tabs.ShownPage;
                     var r = selected ? h : new Rectangle(h.X, h.Y + 2, h.Width, h.Height - 2);
                     e.Graphics.FillRectangle(selected ? SystemBrushes.Window : SystemBrushes.Control, r); e.Graphics.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);
                     TextRenderer.DrawText(e.Graphics, page.Text, selected ? bold : Font, r, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
