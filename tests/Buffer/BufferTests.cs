@@ -71,7 +71,7 @@ namespace Tests.Buffer
 
         /// <summary>Runs action and closes each dialog it shows, answering Yes to message boxes and choosing file in a file
         /// dialog, giving back the dialogs and the message boxes' texts.</summary>
-        static List<Form> Dialogs(Action action, List<string> texts = null, string file = null)
+        internal static List<Form> Dialogs(Action action, List<string> texts = null, string file = null)
         {
             var shown = new List<Form>();
             using (var timer = new Timer { Interval = 100 })

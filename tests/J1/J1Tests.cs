@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AlmeVik;
 using WaproUpdateMain;
@@ -79,31 +79,17 @@ namespace Tests.J1
             }
             Polaczenie.inicjuj_polaczenie(serwer);
             Konfiguracja.pobierz(true);
-            string komunikat = null;
+            var komunikaty = new List<string>();
             using (var okno = new OknoKonfiguracjaLista())
-            using (var timer = new Timer { Interval = 100 })
             {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        komunikat = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                        f.DialogResult = DialogResult.OK;
-                    }
-                };
-                okno.Shown += (s, e) =>
-                {
-                    var lista = (DataGridView)okno.Controls["lista"];
-                    lista.CurrentCell = lista.Rows[0].Cells[1];
-                    lista.BeginEdit(true);
-                    ((ComboBox)lista.EditingControl).SelectedItem = "KONFIGURACJA_STANOWISKA";
-                    timer.Start();
-                    ((Button)okno.Controls["bzapisz"]).PerformClick();
-                    okno.Close();
-                };
-                okno.ShowDialog();
+                okno.Show();
+                var lista = (DataGridView)okno.Controls["lista"];
+                lista.CurrentCell = lista.Rows[0].Cells[1];
+                lista.BeginEdit(true);
+                ((ComboBox)lista.EditingControl).SelectedItem = "KONFIGURACJA_STANOWISKA";
+                Tests.Buffer.BufferTests.Dialogs(((Button)okno.Controls["bzapisz"]).PerformClick, komunikaty);
             }
-            Assert.Equal("Konfiguracja została zapisana.", komunikat);
+            Assert.Equal("Konfiguracja została zapisana.", Assert.Single(komunikaty));
             Konfiguracja.pobierz(true);
             Assert.Equal(AlmeVik.WAPRO_UPDATE.WAPRO_KONFIGURACJA.tryby_pracy.KONFIGURACJA_STANOWISKA, Konfiguracja.rekord.TRYB_PRACY);
         }
