@@ -141,7 +141,7 @@ namespace DevExpress.XtraWaitForm {
 		}
 		[Category("Behavior")]
 		[Description("Gets or sets the alignment of the caption, description and wait indicator relative to the panel.")]
-		[DefaultValue(ContentAlignment.MiddleCenter)]
+		[DefaultValue(ContentAlignment.TopLeft)]
 		public ContentAlignment ContentAlignment {
 			get { return progressPanel.ContentAlignment; }
 			set { progressPanel.ContentAlignment = value; }
@@ -214,7 +214,7 @@ namespace DevExpress.XtraWaitForm {
 		}
 		[Category("Layout")]
 		[Description("A Padding representing the label's internal spacing characteristics.")]
-		[DefaultValue(typeof(Padding), "20, 20, 20, 20")]
+		[DefaultValue(typeof(Padding), "30, 30, 30, 30")]
 		[Localizable(true)]
 		public Padding Padding {
 			get { return progressPanel.Padding; }
@@ -370,8 +370,9 @@ namespace DevExpress.XtraWaitForm {
 		Padding = new Padding(30);
 	}
 	protected override void Dispose(bool disposing) {
-		if(disposing == false) {
+		if(disposing) {
 			DisposeFormControl();
+			progressPanel.Dispose();
 		}
 		base.Dispose(disposing);
 	}
@@ -503,7 +504,7 @@ namespace DevExpress.XtraWaitForm {
 		protected override IComponent[] CreateComponentsCore(IDesignerHost host, IDictionary defaultValues) {
 			IComponent[] res = base.CreateComponentsCore(host, defaultValues);
 
-			((WorkingState)res[0]).FormControl = (Form)host.RootComponent;
+			((WorkingState)res[0]).FormControl = host.RootComponent as Form;
 
 			return res;
 		}
