@@ -516,9 +516,6 @@ namespace DevExpress.XtraWizard
             if (disposing)
             {
                 FontValue.Dispose();
-            }
-            else
-            {
                 if (lastParent != null)
                 {
                     lastParent.KeyDown -= KeyPressed;
