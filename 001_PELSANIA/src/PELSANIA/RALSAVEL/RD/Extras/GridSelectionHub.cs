@@ -327,16 +327,18 @@ namespace PELSANIA.RALSAVEL.RD.Extras
         public void RegisterView(ColumnView view)
         {
 
-            // Every view registered while events are allowed is treated as focused. The last
-            // GridView registered therefore becomes SelectedGridView, whether or not it really has
-            // focus.
+            // At registration, only a view that is the focused view of a grid that already has
+            // focus becomes SelectedGridView.
             if (CanRaiseEvents)
             {
                 if (GridViewRegistered != null) GridViewRegistered(view, new EventArgs());
-                ControledGridGotFocus(view, new EventArgs());
-                // After the focus call above has already synced a GridView, this repeat is dropped
-                // by the reference check in the row-change handler.
-                ControledGridFocusedRowObjectChanged(view, new FocusedRowObjectChangedEventArgs(view.FocusedRowHandle, view.GetRow(view.FocusedRowHandle)));
+                if (view.GridControl != null && view.GridControl.IsFocused && view.IsFocusedView)
+                {
+                    ControledGridGotFocus(view, new EventArgs());
+                    // After the focus call above has already synced a GridView, this repeat is dropped
+                    // by the reference check in the row-change handler.
+                    ControledGridFocusedRowObjectChanged(view, new FocusedRowObjectChangedEventArgs(view.FocusedRowHandle, view.GetRow(view.FocusedRowHandle)));
+                }
             }
 
             // Handlers are attached after the synthetic calls and without a duplicate check.
