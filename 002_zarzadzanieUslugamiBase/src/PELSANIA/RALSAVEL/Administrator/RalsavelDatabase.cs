@@ -202,7 +202,8 @@ namespace PELSANIA.RALSAVEL.Administrator
                 }
             }
 
-            if (!this.RalsavelAdmin.Parametry.Server.ToUpper().Contains("\\" + instanceName.ToUpper()))
+            string configuredServer = this.RalsavelAdmin != null ? this.RalsavelAdmin.Parametry.Server : this.Connection.DataSource;
+            if (!configuredServer.ToUpper().Contains("\\" + instanceName.ToUpper()))
             {// w przypadku domyślnej instancji InstanceName jest null będzie puste
                 serverName = serverName.Replace("\\" + instanceName, "");
             }
