@@ -67,7 +67,7 @@ namespace zarzadzanieUslugamiBase
             }
             catch (WebException exW)
             {
-                if (!UseSoftWebError)
+                if (UseSoftWebError)
                 {
                     strReturn = exW.Message;
                 }
