@@ -468,6 +468,7 @@ namespace zarzadzanieUslugamiBase
             }
             string sql = "";
             Guid guidbazy = Guid.Empty;
+            bool rozpoczetoTransakcje = false;
 
             try
             {
@@ -517,6 +518,7 @@ namespace zarzadzanieUslugamiBase
                 else
                 {
                     lista.Session.BeginTransaction();
+                    rozpoczetoTransakcje = true;
                     dbDATABASE_GUIDS kod = lista.ToList().Find(en => en.database_guid == guidbazy);
                     if (kod != null)
                     {
@@ -528,6 +530,7 @@ namespace zarzadzanieUslugamiBase
                             lista.Session.CommitTransaction();
                             kod.Save();
                         }
+                        else lista.Session.CommitTransaction();
                         return kod;
                     }
                     else
@@ -555,6 +558,7 @@ namespace zarzadzanieUslugamiBase
             }
             catch
             {
+                if (rozpoczetoTransakcje && _sesja.InTransaction) _sesja.RollbackTransaction();
                 throw;
             }
         }
