@@ -610,6 +610,8 @@ namespace zarzadzanieUslugamiBase {
                 pola.Add( "miesięcy" );
             }
 
+            pola.EndUpdate();
+
             comboBoxRodzaj.SelectedIndex = rodzajZaznaczony;
 
         }
