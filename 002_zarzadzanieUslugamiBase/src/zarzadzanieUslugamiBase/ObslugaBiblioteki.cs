@@ -281,15 +281,15 @@ namespace zarzadzanieUslugamiBase
                     }
 
 
-                    // The error is cleared first so that a stale code from an earlier call is not
-                    // read as a load failure.
+                    // The error is cleared first so that the message shows this call's code, not a
+                    // stale one.
                     SetLastError(0);
                     // LOAD_WITH_ALTERED_SEARCH_PATH makes the library's own folder the place where
                     // its dependencies are looked up, provided the path is absolute.
                     IntPtr module = LoadLibraryEx(path, IntPtr.Zero, LoadLibraryFlags.LOAD_WITH_ALTERED_SEARCH_PATH);
                     int lastError = Marshal.GetLastWin32Error();
-                    // A non-zero last error fails the load even when a handle was returned.
-                    if (module == IntPtr.Zero || lastError != 0)
+                    // Only a null handle fails the load; the last error is read for the message.
+                    if (module == IntPtr.Zero)
                         throw new Exception(string.Format("Błąd podczas ładowania biblioteki dll {0}: błąd ({1}) {2}", path, lastError, new System.ComponentModel.Win32Exception(lastError).Message));
                     try
                     {
@@ -300,7 +300,7 @@ namespace zarzadzanieUslugamiBase
                             int err = Marshal.GetLastWin32Error();
                             // The export name is details2 and must match the exported symbol
                             // exactly.
-                            if (funcaddr == IntPtr.Zero || err != 0)
+                            if (funcaddr == IntPtr.Zero)
                                 throw new Exception(string.Format("Błąd podczas ładowania metody {0} z biblioteki {1}: błąd ({2}) {3}", akcja.details2, akcja.details, err, new System.ComponentModel.Win32Exception(err).Message));
                             AddDelegate add = (AddDelegate)Marshal.GetDelegateForFunctionPointer(funcaddr, typeof(AddDelegate));
                             string wynik = add(param_list_string);
