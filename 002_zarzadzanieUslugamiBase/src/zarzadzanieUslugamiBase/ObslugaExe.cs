@@ -133,9 +133,9 @@ namespace zarzadzanieUslugamiBase
                     }
                     else
                     {
-                        // With an empty message row, a negative exit code is not reported as an
-                        // error.
-                        if (proc.ExitCode > 0)
+                        // With an empty message row, any non-zero exit code, negative included,
+                        // is reported as an error.
+                        if (proc.ExitCode != 0)
                             throw new Exception("Aplikacja " + FileName + " zwróciła błąd " + proc.ExitCode);
                     }
                 }
