@@ -41,10 +41,11 @@ namespace zarzadzanieUslugamiBase
         private System.Timers.Timer _renewalTimer; //act on client connection, renew at a given interval
         private string url = "notifications.example";
         /// <summary>
-        /// Static, so it is shared by all instances. It is read and changed from the timer thread
-        /// and the constructor without taking _lock.
+        /// Static, so it is shared by all instances. It is read and changed from the timer thread,
+        /// the constructor and the receive tasks under _listLock.
         /// </summary>
         private static List<listatenantow> listaTenantowPortal = new List<listatenantow>();
+        private static readonly object _listLock = new object();
         public class listatenantow
         {
             public Guid TenantIdentifier { get; set; }
@@ -93,6 +94,8 @@ namespace zarzadzanieUslugamiBase
         {
             try
             {
+                lock (_listLock)
+                {
                 listaTenantowPortal.ForEach(en => {
                     // A tenant whose receive task is no longer running (connection lost) is
                     // removed so that inicjujtenanty adds it again and reconnects. Tenants still
@@ -104,6 +107,7 @@ namespace zarzadzanieUslugamiBase
                     }
                 });
                 listaTenantowPortal.RemoveAll(en => en.usun == true);
+                }
                 inicjujtenanty();
             }
             catch (Exception o)
@@ -171,6 +175,7 @@ namespace zarzadzanieUslugamiBase
                                 {
                                     // A tenant already in the list (connected or connecting) is
                                     // never added twice, even if several databases list it.
+                                    lock (_listLock)
                                     if (listaTenantowPortal.FindIndex(lt => lt.TenantIdentifier == (Guid)reader[1]) == -1)
                                     {
                                         var nw = new listatenantow
@@ -198,7 +203,9 @@ namespace zarzadzanieUslugamiBase
                     SqlConnection.ClearPool(cn);
                 }
                 tenanty.ForEach(en => {
-                    var ten = listaTenantowPortal.Find(lt => lt.TenantIdentifier == en);
+                    listatenantow ten;
+                    lock (_listLock)
+                        ten = listaTenantowPortal.Find(lt => lt.TenantIdentifier == en);
                     if (ten != null)
                         Connect(ten);
                 });
@@ -251,7 +258,19 @@ namespace zarzadzanieUslugamiBase
             // Messages are framed by the "<EOF>" marker in both directions.
             string test = JsonConvert.SerializeObject(data) + "<EOF>";
             byte[] ss = System.Text.Encoding.UTF8.GetBytes(test);
-            ns.Write(ss, 0, ss.Length);
+            try
+            {
+                ns.Write(ss, 0, ss.Length);
+            }
+            catch (Exception e)
+            {
+                try { ns.Close(); } catch { }
+                try { client?.Close(); } catch { }
+                lock (_listLock)
+                    listaTenantowPortal.Remove(tenant);
+                HandleException.SaveToEventLog("Tenant: " + tenant.TenantIdentifier.ToString() + " - " + "utracono połączenie, timer wznowi je. " + e.Message, EventLogEntryType.Information);
+                return;
+            }
             HandleException.SaveToEventLog("Tenant: " + tenant.TenantIdentifier.ToString() + " - " + "połączono z serwerem notyfikacji. ", EventLogEntryType.Information);
             Task zadanie = new Task(() =>
             {
@@ -267,21 +286,31 @@ namespace zarzadzanieUslugamiBase
         {
             byte[] buffer = new Byte[1024*4];
             String msg = "";
+            String reszta = "";
             try
             {
                 // An empty read (the peer closed the stream) ends the loop, and the task then
                 // finishes, which lets the timer reconnect.
                 while ((msg = GetFullMessage(ns, buffer)) != null && msg.Length>0)
                 {
+                    msg = reszta + msg;
+                    reszta = "";
                     lock (_lock)
                     {
-                        // If several messages arrive in one read, only the last one is processed.
+                        // If several messages arrive in one read, only the last complete one is
+                        // processed; an incomplete trailing piece is kept for the next read.
                         // Each notification only triggers the same job, which is further limited
                         // to once every 2 minutes.
                         string[] msgs = msg.Split(new string[] { "<EOF>" }, StringSplitOptions.RemoveEmptyEntries);
-                        if(msgs.Length>0)
+                        int ostatni = msgs.Length - 1;
+                        if (ostatni >= 0 && !msg.EndsWith("<EOF>"))
                         {
-                            var received_data = JsonConvert.DeserializeObject<ReceivedData>(msgs[msgs.Length - 1]);
+                            reszta = msgs[ostatni];
+                            ostatni--;
+                        }
+                        if(ostatni>=0)
+                        {
+                            var received_data = JsonConvert.DeserializeObject<ReceivedData>(msgs[ostatni]);
                             HandleException.SaveToEventLog("Tenant: " + tenant.TenantIdentifier.ToString() + " - " + "odebrano notyfikację " + received_data.NotificationTokenValue, EventLogEntryType.Information);
                             przetowrzOdpowiedz(tenant, received_data.NotificationTokenValue);
                         }
@@ -338,7 +367,9 @@ namespace zarzadzanieUslugamiBase
         }
         private void przetowrzOdpowiedz(listatenantow tenant, string _NotificationTokenValue)
         {
-            var tn = listaTenantowPortal.Find(en => en == tenant);
+            listatenantow tn;
+            lock (_listLock)
+                tn = listaTenantowPortal.Find(en => en == tenant);
             if (tn != null)
             {
                 przetowrzOdpowiedz(tenant.TenantIdentifier, _NotificationTokenValue, tn.NazwaBazy, typ.PORTAL, tn.IdFirmy, tn.guidbazy);
