@@ -294,8 +294,17 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE
                 // Collects each job with its full trigger set so that all of them can be
                 // rescheduled together in one call at the end.
                 Dictionary<IJobDetail, Quartz.Collection.ISet<ITrigger>> jobsTrigerssynchro = new Dictionary<IJobDetail, Quartz.Collection.ISet<ITrigger>>();
-                Data databaza = new Data(serwer, uwierzytelnianieWind, false);
-                databaza.MainDB.Open();
+                Data databaza;
+                try
+                {
+                    databaza = new Data(serwer, uwierzytelnianieWind, false);
+                    databaza.MainDB.Open();
+                }
+                catch
+                {
+                    Monitor.Exit(m_oPadlock);
+                    throw;
+                }
                 bool zmiana = false;
                 try
                 {
