@@ -226,11 +226,10 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE {
                 .StartNow()
                 .WithSimpleSchedule(s =>
                 {
-                    // A start now plus a repeat count of 1 gives two firings one minute apart, not
-                    // a single run.
+                    // A start now with no repeats gives a single run.
                     s.WithIntervalInMinutes(1)
                     .WithMisfireHandlingInstructionNowWithExistingCount()
-                    .WithRepeatCount(1);
+                    .WithRepeatCount(0);
                 })
                 .ForJob(job_id.job_id.ToString())
                 .WithPriority(9)
@@ -263,8 +262,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE {
             }
             else
             {
-                // One-off schedule; a repeat count of 1 still yields two fire times one minute
-                // apart.
+                // One-off schedule; with no repeats it yields a single fire time.
                 if (freq_type == Uslugi.Czestotliwosci.Jednorazowo)
                 {
                     if (!do_skip)
@@ -274,7 +272,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE {
                             {
                                 s.WithIntervalInMinutes(1)
                                 .WithMisfireHandlingInstructionNextWithRemainingCount()
-                                .WithRepeatCount(1);
+                                .WithRepeatCount(0);
                             })
                             .StartAt(active_start_date)
                             .ForJob(job_id.job_id.ToString())
@@ -290,7 +288,7 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE {
                              {
                                  s.WithIntervalInMinutes(1)
                                  .WithMisfireHandlingInstructionNowWithExistingCount()
-                                 .WithRepeatCount(1);
+                                 .WithRepeatCount(0);
                              })
                              .StartAt(active_start_date)
                              .ForJob(job_id.job_id.ToString())
