@@ -362,9 +362,9 @@ namespace zarzadzanieUslugamiBase
                         }
                     }
 
-                    // The lookup uses company, database and product only, so it returns the first
-                    // entry that matches those three.
-                    Konfiguracja form = new Konfiguracja(job.dbJOBMAILCONFIGCollection.ToList().Find(delegate(WAPRO_UPDATE.dbJOBMAILCONFIG en) { return en.company_id == Convert.ToInt32(firma) && en.database_guid == Data.pobierz_baze(baza, col.Session, serwer, uwierzyt, false) && (int)en.prg_kod == Convert.ToInt32(prg_kod); }));
+                    // The lookup uses company, database and product, plus the operator for
+                    // per-operator jobs, and returns the first entry that matches.
+                    Konfiguracja form = new Konfiguracja(job.dbJOBMAILCONFIGCollection.ToList().Find(delegate(WAPRO_UPDATE.dbJOBMAILCONFIG en) { return en.company_id == Convert.ToInt32(firma) && en.database_guid == Data.pobierz_baze(baza, col.Session, serwer, uwierzyt, false) && (int)en.prg_kod == Convert.ToInt32(prg_kod) && (job.use_guid_user == false || en.guid_user == guid_user); }));
                     form.ShowDialog();
                 }
                 catch { throw; }
@@ -416,7 +416,7 @@ namespace zarzadzanieUslugamiBase
                     schedule.schedule_uid = Guid.NewGuid();
                     // Seconds are dropped and five minutes added. For example, at 14:37:52 on 10
                     // March the end becomes 14:42:00 on 10 March of the next year.
-                    schedule.active_end_date = new DateTime(DateTime.Now.Year + 1, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddMinutes(5);
+                    schedule.active_end_date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddYears(1).AddMinutes(5);
                     // Example: at 23:58 the start becomes 00:03 on the next day, because
                     // AddMinutes runs after the DateTime is built.
                     schedule.active_start_date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddMinutes(5);
@@ -510,7 +510,7 @@ namespace zarzadzanieUslugamiBase
 
                     WAPRO_UPDATE.dbSCHEDULES schedule = new WAPRO_UPDATE.dbSCHEDULES(zadanie.Session);
                     schedule.schedule_uid = Guid.NewGuid();
-                    schedule.active_end_date = new DateTime(DateTime.Now.Year + 1, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddMinutes(5);
+                    schedule.active_end_date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddYears(1).AddMinutes(5);
                     schedule.active_start_date = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddMinutes(5);
                     schedule.active_start_time = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, 0).AddMinutes(5);
                     schedule.date_created = System.DateTime.Now;
