@@ -69,9 +69,10 @@ namespace PELSANIA.RALSAVEL.Administrator
       components = new List<IWaproXPDatabaseConnectable>();
       Sessions = new List<Session>();
       Dictionary = new ReflectionDictionary();
-      // The parameterless form takes its schema from this assembly and leaves DataStoreSchema
-      // null, so Open builds an empty dictionary.
+      // The parameterless form takes its schema from this assembly, so Open builds the dictionary
+      // from it.
       Dictionary.GetDataStoreSchema(Assembly.GetExecutingAssembly());
+      DataStoreSchema = new Assembly[] { Assembly.GetExecutingAssembly() };
     }
 
     public WaproXPDatabase(string connectionString, params XPClassInfo[] types)
