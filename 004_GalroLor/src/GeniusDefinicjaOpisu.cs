@@ -168,38 +168,43 @@ namespace GalroLor
             #region Zapisanie listy atrybutów
 
             // The attributes are saved by deleting them all and then inserting the list again.
-            // These statements have no transaction around them, so a failure part-way leaves only
-            // some rows stored.
-            query = "delete from WAPROERP_PELSANIA_Uslugi_Genius_OpisyDefinicjeAtrybuty where ID_DEF = @ID";
-            using (SqlCommand _cmd_delete = new SqlCommand(query, _polacz.cn))
+            // These statements run in one transaction, so a failure part-way leaves the old rows
+            // in place.
+            using (SqlTransaction _transakcja = _polacz.cn.BeginTransaction())
             {
-                _cmd_delete.Parameters.Add(new SqlParameter("@ID", id));
-
-                _cmd_delete.CommandType = CommandType.Text;
-                _cmd_delete.ExecuteNonQuery();
-            }
-
-
-            // Zapisuje poszczególną wartość na liscie                 
-            lista_atrybutow.ForEach(_definicjaAtryButu =>
-            {
-                query = "insert into WAPROERP_PELSANIA_Uslugi_Genius_OpisyDefinicjeAtrybuty(ID_DEF, ATRYBUT, NAZWA_TABELI, KLUCZ, POWIAZANIE_WARUNEK, WARTOSC, WIDOK_ZAAWANSOWANY, WIDOK_SQL) values (@ID_DEF, @ATRYBUT, @NAZWA_TABELI, @KLUCZ, @POWIAZANIE_WARUNEK, @WARTOSC, @WIDOK_ZAAWANSOWANY, @WIDOK_SQL)";
-                using (SqlCommand _cmd_insert = new SqlCommand(query, _polacz.cn))
+                query = "delete from WAPROERP_PELSANIA_Uslugi_Genius_OpisyDefinicjeAtrybuty where ID_DEF = @ID";
+                using (SqlCommand _cmd_delete = new SqlCommand(query, _polacz.cn, _transakcja))
                 {
-                    _cmd_insert.Parameters.Add(new SqlParameter("@ID_DEF", id));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@ATRYBUT", _definicjaAtryButu.atrybut));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@NAZWA_TABELI", _definicjaAtryButu.nazwa_tabeli));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@KLUCZ", _definicjaAtryButu.klucz));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@POWIAZANIE_WARUNEK", _definicjaAtryButu.powiazanie_warunek));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@WARTOSC", _definicjaAtryButu.wartosc));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@WIDOK_ZAAWANSOWANY", _definicjaAtryButu.zawansowany));
-                    _cmd_insert.Parameters.Add(new SqlParameter("@WIDOK_SQL", _definicjaAtryButu.widok));
+                    _cmd_delete.Parameters.Add(new SqlParameter("@ID", id));
 
-                    _cmd_insert.CommandType = CommandType.Text;
-                    _cmd_insert.ExecuteNonQuery();
+                    _cmd_delete.CommandType = CommandType.Text;
+                    _cmd_delete.ExecuteNonQuery();
                 }
+
+
+                // Zapisuje poszczególną wartość na liscie                 
+                lista_atrybutow.ForEach(_definicjaAtryButu =>
+                {
+                    query = "insert into WAPROERP_PELSANIA_Uslugi_Genius_OpisyDefinicjeAtrybuty(ID_DEF, ATRYBUT, NAZWA_TABELI, KLUCZ, POWIAZANIE_WARUNEK, WARTOSC, WIDOK_ZAAWANSOWANY, WIDOK_SQL) values (@ID_DEF, @ATRYBUT, @NAZWA_TABELI, @KLUCZ, @POWIAZANIE_WARUNEK, @WARTOSC, @WIDOK_ZAAWANSOWANY, @WIDOK_SQL)";
+                    using (SqlCommand _cmd_insert = new SqlCommand(query, _polacz.cn, _transakcja))
+                    {
+                        _cmd_insert.Parameters.Add(new SqlParameter("@ID_DEF", id));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@ATRYBUT", _definicjaAtryButu.atrybut));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@NAZWA_TABELI", _definicjaAtryButu.nazwa_tabeli));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@KLUCZ", _definicjaAtryButu.klucz));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@POWIAZANIE_WARUNEK", _definicjaAtryButu.powiazanie_warunek));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@WARTOSC", _definicjaAtryButu.wartosc));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@WIDOK_ZAAWANSOWANY", _definicjaAtryButu.zawansowany));
+                        _cmd_insert.Parameters.Add(new SqlParameter("@WIDOK_SQL", _definicjaAtryButu.widok));
+
+                        _cmd_insert.CommandType = CommandType.Text;
+                        _cmd_insert.ExecuteNonQuery();
+                    }
+                }
+                );
+
+                _transakcja.Commit();
             }
-            );
 
             #endregion Zapisanie listy atrybutów
 
