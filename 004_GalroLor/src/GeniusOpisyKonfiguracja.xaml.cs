@@ -100,7 +100,7 @@ namespace GalroLor
                 popraw();
             }
 
-            if(e.Key == Key.Delete && rekord.lista_atrybutow.Count > 0)
+            if(e.Key == Key.Delete && rekord.lista_atrybutow.Count > 0 && !(e.OriginalSource is TextBox))
             {
                 e.Handled = true;
                 usun();
