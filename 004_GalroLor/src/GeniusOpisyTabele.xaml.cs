@@ -205,7 +205,7 @@ namespace GalroLor
         /// <param name="e">Wciśnięty klawisz</param>
         private void Window_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Return && listaDefinicji.Count > 0) //Wykryty klawisz Return/Enter i dane w liście nie są puste
+            if (e.Key == Key.Return && listaDefinicji != null && listaDefinicji.Count > 0) //Wykryty klawisz Return/Enter i dane w liście nie są puste
             {
                 e.Handled = true;
                 domyslna(); //wybór definicji
