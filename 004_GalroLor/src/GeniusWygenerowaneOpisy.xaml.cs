@@ -212,7 +212,7 @@ namespace GalroLor
                 e.Handled = true;
                 zmien();
             }
-            if (e.Key == Key.Delete && wyegenrowaneOpisy.Count > 0)
+            if (e.Key == Key.Delete && wyegenrowaneOpisy.Count > 0 && !opis.IsKeyboardFocusWithin)
             {
                 e.Handled = true;
                 usun();
