@@ -29,9 +29,10 @@ namespace PELSANIA.RALSAVEL.EMAIL.OAuthGoogle
             // browser prompt runs. The same key is kept in the result for CheckRefreshToken.
             var user = Guid.NewGuid();
             UserCredential credential = null;
-            // Authorization runs on its own thread so Join can bound the wait. Result blocks until
-            // the browser flow ends.
-            Thread finishTask = new Thread(() => { credential = GoogleWebAuthorizationBroker.AuthorizeAsync(secrets, gmailScope, user.ToString(), CancellationToken.None).Result; });           
+            Exception authError = null;
+            // Authorization runs on its own thread so Join can bound the wait. GetResult blocks until
+            // the browser flow ends; an error is kept and rethrown on this thread.
+            Thread finishTask = new Thread(() => { try { credential = GoogleWebAuthorizationBroker.AuthorizeAsync(secrets, gmailScope, user.ToString(), CancellationToken.None).GetAwaiter().GetResult(); } catch (Exception ex) { authError = ex; } });           
                                                
             // A foreground thread keeps the process alive until it finishes.
             finishTask.IsBackground = false;
@@ -42,6 +43,8 @@ namespace PELSANIA.RALSAVEL.EMAIL.OAuthGoogle
                 finishTask.Abort();
                 throw new Exception("Przekroczono czas odpowiedzi api Google.");
             }
+            if (authError != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(authError).Throw();
 
             // With force false, the token is refreshed only when it is already expired.
             RefreshToken(credential, false);
@@ -91,17 +94,22 @@ namespace PELSANIA.RALSAVEL.EMAIL.OAuthGoogle
             if (force || credential.Token.IsExpired(Google.Apis.Util.SystemClock.Default))
             {
                 bool returnValue;
-                GoogleApiException exc = null;
+                Exception exc = null;
                 try
                 {
-                    returnValue = credential.RefreshTokenAsync(CancellationToken.None).Result;
+                    returnValue = credential.RefreshTokenAsync(CancellationToken.None).GetAwaiter().GetResult();
                 }
                 catch (GoogleApiException ex)
                 {
                     returnValue = false;
                     exc = ex;
                 }
-                // A false result and a caught GoogleApiException both end here. The API error is
+                catch (TokenResponseException ex)
+                {
+                    returnValue = false;
+                    exc = ex;
+                }
+                // A false result and a caught API or token error all end here. The API error is
                 // passed as the inner exception when there is one.
                 if (!returnValue)
                     throw new InvalidOperationException("Błąd odświeżania tokena OAuth 2.0.", exc);
