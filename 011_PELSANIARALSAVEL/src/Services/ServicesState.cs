@@ -499,8 +499,8 @@ namespace PELSANIA.RALSAVEL.Services {
         [Display(Name = "Status usługi", Description = "Opis aktualnego stanu usługi")]
         public string StatusText {
             get {
-                // Unlike Name or Status, this does not check for a null Controller.
-                return ServiceHelper.GetServiceStatusText(Controller.Status);
+                // Status already returns null when there is no Controller.
+                return ServiceHelper.GetServiceStatusText(Status);
             }
         }
 
@@ -515,7 +515,7 @@ namespace PELSANIA.RALSAVEL.Services {
         [Display(Name = "Status usługi", Description = "Piktogram opisujący aktualny stan usługi", AutoGenerateField = false, AutoGenerateFilter = false)]
         public Icon StatusIcon {
             get {
-                switch (Controller.Status) {
+                switch (Status) {
                     case ServiceControllerStatus.Running:
                         return Resource.debug_start;
                     case ServiceControllerStatus.Paused:
@@ -671,7 +671,7 @@ namespace PELSANIA.RALSAVEL.Services {
         [Display(Name = "Zależy od usług", Description = "Lista usług od których zależy ta usługa", AutoGenerateField = false, AutoGenerateFilter = false)]
         public ServiceState[] DependentServices {
             get {
-                return Controller.DependentServices.Select(c => new ServiceState(c)).ToArray();
+                return Controller?.DependentServices.Select(c => new ServiceState(c)).ToArray();
             }
         }
         #endregion
@@ -682,7 +682,7 @@ namespace PELSANIA.RALSAVEL.Services {
         [Display(Name = "Usługi zależne", Description = "Lista usług które zależą od tej usługi", AutoGenerateField = false, AutoGenerateFilter = false)]
         public ServiceState[] ServicesDependedOn {
             get {
-                return Controller.ServicesDependedOn.Select(c => new ServiceState(c)).ToArray();
+                return Controller?.ServicesDependedOn.Select(c => new ServiceState(c)).ToArray();
             }
         }
         #endregion
