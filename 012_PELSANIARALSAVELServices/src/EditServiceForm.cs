@@ -50,6 +50,11 @@ namespace PELSANIA.RALSAVEL.Services
                 // The connection file path is the only argument passed to the service program,
                 // taken from the text box so an admin's chosen file is used.
                 argumenty.Add(txtSciezkaPlikuPolaczen.Text);
+                // Server and database edited by an admin go to the handler that writes them into
+                // the connection file.
+                if (ObslugaUslug is SupportAukcje aukcje) { aukcje.Serwer = txtSerwer.Text; aukcje.Baza = txtBaza.Text; }
+                else if (ObslugaUslug is SupportSubskrypcje subskrypcje) { subskrypcje.Serwer = txtSerwer.Text; subskrypcje.Baza = txtBaza.Text; }
+                else if (ObslugaUslug is SupportUpdate update) { update.Serwer = txtSerwer.Text; update.Baza = txtBaza.Text; }
 
                 ServiceState r = ObslugaUslug.UtworzUsluge(this.nazwaUslugi, ObslugaUslug.PlikEXEUslugi, argumenty, nazwaUslugiWyswietlana, ObslugaUslug.OpisUslugi);
 

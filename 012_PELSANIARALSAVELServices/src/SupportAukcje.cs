@@ -50,9 +50,9 @@ namespace PELSANIA.RALSAVEL.Services
         public string PlikEXEUslugi { get; private set; }
 
          
-        public string Serwer { get; private set; }
+        public string Serwer { get; internal set; }
 
-        public string Baza { get; private set; }
+        public string Baza { get; internal set; }
 
         public string Uwierzytelnianie { get; set; }
 

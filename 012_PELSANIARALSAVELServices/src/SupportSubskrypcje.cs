@@ -37,9 +37,9 @@ namespace PELSANIA.RALSAVEL.Services
 
         public string PlikEXEUslugi { get; private set; }
 
-        public string Serwer { get; private set; }
+        public string Serwer { get; internal set; }
 
-        public string Baza { get; private set; }
+        public string Baza { get; internal set; }
 
         public string Uwierzytelnianie { get; set; }
         public bool AutoDodawanie { get { return false; } }
