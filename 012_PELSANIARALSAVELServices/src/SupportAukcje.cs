@@ -101,7 +101,10 @@ namespace PELSANIA.RALSAVEL.Services
             {
                 // Runs only after the service exists, so a failure to write the connection entry
                 // does not undo the service; its return value is ignored.
+                string szablonSciezki = SciezkaPliku;
+                SciezkaPliku = listaParametrow[0];
                 DodajKonfWPliku();//upewniam się że po utworzeniu usługi dodana zostanie informacja o połączeniu
+                SciezkaPliku = szablonSciezki;
                 return new ServiceState(nazwaUslugi);
             }
             // Null means the service could not be created without an exception; callers must
