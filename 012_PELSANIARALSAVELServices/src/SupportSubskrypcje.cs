@@ -72,7 +72,10 @@ namespace PELSANIA.RALSAVEL.Services
             // is not checked.
             if(ServiceHelper.CreateService(nazwaUslugi, ServiceHelper.CreateServiceBinPathWithParams(sciezkaExeUslugi, listaParametrow), nazwaWyswietlana, opisUslugi))
             {
+                string sciezkaSzablonu = SciezkaPliku;
+                SciezkaPliku = listaParametrow[0];
                 DodajKonfWPliku();
+                SciezkaPliku = sciezkaSzablonu;
                 return new ServiceState(nazwaUslugi);
             }
             return null;
@@ -142,8 +145,8 @@ namespace PELSANIA.RALSAVEL.Services
             {
                 nazwaUslugi = PrefixUslugi;
                 nazwaUslugiWyswietlana = PrefixUslugi.ToString();
-                // The bare name uses the file number 1.
-                sciezkaPliku = string.Format(sciezkaPliku, index);
+                // The bare name uses the file without a number.
+                sciezkaPliku = string.Format(sciezkaPliku, string.Empty);
             }
             else
             {
