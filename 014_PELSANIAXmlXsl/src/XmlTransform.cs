@@ -183,7 +183,7 @@ namespace PELSANIA.Xml.Xsl
 
         private XmlReader CreateXmlReader(string xmlFile)
         {
-            return XmlReader.Create(xmlFile);
+            return XmlReader.Create(xmlFile, XmlReaderSettings);
         }
 
         private void LoadXsltReader(XmlReader xsltReader)
