@@ -294,15 +294,19 @@ namespace PELSANIA.RALSAVEL.Common.UI.Buffer.Controls
         {
             // Grid redraws are held back while documents are deleted.
             bandedGridViewDok.BeginDataUpdate();
-
-            // Checked rows take precedence. The focused row is deleted only when nothing is
-            // checked.
-            if (bandedGridViewDok.GetSelectedRows().Length != 0)
-                UsunDokumenty();
-            else
-                UsunDokument(bandedGridViewDok.FocusedRowObject as BUF_DOKUMENT);
-
-            bandedGridViewDok.EndDataUpdate();
+            try
+            {
+                // Checked rows take precedence. The focused row is deleted only when nothing is
+                // checked.
+                if (bandedGridViewDok.GetSelectedRows().Length != 0)
+                    UsunDokumenty();
+                else
+                    UsunDokument(bandedGridViewDok.FocusedRowObject as BUF_DOKUMENT);
+            }
+            finally
+            {
+                bandedGridViewDok.EndDataUpdate();
+            }
         }
 
         private void UsunDokumenty()
