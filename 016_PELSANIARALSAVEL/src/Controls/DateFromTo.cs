@@ -146,7 +146,7 @@ namespace PELSANIA.RALSAVEL.Controls
             if (dateEditOd.EditValue != null && dateEditDo.EditValue != null)
             {
                 if ((DateTime)dateEditOd.EditValue > (DateTime)dateEditDo.EditValue)
-                    dateNavigatorDataOd.EditValue = ((DateTime)dateNavigatorDataDo.EditValue).FirstDayOfMonth();
+                    dateEditDo.EditValue = ((DateTime)dateEditOd.EditValue).LastDayOfMonth();
                 dateNavigatorDataOd.EditValue = dateEditOd.EditValue;
             }
         }
