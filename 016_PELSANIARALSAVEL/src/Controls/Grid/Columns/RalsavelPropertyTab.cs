@@ -53,7 +53,10 @@ namespace PELSANIA.RALSAVEL.Controls.Grid.Columns
             using (var memoryStream = new System.IO.MemoryStream(jakobytab))
             {
                 memoryStream.Position = 0;
-                img = Bitmap.FromStream(memoryStream);
+                using (var streamImage = Bitmap.FromStream(memoryStream))
+                {
+                    img = new Bitmap(streamImage);
+                }
             }
 
             return img;
