@@ -138,7 +138,7 @@ namespace PELSANIA.RALSAVEL.Controls.Grid.Views.BandedGridView
             GridControlBase grid = (GridControlBase)view.GridControl;
             if (grid.FocusedGridRowColor == null)
                 return;
-            if ((view.OptionsSelection.MultiSelect = view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect))
+            if (view.OptionsSelection.MultiSelect && view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect)
             {
                 if (e.RowHandle == view.FocusedRowHandle)
                 {
@@ -159,7 +159,7 @@ namespace PELSANIA.RALSAVEL.Controls.Grid.Views.BandedGridView
             GridControlBase grid = (GridControlBase)view.GridControl;
             if (grid.HyperLinkTextColor == null)
                 return;
-            if ((view.OptionsSelection.MultiSelect = view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect))
+            if (view.OptionsSelection.MultiSelect && view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect)
             {
                 if (grid.Focused)
                 {
