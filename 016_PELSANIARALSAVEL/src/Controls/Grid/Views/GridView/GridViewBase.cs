@@ -198,7 +198,7 @@ namespace PELSANIA.RALSAVEL.Controls.Grid.Views.GridView
             GridControlBase grid = (GridControlBase)view.GridControl;
             if (grid.FocusedGridRowColor == null)
                 return;
-            if ((view.OptionsSelection.MultiSelect = view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect))
+            if (view.OptionsSelection.MultiSelect && view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect)
             {
                 if (e.RowHandle == view.FocusedRowHandle)
                 {
@@ -219,7 +219,7 @@ namespace PELSANIA.RALSAVEL.Controls.Grid.Views.GridView
             GridControlBase grid = (GridControlBase)view.GridControl;
             if (grid.HyperLinkTextColor == null)
                 return;
-            if ((view.OptionsSelection.MultiSelect = view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect))
+            if (view.OptionsSelection.MultiSelect && view.OptionsSelection.MultiSelectMode == GridMultiSelectMode.CheckBoxRowSelect)
             {
                 if (grid.Focused)
                 {
