@@ -23,7 +23,7 @@ namespace PELSANIA.RALSAVEL.Controls
         /// </summary>
         protected override BaseView CreateDefaultView()
         {
-            return CreateView("GridViewBase");
+            return CreateView(new GridViewRegistrationBase().ViewName);
         }
 
         protected override void RegisterAvailableViewsCore(InfoCollection collection)
