@@ -31,6 +31,7 @@ namespace PELSANIA.RALSAVEL.Controls {
         private int quickAccessDateActionButtonIndex = 0;
         private DateFromTo dateFromTo;
         private DateQuickAccess dateQuickAccess;
+        private QuickAccessDateList periodsList;
         private PopupContainerControl calendarPopupControl;
         private PopupContainerControl quickAccessDatePopupControl;
 
@@ -140,6 +141,7 @@ namespace PELSANIA.RALSAVEL.Controls {
         /// A null list restores the quick-access list's default data source instead of clearing it.
         /// </summary>
         public void SetPeriodsFromList(QuickAccessDateList list) {
+            periodsList = list;
             if (dateQuickAccess != null)
                 if (list != null)
                     dateQuickAccess.SetPeriodsFromList(list);
@@ -204,6 +206,8 @@ namespace PELSANIA.RALSAVEL.Controls {
                 // from the source with new ones, so each item ends up with its own instances and
                 // its own handler subscriptions.
                 InitPopupControl();
+                if (source.periodsList != null)
+                    SetPeriodsFromList(source.periodsList);
             } finally { EndUpdate(); }
         }
 
