@@ -96,10 +96,11 @@ namespace WaproUpdateServiceWatcher
                     // Stopped before the next check.
                     svc.Stop();
                     Thread.Sleep(5000);
+                    svc.Refresh();
                 }
 
-                // Status is cached by ServiceController, so this reads the value taken before Stop
-                // unless it was refreshed.
+                // Status is cached by ServiceController; the Refresh after Stop makes this read
+                // the status reached after the five-second wait.
                 if (svc.Status == ServiceControllerStatus.Stopped)
                 {
                     HandleException.SaveToEventLog("Usługa WaproUpdateUsluga ma status Stopped i zostanie uruchomiona ponownie.", EventLogEntryType.Error);
@@ -129,6 +130,7 @@ namespace WaproUpdateServiceWatcher
                         HandleException.SaveToEventLog("Usługa " + s.ServiceName + " ma nieodpowiedni status (Paused) i zostanie zatrzymana.", EventLogEntryType.Error);
                         s.Stop();
                         Thread.Sleep(5000);
+                        s.Refresh();
                     }
 
                     if (s.Status == ServiceControllerStatus.Stopped)
