@@ -54,7 +54,7 @@ namespace WaproUpdateMain
                 url + params2);
 
             // The return value is not assigned, so zadanie is left unchanged.
-            Regex.Replace(zadanie, @"(""(?:[^""\\]|\\.)*"")|\s+", "$1");
+            Regex.Replace(zadanie ?? "", @"(""(?:[^""\\]|\\.)*"")|\s+", "$1");
 
             // Sets TLS 1.2 process-wide. It must happen before the first connection to the
             // endpoint is opened.
