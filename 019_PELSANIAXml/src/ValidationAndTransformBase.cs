@@ -79,7 +79,8 @@ namespace PELSANIA.Xml {
 		/// rewound first.
 		/// </summary>
 		private void ResetStreamPosition() {
-			StyleStream.Position = 0;
+			if (StyleStream != null)
+				StyleStream.Position = 0;
 			SchemaStream.Position = 0;
 			ContentStream.Position = 0;
 		}
