@@ -135,9 +135,9 @@ namespace PELSANIA.Xml {
 						// Random value in 0..999 rounded to FractionDigits, for example 123.4567
 						// with 2 digits gives 123.46; a null FractionDigits converts to 0 digits.
 						decimal value = Math.Round(new decimal(rnd.Next(999) + rnd.NextDouble()), Convert.ToInt32(xsdSchemaElement.Restrictions.FractionDigits));
-						// ToString uses the current culture, so the decimal separator may not
-						// match xs:decimal.
-						newText = XmlDocument.CreateTextNode(value.ToString());
+						// XmlConvert writes the value in xs:decimal form, independent of the
+						// current culture.
+						newText = XmlDocument.CreateTextNode(XmlConvert.ToString(value));
 						xmlElement.AppendChild(newText);
 						break;
 					case TypeCode.Boolean:
