@@ -234,6 +234,8 @@ namespace PELSANIA.RALSAVEL.Classes
                     baseCollector.ErrorsCount++;
                     }
                 }
+            else
+                baseCollector.ErrorsCount += (uint)addedCollector.Errors.Count;
             // Same rules as the error branch above, applied to warnings.
             if (baseCollector.EnrollWarnings)
                 {
@@ -244,6 +246,8 @@ namespace PELSANIA.RALSAVEL.Classes
                     baseCollector.WarningsCount++;
                     }
                 }
+            else
+                baseCollector.WarningsCount += (uint)addedCollector.Warnings.Count;
             // The result is baseCollector itself, so a += b keeps the reference held in a.
             return baseCollector;
             }
