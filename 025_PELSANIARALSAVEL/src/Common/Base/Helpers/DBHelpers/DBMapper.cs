@@ -25,7 +25,7 @@ namespace PELSANIA.RALSAVEL.Common.Base.Helpers.DBHelpers
                 var attr = prop.GetCustomAttribute<ColumnAttribute>();
                 // Two properties resolving to the same column name make Add throw here, in the
                 // constructor.
-                if (attr != null)
+                if (attr != null && attr.Name != null)
                     _mapping.Add(attr.Name, new KeyValuePair<PropertyInfo, Type>(prop, prop.PropertyType));
                 else
                     _mapping.Add(prop.Name, new KeyValuePair<PropertyInfo, Type>(prop, prop.PropertyType));
