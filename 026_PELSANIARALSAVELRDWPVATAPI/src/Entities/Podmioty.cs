@@ -116,7 +116,7 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
         public void Update(List<Entity> entities, DateTime naDzien, bool tylkoRachunkiBankowe, Func<Entity, Podmiot, bool> compare)
         {
             //Większość NIP-ów będzie wykreślona, więc ustawiamy z góry status
-            this.SetStatusy(CzynnyPodatnikStatus.BrakWRejestrze);
+            if (!tylkoRachunkiBankowe) this.SetStatusy(CzynnyPodatnikStatus.BrakWRejestrze);
             //Aktualizujemy dane
             ForEach(podmiot =>
             {
@@ -127,9 +127,9 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
                 //Dla NIP zwraca z datą nowej rejestracji w przypadu skasowania rejestracji - SKREŚLENIA Z REJESTRU
                 if (e != null)
                 {
-                    // Every status is first set to BrakWRejestrze, so an entity matched by no
-                    // entry keeps that status and, in accounts-only mode, accounts marked
-                    // BrakWRejestrze. Only the first match per entity is used.
+                    // Outside accounts-only mode every status is first set to BrakWRejestrze, so
+                    // an entity matched by no entry keeps that status; in accounts-only mode its
+                    // accounts stay marked BrakWRejestrze. Only the first match per entity is used.
                     if (tylkoRachunkiBankowe) podmiot.RachunkiBankowe.UpdateStatusy(e);
                     else podmiot.Assign(e, naDzien);
                 }
@@ -142,7 +142,7 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
             Func<Customer, Podmiot, bool> compare)
         {
             //Większość NIP-ów będzie wykreślona, więc ustawiamy z góry status
-            this.SetStatusy(CzynnyPodatnikStatus.BrakWRejestrze);
+            if (!tylkoRachunkiBankowe) this.SetStatusy(CzynnyPodatnikStatus.BrakWRejestrze);
             //Aktualizujemy dane
             ForEach(podmiot =>
             {
@@ -154,7 +154,7 @@ namespace PELSANIA.RALSAVEL.RD.WPVAT.API.Entities
                 //Dla NIP zwraca z datą nowej rejestracji w przypadu skasowania rejestracji - SKREŚLENIA Z REJESTRU
                 if (c != null)
                 {
-                    // In accounts-only mode, StatusVAT keeps the BrakWRejestrze set above, even
+                    // In accounts-only mode, StatusVAT keeps its previous value, even
                     // for a matched customer.
                     if (tylkoRachunkiBankowe) podmiot.RachunkiBankowe.UpdateStatusy(c);
                     else podmiot.Assign(c, naDzien);
