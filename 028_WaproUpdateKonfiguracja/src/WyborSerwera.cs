@@ -53,14 +53,16 @@ namespace WaproUpdateKonfiguracja
                 // named one becomes e.g. HOST\INSTANCE.
                 if (dataSources.Rows[i]["InstanceName"] is string)
                 {
-                    items.Add(dataSources.Rows[i]["ServerName"]?.ToString() + "\\" + dataSources.Rows[i]["InstanceName"]?.ToString());
+                    string nazwa = dataSources.Rows[i]["ServerName"]?.ToString() + "\\" + dataSources.Rows[i]["InstanceName"]?.ToString();
+                    comboBoxServers.Invoke((MethodInvoker)(() => items.Add(nazwa)));
                 }
                 else
                 {
-                    items.Add(dataSources.Rows[i]["ServerName"]);
+                    object serwer = dataSources.Rows[i]["ServerName"];
+                    comboBoxServers.Invoke((MethodInvoker)(() => items.Add(serwer)));
                 }
             }
-            items.EndUpdate();
+            comboBoxServers.Invoke((MethodInvoker)(() => items.EndUpdate()));
             comboBoxServers.InvokeIfRequired(value => comboBoxServers.SelectedIndex = value, 0);
             labelwait.InvokeIfRequired(value => labelwait.Visible = value, false);
             // Cleared so a later press can browse again if the list is still empty.
