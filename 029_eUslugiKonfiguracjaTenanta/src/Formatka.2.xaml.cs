@@ -36,6 +36,11 @@ namespace eUslugiKonfiguracjaTenanta
 
             tokenramkaoff.Visibility = Visibility.Hidden;
             tokenramkabrakoff.Visibility = Visibility.Visible;
+            tokenramkaerroff.Visibility = Visibility.Hidden;
+            tokenramkaostoff.Visibility = Visibility.Hidden;
+            bNadajoff.Visibility = Visibility.Visible;
+            bwyslijoff.Visibility = Visibility.Visible;
+            bUsunoff.Visibility = Visibility.Hidden;
 
             // Token mode reads only TYP_TOKENU = 0 rows for this company and program. The offline
             // column is collapsed further down.
