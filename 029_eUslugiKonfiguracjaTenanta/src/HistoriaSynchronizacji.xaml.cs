@@ -129,9 +129,9 @@ namespace eUslugiKonfiguracjaTenanta
         {
             try
             {
-                if (historia.Count > dgHist.SelectedIndex)
+                if (dgHist.SelectedItem != null)
                 {
-                    Komunikat k = new Komunikat(historia[dgHist.SelectedIndex].KOMUNIKAT, false);
+                    Komunikat k = new Komunikat(((LogSynchronizacji)dgHist.SelectedItem).KOMUNIKAT, false);
                     k.ShowDialog();
                 }
             }
@@ -146,9 +146,9 @@ namespace eUslugiKonfiguracjaTenanta
         {
             try
             {
-                if (historia.Count > dgHist.SelectedIndex)
+                if (dgHist.SelectedItem != null)
                 {
-                    Komunikat k = new Komunikat(historia[dgHist.SelectedIndex].ODPOWIEDZ, true);
+                    Komunikat k = new Komunikat(((LogSynchronizacji)dgHist.SelectedItem).ODPOWIEDZ, true);
                     k.ShowDialog();
                 }
             }
