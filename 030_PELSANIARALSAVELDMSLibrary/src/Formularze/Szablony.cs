@@ -198,7 +198,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Formularze
             {
                 return true;
             }
-            else if (keyData == Keys.Insert)
+            else if ((keyData == Keys.Insert) && (sBtnDodaj.Enabled))
             {
                 DodajSzablon();
 
