@@ -293,8 +293,9 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
 
                 ZapiszObrazekZDanych(sciezkaZapisu, nazwaPlikuBezRozszerzenia, rozszerzeniePliku, ciagObrazkowyDanych);
             }
-            if (ciagObrazkowyDanych.IndexOf("http://") == 0)
+            if (ciagObrazkowyDanych.IndexOf("http://") == 0 || ciagObrazkowyDanych.IndexOf("https://") == 0)
             {
+                nazwaPliku = ciagObrazkowyDanych.Substring(ciagObrazkowyDanych.LastIndexOf('/') + 1);
                 ZapiszObrazekZInternetu(sciezkaZapisu, ciagObrazkowyDanych);
             }
             return (sciezkaZapisu + @"\" + nazwaPliku);
@@ -430,12 +431,16 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
             if (strIn.Length < 800)
                 return strIn.Replace(',', ';');
 
-            // Jeżeli tekst jest za długi to odetnij ostatni adres.
+            // Jeżeli tekst jest za długi to odcinaj ostatnie adresy, aż zmieści się w 900 znakach.
             string strTemp = strIn.Replace(',', ';');
 
-            int pos = strTemp.LastIndexOf(';');
+            strResult = strTemp;
+            do
+            {
+                int pos = strResult.LastIndexOf(';');
 
-            strResult = strTemp.Substring(0, pos);
+                strResult = pos < 0 ? strResult.Substring(0, Math.Min(900, strResult.Length)) : strResult.Substring(0, pos);
+            } while (strResult.Length > 900);
 
             return strResult;
         }
