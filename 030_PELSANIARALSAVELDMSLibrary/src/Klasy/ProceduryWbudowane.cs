@@ -1866,12 +1866,14 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
                     DataTable dt = new DataTable();
 
                     comm.Parameters.Add("@Id_Programu", SqlDbType.Int).Value = glob.IdProgramu;
+                    comm.CommandType = CommandType.StoredProcedure;
 
                     conn.ConnectionString = glob.ConnectionString;
                     conn.Open();
 
-                    // The reader is never loaded into dt, so an empty table is always returned.
+                    // The reader is loaded into dt, which also closes it.
                     var orbj = comm.ExecuteReader();
+                    dt.Load(orbj);
 
                     conn.Close();
                     conn.Dispose();
