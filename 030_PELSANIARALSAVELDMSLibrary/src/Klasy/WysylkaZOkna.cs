@@ -102,21 +102,20 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
 
                 if (!String.IsNullOrEmpty(EmailDoWyslania.To.ToString()))
                 {
-                    // Unlike ZapiszEmailDoBazy, the addresses here are passed without the comma
-                    // replacement and with their quotes kept, and the To link is marked "To"
-                    // rather than "Do".
-                    ProceduryWbudowane.DodajAdresyEmail(glob, EmailDoWyslania.To.ToString());
-                    ProceduryWbudowane.DodajIntersekcje(glob, ID_emaila.Value, EmailDoWyslania.To.ToString().Replace(',', ';'), "To");
+                    // As in ZapiszEmailDoBazy, the addresses are passed with ';' as the separator
+                    // and with the quotes removed, and the To link is marked "Do".
+                    ProceduryWbudowane.DodajAdresyEmail(glob, EmailDoWyslania.To.ToString().Replace(',', ';').Replace("\"", ""));
+                    ProceduryWbudowane.DodajIntersekcje(glob, ID_emaila.Value, EmailDoWyslania.To.ToString().Replace(',', ';').Replace("\"", ""), "Do");
                 }
                 if (!String.IsNullOrEmpty((EmailDoWyslania.CC).ToString()))
                 {
-                    ProceduryWbudowane.DodajAdresyEmail(glob, EmailDoWyslania.CC.ToString());
-                    ProceduryWbudowane.DodajIntersekcje(glob, ID_emaila.Value, EmailDoWyslania.CC.ToString().Replace(',', ';'), "Dw");
+                    ProceduryWbudowane.DodajAdresyEmail(glob, EmailDoWyslania.CC.ToString().Replace(',', ';').Replace("\"", ""));
+                    ProceduryWbudowane.DodajIntersekcje(glob, ID_emaila.Value, EmailDoWyslania.CC.ToString().Replace(',', ';').Replace("\"", ""), "Dw");
                 }
                 if (!String.IsNullOrEmpty(EmailDoWyslania.Bcc.ToString()))
                 {
-                    ProceduryWbudowane.DodajAdresyEmail(glob, EmailDoWyslania.Bcc.ToString());
-                    ProceduryWbudowane.DodajIntersekcje(glob, ID_emaila.Value, EmailDoWyslania.Bcc.ToString().Replace(',', ';'), "Udw");
+                    ProceduryWbudowane.DodajAdresyEmail(glob, EmailDoWyslania.Bcc.ToString().Replace(',', ';').Replace("\"", ""));
+                    ProceduryWbudowane.DodajIntersekcje(glob, ID_emaila.Value, EmailDoWyslania.Bcc.ToString().Replace(',', ';').Replace("\"", ""), "Udw");
                 }
             }
             catch (Exception e) { throw new ExitException(this.log, "Zapis do nadawczej", "Błąd zapisu do skrzynki nadawczej. " + e.Message, Status.CriticalError, Level.Details); }
