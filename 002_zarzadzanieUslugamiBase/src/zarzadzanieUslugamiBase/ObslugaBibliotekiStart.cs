@@ -85,8 +85,8 @@ namespace zarzadzanieUslugamiBase
                         case 10:
                             throw new Exception("Wystąpił błąd podczas wykonywania czynności. Sczegóły w tabeli GANG_PORTAL_WUS_uruchom_procedure_log");
                         default:
-                            // Unknown codes prefer the text the helper left in the message row.
-                            // Negative codes with an empty row end the step without an error.
+                            // Unknown codes prefer the text the helper left in the message row;
+                            // with an empty row any such code, negative included, is an error.
                             info.Reload();
                             string infodetails = info.value;
                             if (!String.IsNullOrEmpty(infodetails))
@@ -95,7 +95,7 @@ namespace zarzadzanieUslugamiBase
                             }
                             else
                             {
-                                if (proc.ExitCode > 0)
+                                if (proc.ExitCode != 0)
                                     throw new Exception("Błąd w wywołaniu metody z dll " + proc.ExitCode.ToString());
                             }
                             break;
