@@ -85,8 +85,7 @@ namespace PELSANIA.RALSAVEL.Administrator
     {
       get
       {
-        // Cached after the first non-blank result; it needs an open Connection and a set
-        // WaproAdmin on first read.
+        // Cached after the first non-blank result; it needs an open Connection on first read.
         if (String.IsNullOrWhiteSpace(fServerName))
         {
           fServerName = GetServerName();
@@ -272,8 +271,8 @@ namespace PELSANIA.RALSAVEL.Administrator
       string selectInstanceName = null;
       bool isNamePassed;
 
-      // Needs an open Connection and a set WaproAdmin; with only a connection string the Parametry
-      // lookup fails.
+      // Needs an open Connection; without WaproAdmin the connection's data source stands for the
+      // configured server.
       using (SqlCommand cmd = new SqlCommand("Select SERVERPROPERTY('ServerName'), SERVERPROPERTY('InstanceName') ;", Connection))
       {
         using (System.Data.SqlClient.SqlDataReader dr = cmd.ExecuteReader())
@@ -288,7 +287,8 @@ namespace PELSANIA.RALSAVEL.Administrator
 
       // Example: server "HOST\\INST" with configured server "HOST" gives "HOST"; configured
       // "host\\inst" keeps "HOST\\INST".
-      isNamePassed = (WaproAdmin.Parametry.Server.ToUpper().Contains("\\" + selectInstanceName.ToUpper()));
+      string configuredServer = WaproAdmin != null ? WaproAdmin.Parametry.Server : Connection.DataSource;
+      isNamePassed = (configuredServer.ToUpper().Contains("\\" + selectInstanceName.ToUpper()));
       if (!isNamePassed)
       {
         connectionStr = connectionStr.Replace("\\" + selectInstanceName, "");
