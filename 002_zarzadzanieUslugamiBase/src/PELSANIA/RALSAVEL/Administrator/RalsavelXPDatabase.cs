@@ -26,6 +26,7 @@ namespace PELSANIA.RALSAVEL.Administrator
             // Default dictionary - executing assembly
             Dictionary = new ReflectionDictionary();
             Dictionary.GetDataStoreSchema(new System.Reflection.Assembly[] { System.Reflection.Assembly.GetExecutingAssembly() });
+            DataStoreSchema = new System.Reflection.Assembly[] { System.Reflection.Assembly.GetExecutingAssembly() };
         }
 
         public RalsavelXPDatabase(string connectionString, params XPClassInfo[] types)
