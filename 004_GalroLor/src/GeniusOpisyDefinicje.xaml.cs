@@ -20,7 +20,7 @@ namespace GalroLor
         /// opens and closes it around its own commands.
         /// </summary>
         Polaczenie polacz;
-        List<GeniusDefinicjaOpisu> listaDefinicji;
+        List<GeniusDefinicjaOpisu> listaDefinicji = new List<GeniusDefinicjaOpisu>();
         string nazwa_tabeli;
         int id_firmy = 0;
         int prg_kod = 0;

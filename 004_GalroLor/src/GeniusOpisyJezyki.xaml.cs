@@ -25,7 +25,7 @@ namespace GalroLor
         /// Rows in grid order. Selected indexes of dgdefinicje are used directly as indexes into
         /// this list.
         /// </summary>
-        List<GeniusJezyk> listaDefinicji;
+        List<GeniusJezyk> listaDefinicji = new List<GeniusJezyk>();
         /// <summary>
         /// Language picked with Wybierz or Enter, read by the caller after the window closes. It
         /// stays null if the window is closed any other way.

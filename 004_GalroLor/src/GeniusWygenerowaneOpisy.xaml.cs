@@ -25,7 +25,7 @@ namespace GalroLor
         /// Rows in grid order, newest ID first. Selected indexes of dgdefinicje are used directly
         /// as indexes into this list.
         /// </summary>
-        List<GeniusWygenerowanyOpis> wyegenrowaneOpisy;
+        List<GeniusWygenerowanyOpis> wyegenrowaneOpisy = new List<GeniusWygenerowanyOpis>();
         
         /// <summary>
         /// _tabela is compared against the upper-cased NAZWA_TABELI column, so it must be passed in
