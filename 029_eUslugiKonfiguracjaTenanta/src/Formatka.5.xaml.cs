@@ -266,9 +266,9 @@ namespace eUslugiKonfiguracjaTenanta
             try
             {
                 // The message comes from the row selected in dgHist.
-                if (historia.Count > dgHist.SelectedIndex)
+                if (dgHist.SelectedItem != null)
                 {
-                    Komunikat kom = new Komunikat(historia[dgHist.SelectedIndex].KOMUNIKAT, false);
+                    Komunikat kom = new Komunikat(((LogSynchronizacji)dgHist.SelectedItem).KOMUNIKAT, false);
                     kom.ShowDialog();
                 }
             }
@@ -283,9 +283,9 @@ namespace eUslugiKonfiguracjaTenanta
         {
             try
             {
-                if (historia.Count > dgHist.SelectedIndex)
+                if (dgHist.SelectedItem != null)
                 {
-                    Komunikat kom = new Komunikat(historia[dgHist.SelectedIndex].ODPOWIEDZ, true);
+                    Komunikat kom = new Komunikat(((LogSynchronizacji)dgHist.SelectedItem).ODPOWIEDZ, true);
                     kom.ShowDialog();
                 }
             }
