@@ -282,6 +282,13 @@ namespace eUslugiKonfiguracjaTenanta
             bUsun.Visibility = Visibility.Hidden;
             tokenramka.Visibility = Visibility.Hidden;
             tokenramkabrak.Visibility = Visibility.Visible;
+            tokenramkaoff.Visibility = Visibility.Hidden;
+            tokenramkabrakoff.Visibility = Visibility.Visible;
+            tokenramkaerroff.Visibility = Visibility.Hidden;
+            tokenramkaostoff.Visibility = Visibility.Hidden;
+            bNadajoff.Visibility = Visibility.Visible;
+            bwyslijoff.Visibility = Visibility.Visible;
+            bUsunoff.Visibility = Visibility.Hidden;
             if (!konfig.certyfikatKSeF) {
                 bool test1 = false;
                 cert_firmy_nazwa = "";
