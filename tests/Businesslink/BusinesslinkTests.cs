@@ -151,6 +151,11 @@ namespace Tests.Businesslink
             var zla = Assert.Throws<Exception>(() => def.zapisz(p));
             Assert.StartsWith("Definicja atrybutów jest błędna", zla.Message);
             Assert.Contains("opis", zla.Message);
+
+            // an attribute that cannot be stored leaves the saved ones as they were
+            def.lista_atrybutow.Insert(0, Atrybut(new string('A', 201), "NAZWA"));   // ATRYBUT holds 200 characters
+            Assert.ThrowsAny<Exception>(() => def.zapisz(p));
+            Assert.Equal(3, Sql(p, "select count(*) from WAPROERP_PELSANIA_Uslugi_Genius_OpisyDefinicjeAtrybuty where ID_DEF = @I", "@I", def.id));
         }
     }
 }

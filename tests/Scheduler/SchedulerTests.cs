@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using PELSANIA.RALSAVEL;
+using Quartz;
+using Quartz.Spi;
 using Xunit;
 using zarzadzanieUslugamiBase;
 using zarzadzanieUslugamiBase.WAPRO_UPDATE;
@@ -201,6 +203,48 @@ namespace Tests.Scheduler
                 Assert.Equal(1, Convert.ToInt32(Sql("select count(*) from WAPROERP_US_SCHEDULES where schedule_id = @p0 and enabled = 1 and running_host is null", harmonogram)));
             }
             finally { data.MainDB.Close(); usluga.Stop(); }
+        }
+
+        [Fact]
+        public void J3_a_synchronisation_that_cannot_reach_its_server_leaves_the_next_one_free()
+        {
+            var data = new Data(Serwer, false);
+            var koniec = new System.Threading.ManualResetEventSlim();
+            data.MainDB.Open();
+            try
+            {
+                var krok = Etap(data.MainDB.GetNewUnitOfWork().GetObjectByKey<dbJOBS>(0), "synchronizacja");
+                krok.database_guid = null;
+                // each run on a thread of its own that stays alive, as the scheduler's worker threads do: the lock lets
+                // the thread that holds it in again, and Mono frees a lock whose thread has ended
+                for (int i = 0; i < 2; i++)
+                {
+                    bool? wynik = null;
+                    var gotowe = new System.Threading.ManualResetEventSlim();
+                    new System.Threading.Thread(() => { wynik = krok.obsluga(null, "127.0.0.1,1", false); gotowe.Set(); koniec.Wait(); }) { IsBackground = true }.Start();
+                    Assert.True(gotowe.Wait(TimeSpan.FromSeconds(60)));
+                    Assert.False(wynik);
+                }
+            }
+            finally { koniec.Set(); data.MainDB.Close(); }
+        }
+
+        [Fact]
+        public void J3_a_one_off_schedule_and_a_run_started_now_fire_once()
+        {
+            var data = new Data(Serwer, false);
+            data.MainDB.Open();
+            try
+            {
+                var uow = data.MainDB.GetNewUnitOfWork();
+                var harmonogram = new dbSCHEDULES(uow) { job_id = Zadanie(uow, Nr - 6, 2, null), freq_type = Uslugi.Czestotliwosci.Jednorazowo,
+                    active_start_date = DateTime.Now.AddHours(1) };
+                harmonogram.obsluz();
+                Assert.Single(TriggerUtils.ComputeFireTimes((IOperableTrigger)harmonogram.trigger, null, 5));
+                harmonogram.wykonajTeraz();
+                Assert.Single(TriggerUtils.ComputeFireTimes((IOperableTrigger)harmonogram.trigger, null, 5));
+            }
+            finally { data.MainDB.Close(); }
         }
 
         [Fact]

@@ -50,6 +50,16 @@ namespace Tests.WhiteList
         }
 
         [Fact]
+        public void AccountStatus_KeepsTheVatStatusOfAFoundPodmiot()
+        {
+            var naDzien = new DateTime(2024, 1, 15);
+            var podmioty = caller.DanePodatnikow(new Podmioty(naDzien, new NIP("123-456-32-18")), naDzien).Result.Result;
+            caller.RachunekBankowyStatus(podmioty, naDzien).Wait();
+            Assert.Equal(CzynnyPodatnikStatus.Czynny, podmioty.Single().StatusVAT);
+            Assert.All(podmioty.Single().RachunkiBankowe, r => Assert.Equal(RachunekBankowyStatus.JestNaLiscie, r.Status));
+        }
+
+        [Fact]
         public void SearchNip_RemovedRestoredLater_StatusCorrected()
         {
             var p = caller.DanePodatnika(new NIP("7272351852"), new DateTime(2020, 3, 1)).Result.Result;
