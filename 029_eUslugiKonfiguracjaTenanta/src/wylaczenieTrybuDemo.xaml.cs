@@ -8,7 +8,7 @@ using System.Windows.Navigation;
 namespace eUslugiKonfiguracjaTenanta
 {
     /// <summary>
-    /// Interaction logic for wyłączenieTrybuDemo.xaml
+    /// Interaction logic for wylaczenieTrybuDemo.xaml
     /// </summary>
     public partial class WylaczenieTrybuDemo : Window
     {
