@@ -1,4 +1,4 @@
-// Examples of use for the libraries that the ERP or other programs call (issue 15): the first argument picks one.
+// Examples of use for the libraries that the ERP or other programs call: the first argument picks one.
 using System;
 using System.Linq;
 
