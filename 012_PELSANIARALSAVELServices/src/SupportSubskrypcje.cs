@@ -10,8 +10,8 @@ using PELSANIA.RALSAVEL.RD.Base;
 namespace PELSANIA.RALSAVEL.Services
 {
     /// <summary>
-    /// Manages automated-tasks services, each with its own numbered connections XML file next to
-    /// the shared executable.
+    /// Manages automated-tasks services, each with its own connections XML file next to the shared
+    /// executable: Polaczenia.xml for the bare name, numbered ones for the others.
     /// </summary>
     public class SupportSubskrypcje : ISupportServices
     {
