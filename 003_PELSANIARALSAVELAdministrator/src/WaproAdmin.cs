@@ -828,6 +828,8 @@ namespace PELSANIA.RALSAVEL.Administrator
         private static int instancesCount = 0;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool duringLogon = false, duringLogout = false;
+        // Set by the first Dispose, so the instance leaves the count once.
+        private bool disposed = false;
 
         string lastLoggedServer = null;
 
@@ -1048,7 +1050,7 @@ namespace PELSANIA.RALSAVEL.Administrator
                 if (UnSafeNativeMethods.WaproAdminIsInitialized)
                 {
                     // The library is unloaded only when this is the last live instance; Dispose
-                    // decrements the count before calling this.
+                    // decrements the count after calling this.
                     if (instancesCount <= 1)
                     {
                         if (!UnSafeNativeMethods.UnloadLibrary())
@@ -1073,6 +1075,10 @@ namespace PELSANIA.RALSAVEL.Administrator
         [DebuggerNonUserCode()]
         protected override void Dispose(bool disposing)
         {
+            // Both this class's finalizer and Component's call here, and Dispose may be called
+            // again: only the first call counts.
+            if (disposed) return;
+            disposed = true;
             // An unfinished login thread is aborted before logging out, so it cannot set the state
             // again after disposal.
             if (loginThread != null)
@@ -1082,10 +1088,10 @@ namespace PELSANIA.RALSAVEL.Administrator
             }
             if (IsLoggedIn)
                 Logout(true);
-            // The instance count must drop before UnInitializeWaproAdmin, which unloads the
-            // library only when at most one instance remains.
-            instancesCount--;
+            // The instance is still counted when UnInitializeWaproAdmin runs, which unloads the
+            // library only when this is the one instance left.
             UnInitializeWaproAdmin();
+            instancesCount--;
             // Child components are disposed only on an explicit Dispose; the finalizer path must
             // not touch other managed objects.
             if (disposing)
@@ -1311,6 +1317,16 @@ namespace PELSANIA.RALSAVEL.Administrator
                         else
                             AfterLogin(this, new EventArgs());
                 }
+                else
+                    Application.Exit();
+            }
+            catch (Exception e) when (!(e is ThreadAbortException))
+            {
+                // Unhandled on this thread, the error would end the process at once. It goes to the
+                // caller's thread, where a synchronous login throws it; with no caller's context it
+                // ends the login as a failed one.
+                if (context != null)
+                    context.Post(_ => ExceptionDispatchInfo.Capture(e).Throw(), null);
                 else
                     Application.Exit();
             }

@@ -1380,6 +1380,9 @@ namespace PELSANIA.RALSAVEL.Administrator
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool duringLogout;
 
+        // Set by the first Dispose, so the instance leaves the count once.
+        private bool disposed;
+
         #endregion
 
         /// <summary>
@@ -1489,6 +1492,10 @@ namespace PELSANIA.RALSAVEL.Administrator
         [DebuggerNonUserCode]
         protected override void Dispose(bool disposing)
         {
+            // Both this class's finalizer and Component's call here, and Dispose may be called
+            // again: only the first call counts.
+            if (disposed) return;
+            disposed = true;
             // The finalizer also comes through here, so the thread abort and the logout can run on
             // the finalizer thread.
             if (loginThread != null)
@@ -1497,10 +1504,10 @@ namespace PELSANIA.RALSAVEL.Administrator
                 loginThread = null;
             }
             if (IsLoggedIn) Logout(true);
-            // The count goes down before the unload check, so the last instance sees 1 or less.
-            // Calling Dispose twice would decrement the count twice.
-            instancesCount--;
+            // The instance is still counted when UnInitializeRalsavelAdmin runs, which unloads the
+            // library only when this is the one instance left.
             UnInitializeRalsavelAdmin();
+            instancesCount--;
             if (disposing)
             {
                 Foldery.Dispose();
@@ -1772,6 +1779,16 @@ namespace PELSANIA.RALSAVEL.Administrator
                     // A failed or cancelled login ends the whole application.
                     Application.Exit();
                 }
+            }
+            catch (Exception e) when (!(e is ThreadAbortException))
+            {
+                // Unhandled on this thread, the error would end the process at once. It goes to the
+                // caller's thread, where a synchronous login throws it; with no caller's context it
+                // ends the login as a failed one.
+                if (context != null)
+                    context.Post((_) => ExceptionDispatchInfo.Capture(e).Throw(), null);
+                else
+                    Application.Exit();
             }
             finally
             {
