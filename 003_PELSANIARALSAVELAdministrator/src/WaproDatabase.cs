@@ -343,14 +343,15 @@ namespace PELSANIA.RALSAVEL.Administrator
     }
 
     /// <summary>
-    /// Closing and detaching from WaproAdmin run whether or not disposing is true.
+    /// Closing and detaching from WaproAdmin run on an explicit Dispose only: on the finalizer
+    /// thread, Close would raise events and reach sessions and components that may be gone.
     /// </summary>
     protected override void Dispose(bool disposing)
     {
-      Close();
-      WaproAdmin = null;
       if (disposing)
       {
+        Close();
+        WaproAdmin = null;
       }
       base.Dispose(disposing);
     }

@@ -124,12 +124,12 @@ namespace PELSANIA.RALSAVEL.Administrator
     }
 
     /// <summary>
-    /// Runs on the finalizer thread, so Close and its event handlers may run there.
+    /// Runs on the finalizer thread, so it leaves Close, its event handlers and other objects
+    /// alone, as Dispose(false) does.
     /// </summary>
     ~WaproXPDatabase()
     {
-      Close();
-      WaproAdmin = null;
+      Dispose(false);
     }
 
     public override void Open() 

@@ -264,12 +264,16 @@ namespace PELSANIA.RALSAVEL.Administrator
         }
 
         /// <summary>
-        /// Dispose.
+        /// Dispose. Closing and detaching run on an explicit Dispose only: on the finalizer thread,
+        /// Close would raise events and reach sessions and components that may be gone.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            Close();
-            RalsavelAdmin = null;
+            if (disposing)
+            {
+                Close();
+                RalsavelAdmin = null;
+            }
 
             base.Dispose(disposing);
         }

@@ -90,10 +90,13 @@ namespace PELSANIA.RALSAVEL.Administrator
             DataStoreSchema = assemblies;
         }
 
+        /// <summary>
+        /// Runs on the finalizer thread, so it leaves Close, its event handlers and other objects
+        /// alone, as Dispose(false) does.
+        /// </summary>
         ~RalsavelXPDatabase()
         {
-            Close();
-            RalsavelAdmin = null;
+            Dispose(false);
         }
 
         /// <summary>
