@@ -127,7 +127,7 @@ namespace zarzadzanieUslugamiBase
 
         private void btnhlp_uruchom()
         {
-            btnhlp_uruchom();
+            // This library has no help to open, so F1 is only taken, as in Harmonogram.
         }
 
         private void WyborSerwera_FormClosing(object sender, FormClosingEventArgs e)
