@@ -54,9 +54,8 @@ namespace PELSANIA.RALSAVEL.Common.UI.Businesslink.ViewModel
 
         private ServiceStatus GetServiceStatus()
         {
-            // Both Inactive gives Inactive. Automatic Failed or Inactive, or token Inactive, gives
-            // Failed. Anything else gives Active, so Active automatic activities with an Unknow
-            // token still give Active.
+            // Both Inactive gives Inactive. Automatic Failed or Inactive, or token Inactive (no
+            // token row), gives Failed. Anything else gives Active.
             return AutomaticActivitiesStatus == ServiceStatus.Inactive && KSeFTokenStatus == ServiceStatus.Inactive ? ServiceStatus.Inactive :
                 (AutomaticActivitiesStatus == ServiceStatus.Failed || AutomaticActivitiesStatus == ServiceStatus.Inactive || KSeFTokenStatus == ServiceStatus.Inactive)  ? ServiceStatus.Failed : ServiceStatus.Active;
         }
@@ -69,9 +68,9 @@ namespace PELSANIA.RALSAVEL.Common.UI.Businesslink.ViewModel
             // Any row for this company counts as a token. The query does not check token validity.
             object result =  Session.ExecuteScalar(string.Format("SELECT 1 FROM WAPROERP_PELSANIA_USLUGI_BL_KSEF_TOKEN WHERE ID_FIRMY_BIURO_KL = {0}", IdFirmy));
 
-            // No row gives Unknow, not Inactive. This check never produces Inactive.
+            // No row means the company has no token: Inactive.
             if (result == null || result == DBNull.Value)
-                return ServiceStatus.Unknow;
+                return ServiceStatus.Inactive;
             else
                 return ServiceStatus.Active;
         }
