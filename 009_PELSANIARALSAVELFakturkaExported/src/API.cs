@@ -64,13 +64,15 @@ namespace PELSANIA.RALSAVEL.Fakturka.ExportedAPI
         }
 
         /// <summary>
-        /// The host reads a one-byte boolean result even though the method returns nothing.
+        /// The host reads a one-byte boolean result: true once the window has closed, false after
+        /// an error.
         /// </summary>
         [return: MarshalAs(UnmanagedType.I1)]
-        public static void DocumentBuffer(
+        public static bool DocumentBuffer(
             IntPtr handle,
             [MarshalAs(UnmanagedType.LPStr)] string parameterXml)
         {
+            bool result = false;
             try
             {
                 var par = ApplicationParameters.Deserialize(parameterXml);
@@ -85,6 +87,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.ExportedAPI
                     // database holds no closed form.
                     Singleton<Data>.Instance.MainDB.UnRegister((PELSANIA.RALSAVEL.Administrator.IRalsavelXPDatabaseConnectable)form);
                 }
+                result = true;
             }
             catch (Exception e)
             {
@@ -92,6 +95,7 @@ namespace PELSANIA.RALSAVEL.Fakturka.ExportedAPI
                 // the native caller.
                 DevExpress.XtraEditors.XtraMessageBox.Show(e.Message + Environment.NewLine + e.InnerException?.Message + Environment.NewLine + e.StackTrace);
             }
+            return result;
         }
     }
 

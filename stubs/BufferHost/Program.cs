@@ -40,7 +40,7 @@ namespace BufferHost
                         var buffer = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != host);
                         if (buffer != null) { buffer.FormClosed += (s, e) => Application.ExitThread(); Application.Run(); }
                         break;
-                    case "FakturkaDocumentBuffer": Fakturka.DocumentBuffer(host.Handle, xml); break;
+                    case "FakturkaDocumentBuffer": Console.WriteLine(Fakturka.DocumentBuffer(host.Handle, xml)); break;
                     case "PreviewAttachment": Console.WriteLine(Common.PreviewAttachment(handle, xml, id)); break;
                     case "ValidateAttachment": Console.WriteLine(Common.ValidateAttachment(xml, id, ref info)); Console.WriteLine(info); break;
 #pragma warning disable CS0618
