@@ -230,7 +230,7 @@ namespace Tests.Scheduler
         }
 
         [Fact]
-        public void J3_a_one_off_schedule_and_a_run_started_now_fire_once()
+        public void J3_a_one_off_schedule_fires_once_and_a_monthly_one_on_its_day()
         {
             var data = new Data(Serwer, false);
             data.MainDB.Open();
@@ -243,6 +243,14 @@ namespace Tests.Scheduler
                 Assert.Single(TriggerUtils.ComputeFireTimes((IOperableTrigger)harmonogram.trigger, null, 5));
                 harmonogram.wykonajTeraz();
                 Assert.Single(TriggerUtils.ComputeFireTimes((IOperableTrigger)harmonogram.trigger, null, 5));
+
+                // Every 5 months on the 31st: the step runs on across the new year, and a shorter month fires on its last day.
+                var miesieczny = new dbSCHEDULES(uow) { job_id = harmonogram.job_id, freq_type = Uslugi.Czestotliwosci.Miesiace, freq_interval = 5, month_day = 31,
+                    never_ends = true, active_start_date = new DateTime(2030, 11, 10), active_start_time = new DateTime(2000, 1, 1, 8, 30, 0) };
+                miesieczny.obsluz();
+                Assert.Equal(new[] { new DateTime(2030, 11, 30, 8, 30, 0), new DateTime(2031, 4, 30, 8, 30, 0), new DateTime(2031, 9, 30, 8, 30, 0), new DateTime(2032, 2, 29, 8, 30, 0), new DateTime(2032, 7, 31, 8, 30, 0) },
+                    TriggerUtils.ComputeFireTimes((IOperableTrigger)miesieczny.trigger, null, 5).Select(t => t.LocalDateTime));
+                Assert.Equal(new DateTime(2030, 11, 30, 8, 30, 0), miesieczny.next_run);
             }
             finally { data.MainDB.Close(); }
         }

@@ -645,22 +645,13 @@ namespace zarzadzanieUslugamiBase.WAPRO_UPDATE {
                 else
                 {
 
-                    // Day of month clamped to the active start month's length; e.g. month_day 31
-                    // with a February 2023 start gives 28, so the cron field is always a valid day
-                    // for that month.
-                    int realDay = RealDay(active_start_date, month_day);
-                    // Cron fields are second, minute, hour, day-of-month, month/step and "?" for
-                    // day-of-week; e.g. 08:30:00, month_day 15, start in March, freq_interval 2
-                    // gives "0 30 8 15 3/2 ?", firing on the 15th of March, May, July and so on.
-                    CronScheduleBuilder cron = CronScheduleBuilder.CronSchedule($"{active_start_time.Second} " +
-                        $"{active_start_time.Minute} " +
-                        $"{active_start_time.Hour} " +
-                        $"{realDay} " +
-                        $"{active_start_date.Month}/{freq_interval} ?")
-                    .WithMisfireHandlingInstructionDoNothing();
-                    // With do_skip a missed run is fired as soon as the scheduler notices it;
-                    // without it missed runs are dropped and the next regular time is awaited.
-                    if (do_skip) cron = cron.WithMisfireHandlingInstructionFireAndProceed();
+                    // Every freq_interval months from the start's month, at active_start_time, on
+                    // month_day taken back to each month's length; e.g. 08:30:00, month_day 31,
+                    // start in November, freq_interval 5 fires on 30 November, 30 April, 30 September,
+                    // 28 February and so on. With do_skip a missed run is fired as soon as the
+                    // scheduler notices it; without it missed runs are dropped and the next regular
+                    // time is awaited.
+                    var cron = new TriggerMiesieczny(month_day, active_start_time.TimeOfDay, freq_interval, do_skip);
                     var tb = TriggerBuilder.Create().WithIdentity(schedule_id.ToString().Trim(), job_id.job_id.ToString())
                        .WithSchedule(cron)
                        .StartAt(next_run.Year != 1 ? next_run : active_start_date)
