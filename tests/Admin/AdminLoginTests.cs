@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PELSANIA.RALSAVEL;
 using PELSANIA.RALSAVEL.Administrator;
 using Xunit;
@@ -64,6 +65,23 @@ namespace Tests.Admin
             // The service-app list names the server it was read from, with or without a login.
             Assert.True(admin.GetWaproDBaseListServiceApp("127.0.0.1,1433", false, ProductCodeId.Update, out databases));
             Assert.Equal(("127.0.0.1,1433", "WAPRO_UPDATE"), (databases.Single().Server, databases.Single().Name));
+        }
+
+        [Fact]
+        public void DisposingOneOfTwoInstancesKeepsTheLibraryAndCountsItOnce()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            var count = typeof(WaproAdmin).GetField("instancesCount", BindingFlags.NonPublic | BindingFlags.Static);
+            var initialized = typeof(WaproAdmin).GetNestedType("UnSafeNativeMethods", BindingFlags.NonPublic).GetField("WaproAdminIsInitialized");
+            WaproAdmin first = new WaproAdmin(ProductCodeId.Fakturka, 2153, 100), second = new WaproAdmin(ProductCodeId.Fakturka, 2153, 100);
+            first.InitializeWaproAdmin();
+            int before = (int)count.GetValue(null);
+            ((IDisposable)first).Dispose();
+            ((IDisposable)first).Dispose();
+            Assert.Equal(before - 1, (int)count.GetValue(null));
+            Assert.True((bool)initialized.GetValue(null));
+            GC.KeepAlive(second);
         }
 
         [Fact]

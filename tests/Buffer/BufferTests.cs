@@ -105,11 +105,16 @@ namespace Tests.Buffer
             NewDokument(firma, "Z/1", "z", 0, new DateTime(2024, 4, 10));
             NewDokument(inna, "X/1", "z", 0, new DateTime(2024, 4, 10));
 
+            // The automatic-activities service runs (its row), but the company has no KSeF token: the status is Failed.
+            string update = Cs.Replace("initial catalog=FIRMA", "initial catalog=WAPRO_UPDATE");
+            using (var cn = new SqlConnection(update)) { cn.Open(); new SqlCommand("insert into WAPROERP_US_SERVICE_INFO (info_1) values ('J12')", cn).ExecuteNonQuery(); }
             Assert.True(Api.DocumentBuffer(Parameters(firma)));
+            using (var cn = new SqlConnection(update)) { cn.Open(); new SqlCommand("delete from WAPROERP_US_SERVICE_INFO where info_1 = 'J12'", cn).ExecuteNonQuery(); }
             var form = Application.OpenForms.OfType<DocumentBufferForm>().Last();
             try
             {
                 var control = Field<DocumentBufferControl>(form, "documentBufferControl1");
+                Assert.Equal(PELSANIA.RALSAVEL.Common.UI.Businesslink.ViewModel.ServiceStatus.Failed, Field<PELSANIA.RALSAVEL.Common.UI.Businesslink.Controls.BusinesslinkStatusControl>(control, "businesslinkStatusControl").ViewModel.ServiceStatus);
                 var documents = Field<XPCollection>(control, "xpCollection");
                 Func<string[]> numery = () => documents.Cast<BUF_DOKUMENT>().Select(d => d.NUMER).OrderBy(n => n).ToArray();
                 Assert.Equal(new[] { "S/1", "Z/1" }, numery());
@@ -197,8 +202,10 @@ namespace Tests.Buffer
             string xml = Parameters(firma);
             var messages = new List<string>();
             List<Form> forms;
+            bool closed = false;
             using (var host = new Form())
-                forms = Dialogs(() => PELSANIA.RALSAVEL.Fakturka.ExportedAPI.API.DocumentBuffer(host.Handle, xml), messages);
+                forms = Dialogs(() => closed = PELSANIA.RALSAVEL.Fakturka.ExportedAPI.API.DocumentBuffer(host.Handle, xml), messages);
+            Assert.True(closed);
             Assert.Empty(messages);
             Assert.IsType<PELSANIA.RALSAVEL.Fakturka.UI.Buffer.Forms.DocumentBufferForm>(forms.Single());
 

@@ -386,6 +386,14 @@ namespace Tests.Scheduler
             Assert.Contains("Etap sql", pokazane[typeof(ListaEtapow)]);
             Assert.Contains("host" + Nr, pokazane[typeof(Log)]);
             Assert.Contains("smtp" + Nr, pokazane[typeof(Konfiguracja)]);
+
+            // F1 on the server picker (shown when no server is given) is taken, and returns.
+            using (var wybor = new WyborSerwera())
+            {
+                var f1 = new KeyEventArgs(Keys.F1);
+                typeof(WyborSerwera).GetMethod("logowanie_KeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(wybor, new object[] { wybor, f1 });
+                Assert.True(f1.Handled);
+            }
         }
 
         [Fact]
