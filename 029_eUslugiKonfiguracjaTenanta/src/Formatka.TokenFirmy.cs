@@ -33,6 +33,8 @@ namespace eUslugiKonfiguracjaTenanta
             bUsun.Visibility = Visibility.Hidden;
             tokenramka.Visibility = Visibility.Hidden;
             tokenramkabrak.Visibility = Visibility.Visible;
+            tokenramkaerr.Visibility = Visibility.Hidden;
+            tokenramkaost.Visibility = Visibility.Hidden;
 
             tokenramkaoff.Visibility = Visibility.Hidden;
             tokenramkabrakoff.Visibility = Visibility.Visible;
