@@ -725,6 +725,7 @@ namespace PELSANIA.RALSAVEL.DMS.Library.Klasy
 
                     comm.Parameters.Add("@Id_Firmy", SqlDbType.Int).Value = glob.IdFirmy;
                     comm.Parameters.Add("@Id_Programu", SqlDbType.Int).Value = glob.IdProgramu;
+                    comm.Parameters.Add("@Id_Konfiguracji", SqlDbType.Int).Value = Id_konf;
                     // ustawienie wartości NULL, ponieważ te wszystkie pola mogą być NULL
                     comm.Parameters["@Id_Uzytkownika"].IsNullable = true;
 
